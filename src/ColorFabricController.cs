@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Newtonsoft.Json;
-using TMPro;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Networking;

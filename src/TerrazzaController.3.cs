@@ -1,5 +1,4 @@
 using UnityEngine;
-using Models.Products;
 
 public partial class TerrazzaController : MonoBehaviour
 {

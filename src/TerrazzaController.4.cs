@@ -1,11 +1,6 @@
-using FunctionPanels;
-using Michsky.UI.Dark;
 using Newtonsoft.Json;
-using Ookii.Dialogs;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 

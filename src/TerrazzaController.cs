@@ -1,10 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
-using CarouselScrollSnappingSystem;
-using StaticCookie;
-using ProductsComposer;
-using UnityEngine.UIElements;
 
 public partial class TerrazzaController : MonoBehaviour
 {
