@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -46,6 +47,7 @@ public class Player
                 case "active": Active(argument); break;
                 case "frames": frames = int.Parse(argument, CultureInfo.InvariantCulture); break;
                 case "show": Console.Write(Show(Find(argument))); break;
+                case "project": Console.WriteLine(JsonConvert.SerializeObject(ProjectController.Instance.actualProject, Formatting.Indented)); break;
                 case "quit": return false;
                 default: throw new HostException("unknown command '" + words[0] + "'");
             }
@@ -75,17 +77,27 @@ public class Player
         }
     }
 
-    /// <summary>The object at a path of names joined by '/', starting from a root object.</summary>
+    /// <summary>
+    /// The object at a path of names joined by '/', starting from a root object; "Name#n" is the
+    /// n-th object of that name among its siblings, counted from 1.
+    /// </summary>
     public static GameObject Find(string path)
     {
-        string[] names = path.Split('/');
         Transform current = null;
-        foreach (string name in names)
+        foreach (string step in path.Split('/'))
         {
             IEnumerable<Transform> candidates = current == null
                 ? Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(go => go.transform.parent == null).Select(go => go.transform)
                 : Enumerable.Range(0, current.childCount).Select(current.GetChild);
-            current = candidates.FirstOrDefault(t => t.name == name);
+            string name = step;
+            int number = 1;
+            int hash = step.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(step.Substring(hash + 1), out int n))
+            {
+                name = step.Substring(0, hash);
+                number = n;
+            }
+            current = candidates.Where(t => t.name == name).Skip(number - 1).FirstOrDefault();
             if (current == null)
             {
                 throw new HostException("no object '" + path + "'");

@@ -19,9 +19,39 @@ public static class SceneBuilder
         "http://localhost:8080/partner-search/nl"
     };
 
+    /// <summary>The product lines of the start menu: name, label key and category.</summary>
+    private static readonly (string name, string key, int category)[] productLines =
+    {
+        ("Terrazza", "Terrazza", 0),
+        ("Sempra", "Sempra", 1),
+        ("Pure", "TerrazzaPure", 2),
+        ("Artares", "Artares", 5)
+    };
+
+    /// <summary>Models of each category, by product index (TerrazzaController.Prefabs).</summary>
+    private static readonly (string name, int count)[] productModels =
+    {
+        ("Terrazza", 12), ("Sempra", 12), ("Pure", 1), ("PlazaViva", 0), ("PergoTex", 0), ("Artares", 1)
+    };
+
     public static void Build()
     {
         roots.Clear();
+        Filler.Sizes["TerrazzaController.TerrazzaGroupIcons"] = 2;
+        Filler.Sizes["TerrazzaController.TerrazzaIcons"] = 12;
+        Filler.Sizes["TerrazzaController.SempraGroupIcons"] = 2;
+        Filler.Sizes["TerrazzaController.SempraIcons"] = 12;
+        Filler.Sizes["TerrazzaController.PureGroupIcons"] = 1;
+        Filler.Sizes["TerrazzaController.PureIcons"] = 1;
+        Filler.Sizes["TerrazzaController.ArtaresGroupIcons"] = 1;
+        Filler.Sizes["TerrazzaController.ArtaresIcons"] = 1;
+        Filler.Sizes["ProjectController.FabricMaterials"] = 1;
+        Filler.Sizes["ProjectController.VolantMaskMaterials"] = 1;
+        Filler.Sizes["ProjectController.PlusFrontMaterials"] = 1;
+        Filler.Sizes["ProjectController.PlusBackMaterials"] = 1;
+        Filler.Sizes["ProjectController.VerticalMaterials"] = 1;
+        Filler.Sizes["ProjectController.SubMaterials"] = 1;
+        Filler.Sizes["ProjectController.TopMaterials"] = 1;
 
         GameObject canvas = Root("Canvas", true);
         RectTransform canvasRect = (RectTransform)canvas.transform;
@@ -32,6 +62,9 @@ public static class SceneBuilder
         LanguageController language = Add<LanguageController>(Root("LanguageController"));
         language.ServiceURLs = serviceURLs;
         Add<CoroutineHandler>(Root("CoroutineHandler"));
+
+        TerrazzaController terrazzas = Add<TerrazzaController>(Root("TerrazzaController"));
+        Add<PillarInspector>(Root("PillarInspector"));
 
         GameObject eventSystem = Root("EventSystem");
         Add<EventSystem>(eventSystem);
@@ -45,7 +78,36 @@ public static class SceneBuilder
         Add<ShaderSearch>(debugTools);
         Add<MaterialUsageFinder>(debugTools).targetMaterial = ground;
 
+        GameObject prefabs = Root("Prefabs", false, false);
+        terrazzas.Prefabs = new TerrazzaPrefabs[productModels.Length];
+        for (int c = 0; c < productModels.Length; c++)
+        {
+            terrazzas.Prefabs[c] = new TerrazzaPrefabs { prefabs = new Transform[productModels[c].count] };
+            for (int i = 0; i < productModels[c].count; i++)
+            {
+                GameObject model = Child(prefabs, productModels[c].name + i);
+                Add<Terrazzas>(model);
+                terrazzas.Prefabs[c].prefabs[i] = model.transform;
+            }
+        }
+
+        GameObject productsUI = Panel(canvas, "ProductsUI", Screen.width, Screen.height);
+        productsUI.SetActive(false);
+        terrazzas.ProductsUI = productsUI;
+        terrazzas.ProductScroller = Add<ScrollRect>(UI(productsUI, "ProductScroller"));
+        GameObject groups = UI(terrazzas.ProductScroller.gameObject, "Groups");
+        Add<VerticalLayoutGroup>(groups).spacing = 40;
+        terrazzas.ProductScroller.content = terrazzas.GroupParent = (RectTransform)groups.transform;
+        terrazzas.GroupPrefab = GroupPrefab(prefabs);
+
         GameObject startMenu = Panel(canvas, "StartMenu", Screen.width, Screen.height);
+        foreach ((string name, string key, int category) in productLines)
+        {
+            Button button = Add<Button>(Label(startMenu, name, key));
+            button.onClick.AddPersistentListener(terrazzas, nameof(TerrazzaController.TerrazzasStart), category);
+            button.onClick.AddPersistentListener(productsUI, nameof(GameObject.SetActive), true);
+            button.onClick.AddPersistentListener(startMenu, nameof(GameObject.SetActive), false);
+        }
         GameObject partnerSearch = Label(startMenu, "PartnerSearch", "partnerSearch");
         Add<Button>(partnerSearch).onClick.AddPersistentListener(Add<PartnerSearch>(partnerSearch), nameof(PartnerSearch.StartSearch));
 
@@ -71,6 +133,29 @@ public static class SceneBuilder
         {
             root.SetActive(active);
         }
+    }
+
+    /// <summary>A group of the product list and, beside it, the product button it fills in.</summary>
+    private static RectTransform GroupPrefab(GameObject prefabs)
+    {
+        GameObject product = UI(prefabs, "UIProduct");
+        UIProduct uiProduct = Add<UIProduct>(product);
+        uiProduct.Select = Add<Button>(product);
+        uiProduct.Icon = Add<Image>(UI(product, "Icon"));
+        GameObject productName = Label(product, "Name", null);
+        uiProduct.Name = productName.GetComponent<Text>();
+        uiProduct.languageEntry = productName.GetComponent<LanguageEntry>();
+        uiProduct.Index = Add<Text>(UI(product, "Index"));
+
+        GameObject group = UI(prefabs, "UIGroup");
+        UIGroup uiGroup = Add<UIGroup>(group);
+        uiGroup.Icon = Add<Image>(UI(group, "Icon"));
+        uiGroup.LanguageEntryScript = Label(group, "Name", null).GetComponent<LanguageEntry>();
+        GameObject products = UI(group, "Products");
+        Add<GridLayoutGroup>(products).cellSize = new Vector2(180, 180);
+        uiGroup.ProductParent = (RectTransform)products.transform;
+        uiGroup.ProductPrefab = (RectTransform)product.transform;
+        return (RectTransform)group.transform;
     }
 
     private static GameObject Root(string name, bool ui = false, bool active = true)

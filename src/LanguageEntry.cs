@@ -10,7 +10,10 @@ public class LanguageEntry : MonoBehaviour
 
     private void Start()
     {
-        LanguageController.Instance.AddEntry(this);
+        if (!string.IsNullOrEmpty(key))
+        {
+            LanguageController.Instance.AddEntry(this);
+        }
     }
 
     public void Show()

@@ -1,10 +1,81 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
 using UnityEngine;
 
 public class ProjectController : MonoBehaviour
 {
+    /// <summary>The length of the product that a PartScaler follows, and so its axis.</summary>
+    public enum Directions
+    {
+        Extend,
+        ExtendInOut,
+        Depth,
+        RoofExtend,
+        Height,
+        HeightFront,
+        Width,
+        DepthAsWidth
+    }
+
     // ***** References ***** \\
     public GameObject Loading;
 
+    [Space(20)]
+    public Material MetalMaterial;
+    public Material MetalAtticaMaterial;
+    public Material MetalExtraMaterial;
+    public Material DecorRoofMaterial;
+    public Material DecorSideMaterial;
+    public Material DecorPillarMaterial;
+    public Material[] FabricMaterials;
+    public Material[] VolantMaskMaterials;
+    public Material[] PlusFrontMaterials;
+    public Material[] PlusBackMaterials;
+    public Material[] VerticalMaterials;
+    public Material[] SubMaterials;
+    public Material[] TopMaterials;
+
+    [Space(20)]
+    public int customerVersion;
+    public bool showDimensions;
+
+    // ***** Project ***** \\
+    [HideInInspector]
+    public Project actualProject = new Project();
+    [HideInInspector]
+    public bool isTerrazza;
+    [HideInInspector]
+    public string actualFabricPath;
+    [HideInInspector]
+    public string actualVolantPath;
+    [HideInInspector]
+    public bool showRoofVentIcons;
+    [HideInInspector]
+    public int inspectorIndex = -1;
+    [HideInInspector]
+    public int[] coupledPillarIndices = new int[0];
+
+    // ***** Values clamped by the last entry, by item index; an inspector removes what it shows ***** \\
+    public List<int> basicsClamped = new List<int>();
+    public List<int> roofExtendClamped = new List<int>();
+    public List<int> pillarCountClamped = new List<int>();
+    public List<int> roofFramesClamped = new List<int>();
+    public List<int> roofOverhangsClamped = new List<int>();
+    public List<int> heatingsBackClamped = new List<int>();
+    public List<int> heatingsFrontClamped = new List<int>();
+    public List<int> bearingsClamped = new List<int>();
+    public List<int> backHeatingsClamped = new List<int>();
+    public List<int> heatingsSideClamped = new List<int>();
+    public List<int> wallsClamped = new List<int>();
+    public List<int> pillarSideOffsetClamped = new List<int>();
+    public List<int> transportProfilesClamped = new List<int>();
+    public List<int> topExtendClamped = new List<int>();
+    public List<int> ubeElementWidthClamped = new List<int>();
+    public List<int> ubeElementHeightClamped = new List<int>();
+    public List<int> ubeClassicCountClamped = new List<int>();
+    public List<int>[] ubeCountClamped = { new List<int>(), new List<int>(), new List<int>(), new List<int>(), new List<int>() };
+
+    private readonly Stack<Project> undos = new Stack<Project>();
     private int tasks;
 
     public static ProjectController Instance;
@@ -42,5 +113,54 @@ public class ProjectController : MonoBehaviour
         {
             Loading.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// Opens the chosen product: for a terrace, its model is instantiated and set up.
+    /// </summary>
+    public void StartConfiguration()
+    {
+        if (isTerrazza)
+        {
+            TerrazzaController.Instance.TerrazzaSetup(actualProject.terrazza, true);
+        }
+    }
+
+    /// <summary>
+    /// Rebuilds the terrace model from the project after a change.
+    /// </summary>
+    public void RefreshTerrazza(bool refreshPanels)
+    {
+        TerrazzaController.Instance.TerrazzaSetup(actualProject.terrazza, false);
+    }
+
+    public void RefreshAwning(bool refreshPanels)
+    {
+    }
+
+    public void RefreshMyHome(bool refreshPanels)
+    {
+    }
+
+    /// <summary>
+    /// Keeps a copy of the project as it is before a change.
+    /// </summary>
+    public void AddUndo()
+    {
+        JsonSerializerSettings settings = new JsonSerializerSettings { PreserveReferencesHandling = PreserveReferencesHandling.Objects };
+        undos.Push(JsonConvert.DeserializeObject<Project>(JsonConvert.SerializeObject(actualProject, settings), settings));
+    }
+
+    public void SelectProject(int index)
+    {
+    }
+
+    public void BeautyShot(Terrazza terrazza, int shot)
+    {
+    }
+
+    public string[] GetAllowedFabricKeys(int menuType, bool isVolant)
+    {
+        return new string[0];
     }
 }

@@ -86,15 +86,39 @@ namespace UnityEngine
         }
     }
 
+    public enum FilterMode
+    {
+        Point,
+        Bilinear,
+        Trilinear
+    }
+
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
     }
 
     public enum TextureFormat
     {
         RGBA32 = 4
+    }
+
+    public static class ImageConversion
+    {
+        /// <summary>Takes the size of a PNG image; other data is refused, as Unity refuses what it cannot read.</summary>
+        public static bool LoadImage(this Texture2D tex, byte[] data)
+        {
+            byte[] signature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
+            if (data == null || data.Length < 24 || !data.AsSpan(0, 8).SequenceEqual(signature))
+            {
+                return false;
+            }
+            tex.width = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16, 4));
+            tex.height = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20, 4));
+            return true;
+        }
     }
 
     public class Texture2D : Texture

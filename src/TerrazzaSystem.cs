@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>One bay of a terrace model, between two roof girders.</summary>
+public class TerrazzaSystem : MonoBehaviour
+{
+    public RoofSetter roof;
+}
