@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI package: the interactive widgets. Setting a value fires its
-// onValueChanged only when the value changes, as in Unity; the ...WithoutNotify setters never do.
+// onValueChanged only when the value changes, as in Unity.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -9,13 +9,6 @@ namespace UnityEngine.UI
 {
     public struct Navigation
     {
-        public enum Mode
-        {
-            None = 0,
-            Explicit = 4
-        }
-
-        public Mode mode { get; set; }
         public Selectable selectOnUp { get; set; }
         public Selectable selectOnDown { get; set; }
     }
@@ -69,11 +62,6 @@ namespace UnityEngine.UI
                 }
             }
         }
-
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            on = value;
-        }
     }
 
     public class InputField : Selectable
@@ -92,7 +80,6 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public bool readOnly { get; set; }
 
         public string text
         {
@@ -106,11 +93,6 @@ namespace UnityEngine.UI
                     onValueChanged.Invoke(newText);
                 }
             }
-        }
-
-        public void SetTextWithoutNotify(string value)
-        {
-            content = value ?? "";
         }
     }
 
@@ -140,55 +122,19 @@ namespace UnityEngine.UI
 
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public List<OptionData> options { get; set; } = new List<OptionData>();
-        public Text captionText { get; set; }
 
+        /// <summary>The chosen option, clamped to the options there are.</summary>
         public int value
         {
             get { return selected; }
-            set { Set(value, true); }
-        }
-
-        public void SetValueWithoutNotify(int input)
-        {
-            Set(input, false);
-        }
-
-        private void Set(int input, bool notify)
-        {
-            int clamped = Mathf.Clamp(input, 0, Math.Max(0, options.Count - 1));
-            if (clamped == selected)
+            set
             {
-                return;
-            }
-            selected = clamped;
-            RefreshShownValue();
-            if (notify)
-            {
-                onValueChanged.Invoke(selected);
-            }
-        }
-
-        public void ClearOptions()
-        {
-            options.Clear();
-            selected = 0;
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<string> texts)
-        {
-            foreach (string text in texts)
-            {
-                options.Add(new OptionData(text));
-            }
-            RefreshShownValue();
-        }
-
-        public void RefreshShownValue()
-        {
-            if (captionText != null)
-            {
-                captionText.text = selected < options.Count ? options[selected].text : "";
+                int clamped = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1));
+                if (clamped != selected)
+                {
+                    selected = clamped;
+                    onValueChanged.Invoke(selected);
+                }
             }
         }
     }
@@ -213,7 +159,7 @@ namespace UnityEngine.UI
             set
             {
                 min = value;
-                Set(current, true);
+                Set(current);
             }
         }
 
@@ -223,22 +169,17 @@ namespace UnityEngine.UI
             set
             {
                 max = value;
-                Set(current, true);
+                Set(current);
             }
         }
 
         public float value
         {
             get { return current; }
-            set { Set(value, true); }
+            set { Set(value); }
         }
 
-        public void SetValueWithoutNotify(float input)
-        {
-            Set(input, false);
-        }
-
-        private void Set(float input, bool notify)
+        private void Set(float input)
         {
             float clamped = Mathf.Clamp(input, min, max);
             if (wholeNumbers)
@@ -250,10 +191,7 @@ namespace UnityEngine.UI
                 return;
             }
             current = clamped;
-            if (notify)
-            {
-                onValueChanged.Invoke(current);
-            }
+            onValueChanged.Invoke(current);
         }
     }
 }

@@ -72,11 +72,6 @@ namespace UnityEngine
                 PlayerLoop.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isEnabled && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -105,11 +100,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine)
         {
             Coroutines.Stop(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Coroutines.StopAll(this);
         }
     }
 }

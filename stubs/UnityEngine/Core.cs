@@ -25,11 +25,6 @@ namespace UnityEngine
             Log(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Write("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Write("Error: " + message);

@@ -80,10 +80,6 @@ namespace UnityEngine
             floats[property] = value;
         }
 
-        public float GetFloat(string property)
-        {
-            return floats.TryGetValue(property, out float value) ? value : 0;
-        }
     }
 
     public enum FilterMode
@@ -169,8 +165,6 @@ namespace UnityEngine
             }
         }
 
-        public int[] triangles { get; set; } = new int[0];
-
         public void RecalculateBounds()
         {
         }
@@ -181,7 +175,7 @@ namespace UnityEngine
 
         internal Mesh Copy()
         {
-            return new Mesh { name = name + " Instance", meshVertices = meshVertices, meshUV = meshUV, triangles = triangles };
+            return new Mesh { name = name + " Instance", meshVertices = meshVertices, meshUV = meshUV };
         }
     }
 
@@ -348,10 +342,6 @@ namespace UnityEngine
             Array.Copy(newPositions, positions, Math.Min(newPositions.Length, positions.Length));
         }
 
-        public Vector3 GetPosition(int index)
-        {
-            return positions[index];
-        }
     }
 
     public class Light : Behaviour
@@ -379,15 +369,6 @@ namespace UnityEngine
     public class ReflectionProbe : Behaviour
     {
         public Color backgroundColor { get; set; } = Color.black;
-
-        /// <summary>Nothing is rendered; counts the renders so that a refresh can be seen.</summary>
-        public int RenderProbe()
-        {
-            renderCount++;
-            return renderCount;
-        }
-
-        internal int renderCount;
     }
 
     public static class RenderSettings

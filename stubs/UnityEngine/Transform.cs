@@ -159,11 +159,6 @@ namespace UnityEngine
             return localToWorld.MultiplyPoint(point);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
-        {
-            return localToWorld.Inverse().MultiplyPoint(point);
-        }
-
         public void LookAt(Transform target)
         {
             LookAt(target.position, Vector3.up);
@@ -209,12 +204,6 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-
-        public Vector2 anchoredPosition
-        {
-            get { return localPosition; }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
 
         /// <summary>Whether a screen point lies in this rectangle as it is placed on screen.</summary>
         internal bool Contains(Vector2 screenPoint)
