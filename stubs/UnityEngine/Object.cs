@@ -8,6 +8,7 @@ namespace UnityEngine
     public class Object
     {
         private static readonly List<WeakReference<Object>> allObjects = new List<WeakReference<Object>>();
+        private static int pruneAt = 4096;
         private string objectName = "";
 
         internal bool isDestroyed;
@@ -16,9 +17,10 @@ namespace UnityEngine
         {
             lock (allObjects)
             {
-                if (allObjects.Count > 4096)
+                if (allObjects.Count > pruneAt)
                 {
                     allObjects.RemoveAll(w => !w.TryGetTarget(out Object o) || o.isDestroyed);
+                    pruneAt = Math.Max(4096, allObjects.Count * 2);
                 }
                 allObjects.Add(new WeakReference<Object>(this));
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -125,12 +126,18 @@ public class StartTests
             LanguageController.Instance.actualLng = 1;
             LanguageController.Instance.Refresh();
             Assert.Equal("Händlersuche", label.text);
-            Assert.Equal(1234.5, double.Parse("1.234,5", LanguageController.Instance.culture));
+            List<int> clamped = new List<int>();
+            Assert.Equal(1500, TerrazzaController.Instance.ProcessAndClampStringValue(new Vector3Int(1000, 2000, 0), "1500,0", 7, clamped));
+            Assert.Empty(clamped);
 
             LanguageController.Instance.RemoveEntry(label.GetComponent<LanguageEntry>());
             LanguageController.Instance.actualLng = 3;
             LanguageController.Instance.Refresh();
             Assert.Equal("Händlersuche", label.text);
+
+            LanguageController.Instance.actualLng = 0;
+            Assert.Equal(1000, TerrazzaController.Instance.ProcessAndClampStringValue(new Vector3Int(1000, 2000, 0), "1500,0", 7, clamped));
+            Assert.Equal(new[] { 7 }, clamped);
 
             label.GetComponent<LanguageEntry>().key = "noSuchKey";
             LanguageController.Instance.AddEntry(label.GetComponent<LanguageEntry>());
