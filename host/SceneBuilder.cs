@@ -9,6 +9,7 @@ using UnityEngine.UI;
 public static class SceneBuilder
 {
     private static readonly List<(GameObject root, bool active)> roots = new List<(GameObject, bool)>();
+    private static readonly HashSet<GameObject> unfilled = new HashSet<GameObject>();
 
     /// <summary>The partner-search address of each language: in the host, on this machine.</summary>
     private static readonly string[] serviceURLs =
@@ -37,6 +38,7 @@ public static class SceneBuilder
     public static void Build()
     {
         roots.Clear();
+        unfilled.Clear();
         Filler.Sizes["TerrazzaController.TerrazzaGroupIcons"] = 2;
         Filler.Sizes["TerrazzaController.TerrazzaIcons"] = 12;
         Filler.Sizes["TerrazzaController.SempraGroupIcons"] = 2;
@@ -65,6 +67,7 @@ public static class SceneBuilder
 
         TerrazzaController terrazzas = Add<TerrazzaController>(Root("TerrazzaController"));
         Add<PillarInspector>(Root("PillarInspector"));
+        Add<ShadowingController>(Root("ShadowingController"));
 
         GameObject eventSystem = Root("EventSystem");
         Add<EventSystem>(eventSystem);
@@ -79,14 +82,24 @@ public static class SceneBuilder
         Add<MaterialUsageFinder>(debugTools).targetMaterial = ground;
 
         GameObject prefabs = Root("Prefabs", false, false);
+        // The models are whole prefabs: a part they lack stays unset.
+        GameObject models = Root("Models", false, false);
+        unfilled.Add(models);
         terrazzas.Prefabs = new TerrazzaPrefabs[productModels.Length];
         for (int c = 0; c < productModels.Length; c++)
         {
             terrazzas.Prefabs[c] = new TerrazzaPrefabs { prefabs = new Transform[productModels[c].count] };
             for (int i = 0; i < productModels[c].count; i++)
             {
-                GameObject model = Child(prefabs, productModels[c].name + i);
-                Add<Terrazzas>(model);
+                GameObject model = Child(models, productModels[c].name + i);
+                if (c == (int)Category.Blade)
+                {
+                    ModelBuilder.Artares(model);
+                }
+                else
+                {
+                    ModelBuilder.Terrace(model, i, c == 2);
+                }
                 terrazzas.Prefabs[c].prefabs[i] = model.transform;
             }
         }
@@ -127,7 +140,10 @@ public static class SceneBuilder
 
         foreach ((GameObject root, bool _) in roots)
         {
-            Filler.Fill(root);
+            if (!unfilled.Contains(root))
+            {
+                Filler.Fill(root);
+            }
         }
         foreach ((GameObject root, bool active) in roots)
         {

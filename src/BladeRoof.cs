@@ -56,7 +56,7 @@ public class BladeRoof : MonoBehaviour
 
 
         // A side gap narrower than one blade gets one blade dropped. Example: 4000 wide gives 3700
-        // placeable, 19 blades, half gap 115; that is below 190, so 18 blades and half gap 210.
+        // placeable, 19 blades, half gap 45; that is below 190, so 18 blades and half gap 140.
         if (halfGap < bladeWidth)
         {
             bladeCount--;

@@ -81,5 +81,6 @@ public class Coupling : MonoBehaviour
     public void Off()
     {
         Main.SetActive(false);
+        ProjectController.Instance.coupledPillarIndices = new int[0];
     }
 }

@@ -117,8 +117,8 @@ public class PartScaler : MonoBehaviour
                 case ProjectController.Directions.ExtendInOut:
                 case ProjectController.Directions.Depth:
                 case ProjectController.Directions.RoofExtend:
-                    // For these directions the end offset is how far the scale is from 1, always
-                    // as a positive value: scale 0.8 and scale 1.2 both give 0.2.
+                    // For these directions the end offset is how far the scale is below 1: scale
+                    // 0.8 gives 0.2 and scale 1.2 gives -0.2, as in the other directions.
                     offsets[i] = 1.0f - transforms[i].localScale.x;
                     if (transforms[i].localScale.x < 1.0f)
                     {

@@ -122,6 +122,7 @@ public class ProjectController : MonoBehaviour
     {
         if (isTerrazza)
         {
+            TerrazzaController.Instance.ClearTerrazzas();
             TerrazzaController.Instance.TerrazzaSetup(actualProject.terrazza, true);
         }
     }

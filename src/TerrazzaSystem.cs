@@ -4,4 +4,8 @@ using UnityEngine;
 public class TerrazzaSystem : MonoBehaviour
 {
     public RoofSetter roof;
+    public WallController walls;
+    public Distributor HeatingsBack;
+    public Distributor HeatingsFront;
+    public CabrioRoof cabrio;
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(Extender))]
 
 /// <summary>
-/// Verticaller represents a single pillar (or vertical), and is controlled by VertiController. <br/>
+/// Verticaller represents a single pillar (or vertical), and is controlled by Terrazzas. <br/>
 /// Some verticals (also called "seconds") are attached to the main verticals: they will inherit some properties from the main pillar, but may have special characteristics for some specific cases (e.g. vertitext on terrazzas). <br/>
 /// Verticals are made of different meshes, including the rails where the awning is attached. These meshes can be switched on and off, according to the kind of vertical chosen. <br/>
 /// </summary>

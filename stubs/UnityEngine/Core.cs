@@ -191,6 +191,24 @@ namespace UnityEngine
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
+        /// <summary>Hue, saturation and value in 0..1 to an opaque colour.</summary>
+        public static Color HSVToRGB(float H, float S, float V)
+        {
+            float h = (H - (float)Math.Floor(H)) * 6;
+            int sector = (int)h % 6;
+            float f = h - (float)Math.Floor(h);
+            float p = V * (1 - S), q = V * (1 - S * f), t = V * (1 - S * (1 - f));
+            switch (sector)
+            {
+                case 0: return new Color(V, t, p);
+                case 1: return new Color(q, V, p);
+                case 2: return new Color(p, V, t);
+                case 3: return new Color(p, q, V);
+                case 4: return new Color(t, p, V);
+                default: return new Color(V, p, q);
+            }
+        }
+
         public static bool operator ==(Color a, Color b)
         {
             return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;

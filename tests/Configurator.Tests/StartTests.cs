@@ -47,13 +47,17 @@ public class StartTests
 
             var task = AsyncLoader.GetBytesAsync(new Uri(file).AbsoluteUri, "GET", bytes => read = bytes);
             Assert.True(loading.activeSelf);
+            // A second task keeps the spinner running for a few frames, however fast the file is read.
+            ProjectController.Instance.AddTask();
             session.Run("frames 3");
             float fill = loading.GetComponent<Image>().fillAmount;
+            ProjectController.Instance.RemoveTask();
             for (int i = 0; i < 500 && !task.IsCompleted; i++)
             {
                 Thread.Sleep(2);
                 session.Run("frames 1");
             }
+            session.Run("frames 1");
 
             Assert.True(task.IsCompleted);
             Assert.True(fill > 0 && fill < 1);

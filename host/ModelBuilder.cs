@@ -1,0 +1,347 @@
+// The host's product models: what each prefab of TerrazzaController.Prefabs holds, built in code
+// with blank placeholders for the art. Every stretched part is modelled 1 m long from its pivot, so
+// a PartScaler gives it the model's length; components are wired as the prefab wires them.
+using System.Linq;
+using UnityEngine;
+using Directions = ProjectController.Directions;
+
+public static class ModelBuilder
+{
+    /// <summary>Bays (widths) of each Terrazza and Sempra product, by product index.</summary>
+    private static readonly int[] bays = { 1, 2, 2, 3, 1, 1, 1, 1, 1, 1, 2, 3 };
+
+    private const int pillarsPerSet = 8;
+    private const int ventSlots = 24;
+    private const int heatersPerRow = 5;
+    private const int ledSpots = 28;
+    private const int blades = 37;
+
+    /// <summary>A Terrazza, Sempra or Pure model: its bays, pillar rows, verticals and add-ons.</summary>
+    public static void Terrace(GameObject model, int index, bool pure)
+    {
+        Terrazzas terrazzas = model.AddComponent<Terrazzas>();
+        int bayCount = pure ? 1 : bays[index];
+        // Product 1 has two fronts at their own depths, each with its pillar set.
+        bool twoFronts = !pure && index == 1;
+        terrazzas.singleFront = !twoFronts;
+        terrazzas.Systems = new TerrazzaSystem[bayCount];
+        terrazzas.Scalers = new PartScaler[0];
+        for (int i = 0; i < bayCount; i++)
+        {
+            terrazzas.Systems[i] = Bay(terrazzas, i, twoFronts ? i : 0, false);
+        }
+
+        terrazzas.PillarSystems = new PillarSystem[twoFronts ? 2 : 1];
+        terrazzas.Verticals = new Verticaller[twoFronts ? 4 : 3];
+        GameObject left = Child(terrazzas.Systems[0].gameObject, "VerticalLeft");
+        GameObject right = Child(terrazzas.Systems[bayCount - 1].gameObject, "VerticalRight");
+        Add(ref terrazzas.Scalers.First(s => s.direction == Directions.Width && s.index == bayCount - 1).Lasts, right.transform);
+        terrazzas.Verticals[0] = Vertical(left, 0, true);
+        terrazzas.Verticals[1] = Vertical(right, 0, true);
+        for (int s = 0; s < terrazzas.PillarSystems.Length; s++)
+        {
+            GameObject parent = twoFronts ? terrazzas.Systems[s].gameObject : model;
+            terrazzas.PillarSystems[s] = Pillars(parent, "Pillars" + (twoFronts ? s.ToString() : ""), pillarsPerSet, 0);
+            terrazzas.Verticals[2 + s] = Vertical(Child(terrazzas.PillarSystems[s].gameObject, "VerticalFront"), 0, false);
+        }
+
+        VertiPlusser plus = Child(model, "VertiPlus").AddComponent<VertiPlusser>();
+        plus.Combinations = Enumerable.Range(1, 7).Select(c => Combination(plus.gameObject, "Combination" + c)).ToArray();
+        plus.Standards = new[] { Child(plus.gameObject, "Standard") };
+        terrazzas.VertiPlus = plus;
+
+        if (pure)
+        {
+            terrazzas.Leds = new Distributor[0];
+            terrazzas.RoofLedStripe = Child(model, "RoofLedStripe");
+            Coupling coupling = Child(terrazzas.PillarSystems[0].gameObject, "Coupling").AddComponent<Coupling>();
+            coupling.Main = Child(coupling.gameObject, "Main");
+            coupling.FrontCouplings = new[] { Child(coupling.gameObject, "FrontCoupling0").transform, Child(coupling.gameObject, "FrontCoupling1").transform };
+            coupling.BackCoupling = Child(coupling.gameObject, "BackCoupling").transform;
+            coupling.BackCoupling.localPosition = Vector3.left;
+            terrazzas.CouplingScript = coupling;
+        }
+        else
+        {
+            terrazzas.Leds = new[] { Distributor(model, "Leds", ledSpots) };
+            terrazzas.LedDesign = Switcher(model, "LedDesign");
+        }
+        terrazzas.SideHeatings = new Distributor[0];
+        terrazzas.ube = Child(model, "Ube").AddComponent<UbeSetter>();
+        terrazzas.ube.UbeSystems = new UbeSystem[0];
+    }
+
+    /// <summary>The Artares model: one bay with four walls, a pillar row on each side and the blade roof.</summary>
+    public static void Artares(GameObject model)
+    {
+        Terrazzas terrazzas = model.AddComponent<Terrazzas>();
+        terrazzas.singleFront = true;
+        terrazzas.Scalers = new PartScaler[0];
+        terrazzas.Systems = new[] { Bay(terrazzas, 0, 0, true) };
+        terrazzas.PillarSystems = new PillarSystem[4];
+        terrazzas.Verticals = new Verticaller[4];
+        terrazzas.SideHeatings = new Distributor[4];
+        for (int s = 0; s < 4; s++)
+        {
+            terrazzas.PillarSystems[s] = Pillars(model, "Side" + s, 4, 0);
+            GameObject side = terrazzas.PillarSystems[s].gameObject;
+            terrazzas.Verticals[s] = Vertical(Child(side, "Vertical"), 1, false);
+            terrazzas.SideHeatings[s] = Distributor(side, "Heatings", heatersPerRow);
+        }
+        terrazzas.Leds = new Distributor[0];
+        terrazzas.BladeRoofScript = BladeRoof(model);
+        Add(ref terrazzas.Scalers.First(s => s.direction == Directions.Height).Lasts, terrazzas.BladeRoofScript.transform);
+        terrazzas.ube = Child(model, "Ube").AddComponent<UbeSetter>();
+        terrazzas.ube.UbeSystems = new UbeSystem[0];
+    }
+
+    /// <summary>
+    /// One bay: its roof with the vent slots, walls, gutter and heaters, and the scalers that
+    /// follow its width, its depth and the two heights.
+    /// </summary>
+    private static TerrazzaSystem Bay(Terrazzas terrazzas, int index, int depthIndex, bool fourSides)
+    {
+        GameObject bayObject = Child(terrazzas.gameObject, "Bay" + index);
+        TerrazzaSystem bay = bayObject.AddComponent<TerrazzaSystem>();
+        PartScaler width = Scaler(bayObject, "Width", Directions.Width, index);
+        PartScaler depth = Scaler(bayObject, "Depth", Directions.Depth, depthIndex);
+        PartScaler height = Scaler(bayObject, "Height", Directions.Height, 0);
+        PartScaler heightFront = Scaler(bayObject, "HeightFront", Directions.HeightFront, 0);
+        terrazzas.Scalers = terrazzas.Scalers.Concat(new[] { width, depth, height, heightFront }).ToArray();
+
+        Transform panel = Child(bayObject, "RoofPanel").transform;
+        Add(ref width.Scalers, panel);
+        Add(ref depth.Scalers, panel);
+        Transform back = Child(bayObject, "RoofBack").transform;
+        Add(ref width.Scalers, back);
+        Add(ref height.Lasts, back);
+        Transform gutter = Child(bayObject, "Gutter").transform;
+        Add(ref width.Scalers, gutter);
+        Add(ref depth.Lasts, gutter);
+        Add(ref heightFront.Lasts, gutter);
+
+        if (!fourSides)
+        {
+            bay.roof = Roof(bayObject);
+            bay.HeatingsBack = Distributor(bayObject, "HeatingsBack", heatersPerRow);
+            bay.HeatingsFront = Distributor(bayObject, "HeatingsFront", heatersPerRow);
+            Add(ref depth.Lasts, bay.HeatingsFront.transform);
+        }
+
+        // Walls in the order the model's walls have: a side, the front, the other side, the back.
+        // Artares' sides follow its pillar sides, side 0 being the far one.
+        WallController walls = Child(bayObject, "Walls").AddComponent<WallController>();
+        walls.Walls = new Transform[fourSides ? 4 : 3];
+        for (int i = 0; i < walls.Walls.Length; i++)
+        {
+            Transform wall = Child(walls.gameObject, "Wall" + i).transform;
+            wall.gameObject.AddComponent<MeshRenderer>();
+            walls.Walls[i] = wall;
+            if (i % 2 == 0)
+            {
+                Add(ref depth.Scalers, wall);
+                if ((i == 0) == fourSides)
+                {
+                    Add(ref width.Lasts, wall);
+                }
+                else
+                {
+                    Add(ref width.Firsts, wall);
+                }
+            }
+            else
+            {
+                Add(ref width.Scalers, wall);
+                if (i == 1)
+                {
+                    Add(ref depth.Lasts, wall);
+                }
+            }
+        }
+        bay.walls = walls;
+        return bay;
+    }
+
+    /// <summary>A bay's roof with a vent and a vent toggle in each slot.</summary>
+    private static RoofSetter Roof(GameObject bayObject)
+    {
+        RoofSetter roof = Child(bayObject, "Roof").AddComponent<RoofSetter>();
+        roof.Toggles = new GameObject[ventSlots];
+        roof.Vents = new GameObject[ventSlots];
+        for (int i = 0; i < ventSlots; i++)
+        {
+            roof.Toggles[i] = Child(roof.gameObject, "Toggle" + i);
+            roof.Toggles[i].AddComponent<RoofVentToggle>();
+            roof.Toggles[i].AddComponent<BoxCollider>();
+            roof.Toggles[i].SetActive(false);
+            roof.Vents[i] = Child(roof.gameObject, "Vent" + i);
+            roof.Vents[i].SetActive(false);
+        }
+        return roof;
+    }
+
+    /// <summary>A pillar row: each pillar with its post stretched to the height, its types, LEDs and click target.</summary>
+    private static PillarSystem Pillars(GameObject parent, string name, int count, int xOffset)
+    {
+        PillarSystem system = Child(parent, name).AddComponent<PillarSystem>();
+        system.xOffset = xOffset;
+        system.PillarSetters = new PillarSetter[count];
+        string[] typeNames = { "Square", "Round", "Artares" };
+        for (int i = 0; i < count; i++)
+        {
+            GameObject pillar = Child(system.gameObject, "Pillar" + i);
+            PillarSetter setter = pillar.AddComponent<PillarSetter>();
+            setter.thisTransform = pillar.transform;
+            setter.HeightScaler = pillar.AddComponent<PartScaler>();
+            setter.HeightScaler.direction = Directions.Height;
+            setter.HeightScaler.Firsts = new Transform[0];
+            setter.HeightScaler.Lasts = new Transform[0];
+            setter.HeightScaler.Scalers = new[] { Child(pillar, "Post").transform };
+            setter.LastPositioner = pillar.AddComponent<PartScaler>();
+            setter.LastPositioner.direction = Directions.Height;
+            setter.LastPositioner.Firsts = new Transform[0];
+            setter.LastPositioner.Lasts = new[] { Child(pillar, "Head").transform };
+            setter.LastPositioner.Scalers = new Transform[0];
+            // A type's discharge parts sit on its meshes, so they hide with them; the round type has no closed part.
+            setter.pillarTypes = typeNames.Select(t =>
+            {
+                GameObject[] meshes = { Child(pillar, t + "First"), Child(pillar, t + "Middle"), Child(pillar, t + "Last") };
+                return new PillarType
+                {
+                    meshes = meshes,
+                    wallMeshes = new[] { Child(pillar, t + "WallFirst"), Child(pillar, t + "WallMiddle"), Child(pillar, t + "WallLast") },
+                    discharges = new[] { new Combination { objects = meshes.Select(m => Child(m, "Discharge")).ToArray() } },
+                    noDischarges = t == "Round" ? new Combination[0] : new[] { new Combination { objects = meshes.Select(m => Child(m, "NoDischarge")).ToArray() } }
+                };
+            }).ToArray();
+            setter.LedCombis = new[] { Combination(pillar, "Led400"), Combination(pillar, "Led1600") };
+            setter.HighlightUI = Child(pillar, "Highlight");
+            GameObject target = Child(pillar, "ClickTarget");
+            target.AddComponent<BoxCollider>();
+            setter.ClickTarget = target;
+            setter.PillarSelectScript = target.AddComponent<PillarSelect>();
+            system.PillarSetters[i] = setter;
+        }
+        return system;
+    }
+
+    /// <summary>
+    /// A vertical: its bar stretched over its width, the meshes of each type and form, the fabric
+    /// that extends down, and its seconds. A side vertical is turned to run along the depth.
+    /// </summary>
+    private static Verticaller Vertical(GameObject go, int secondCount, bool alongDepth)
+    {
+        if (alongDepth)
+        {
+            go.transform.localEulerAngles = new Vector3(0, 90, 0);
+        }
+        Verticaller vertical = go.AddComponent<Verticaller>();
+        vertical.Main = Child(go, "Main");
+        PartScaler width = Scaler(vertical.Main, "Width", Directions.Width, 0);
+        width.Scalers = new[] { Child(vertical.Main, "Bar").transform };
+        vertical.WidthScalers = new[] { width };
+        string[] types = { "Zip", "Rail", "Rope" };
+        string[] forms = { "Square", "Round" };
+        vertical.VerticalObjects = types.Select(t => new VerticalObject
+        {
+            mainObjects = new[] { Child(vertical.Main, t) },
+            formObjects = forms.Select(f => Combination(vertical.Main, t + f)).ToArray()
+        }).ToArray();
+        Extender extender = Child(vertical.Main, "Fabric").AddComponent<Extender>();
+        extender.Fabric = extender.transform;
+        Add(ref width.Scalers, extender.Fabric);
+        extender.FabricRenderer = extender.gameObject.AddComponent<MeshRenderer>();
+        extender.FabricRenderer.sharedMaterial = new Material(new Shader("Standard")) { name = "VerticalFabric" };
+        extender.Bar = Child(vertical.Main, "BottomBar").transform;
+        vertical.Extenders = new[] { extender };
+        vertical.BoxSmall = Child(vertical.Main, "BoxSmall");
+        vertical.BoxLarge = Child(vertical.Main, "BoxLarge");
+        vertical.VertiPlusObjects = new[] { Child(vertical.Main, "VertiPlus") };
+        vertical.Seconds = new Verticaller[secondCount];
+        for (int i = 0; i < secondCount; i++)
+        {
+            vertical.Seconds[i] = Vertical(Child(go, "Second" + i), 0, false);
+        }
+        return vertical;
+    }
+
+    /// <summary>The louvre roof: blades spread by its distributor, each with an LED spot, stretched over the depth.</summary>
+    private static BladeRoof BladeRoof(GameObject model)
+    {
+        GameObject roofObject = Child(model, "BladeRoof");
+        BladeRoof roof = roofObject.AddComponent<BladeRoof>();
+        GameObject rotator = Child(roofObject, "BladeRotator");
+        roof.BladeRotator = rotator.transform;
+        PartScaler scaler = Scaler(roofObject, "BladeScaler", Directions.Depth, 0);
+        roof.BladeScalers = new[] { scaler };
+        Distributor distributor = rotator.AddComponent<Distributor>();
+        distributor.AddOnObjects = new AddOnSwitcher[blades];
+        roof.Blades = new Transform[blades];
+        for (int i = 0; i < blades; i++)
+        {
+            AddOnSwitcher blade = Switcher(rotator, "Blade" + i);
+            distributor.AddOnObjects[i] = blade;
+            roof.Blades[i] = blade.transform;
+            Add(ref scaler.Scalers, blade.transform);
+        }
+        roof.BladeDistributor = distributor;
+        roof.EndBlade = Child(rotator, "EndBlade").transform;
+        Add(ref scaler.Scalers, roof.EndBlade);
+        Filler.Sizes["BladeRoof.WallConnectors"] = 4;
+        Filler.Sizes["BladeRoof.TopCovers"] = 4;
+        Filler.Sizes["BladeRoof.ShortSideLeds"] = 1;
+        Filler.Sizes["BladeRoof.ShortSideLights"] = 1;
+        Filler.Sizes["BladeRoof.LongSideLeds"] = 1;
+        Filler.Sizes["BladeRoof.LongSideLights"] = 1;
+        Filler.Fill(roofObject);
+        return roof;
+    }
+
+    /// <summary>A row of add-ons (heaters, spots) that a Distributor spreads.</summary>
+    private static Distributor Distributor(GameObject parent, string name, int count)
+    {
+        Distributor distributor = Child(parent, name).AddComponent<Distributor>();
+        distributor.AddOnObjects = Enumerable.Range(0, count).Select(i => Switcher(distributor.gameObject, name + i)).ToArray();
+        return distributor;
+    }
+
+    /// <summary>An add-on with its on and off materials and its light.</summary>
+    private static AddOnSwitcher Switcher(GameObject parent, string name)
+    {
+        GameObject go = Child(parent, name);
+        AddOnSwitcher switcher = go.AddComponent<AddOnSwitcher>();
+        switcher.AddOnRenderer = go.AddComponent<MeshRenderer>();
+        switcher.OnMaterial = new Material(new Shader("Standard")) { name = "On" };
+        switcher.OffMaterial = new Material(new Shader("Standard")) { name = "Off" };
+        switcher.Spot = Child(go, "Spot").AddComponent<Light>();
+        return switcher;
+    }
+
+    private static PartScaler Scaler(GameObject parent, string name, Directions direction, int index)
+    {
+        PartScaler scaler = Child(parent, name).AddComponent<PartScaler>();
+        scaler.direction = direction;
+        scaler.index = index;
+        scaler.Firsts = new Transform[0];
+        scaler.Lasts = new Transform[0];
+        scaler.Scalers = new Transform[0];
+        return scaler;
+    }
+
+    private static Combination Combination(GameObject parent, string name)
+    {
+        return new Combination { objects = new[] { Child(parent, name) } };
+    }
+
+    private static void Add(ref Transform[] array, Transform item)
+    {
+        array = array.Append(item).ToArray();
+    }
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+}
