@@ -16,9 +16,18 @@ public static class ModelBuilder
     private const int ledSpots = 28;
     private const int blades = 37;
 
+    /// <summary>Layers of what ClickObject hits: pillars, roof-vent toggles, under-glazing elements.</summary>
+    public const int PillarLayer = 8;
+    public const int RoofVentLayer = 9;
+    public const int ElementLayer = 10;
+
+    /// <summary>The project's materials that the model's parts show.</summary>
+    private static ProjectController materials;
+
     /// <summary>A Terrazza, Sempra or Pure model: its bays, pillar rows, verticals and add-ons.</summary>
-    public static void Terrace(GameObject model, int index, bool pure)
+    public static void Terrace(GameObject model, int index, bool pure, ProjectController project)
     {
+        materials = project;
         Terrazzas terrazzas = model.AddComponent<Terrazzas>();
         int bayCount = pure ? 1 : bays[index];
         // Product 1 has two fronts at their own depths, each with its pillar set.
@@ -33,8 +42,8 @@ public static class ModelBuilder
 
         terrazzas.PillarSystems = new PillarSystem[twoFronts ? 2 : 1];
         terrazzas.Verticals = new Verticaller[twoFronts ? 4 : 3];
-        GameObject left = Child(terrazzas.Systems[0].gameObject, "VerticalLeft");
-        GameObject right = Child(terrazzas.Systems[bayCount - 1].gameObject, "VerticalRight");
+        GameObject left = SceneBuilder.Child(terrazzas.Systems[0].gameObject, "VerticalLeft");
+        GameObject right = SceneBuilder.Child(terrazzas.Systems[bayCount - 1].gameObject, "VerticalRight");
         Add(ref terrazzas.Scalers.First(s => s.direction == Directions.Width && s.index == bayCount - 1).Lasts, right.transform);
         terrazzas.Verticals[0] = Vertical(left, 0, true);
         terrazzas.Verticals[1] = Vertical(right, 0, true);
@@ -42,22 +51,22 @@ public static class ModelBuilder
         {
             GameObject parent = twoFronts ? terrazzas.Systems[s].gameObject : model;
             terrazzas.PillarSystems[s] = Pillars(parent, "Pillars" + (twoFronts ? s.ToString() : ""), pillarsPerSet, 0);
-            terrazzas.Verticals[2 + s] = Vertical(Child(terrazzas.PillarSystems[s].gameObject, "VerticalFront"), 0, false);
+            terrazzas.Verticals[2 + s] = Vertical(SceneBuilder.Child(terrazzas.PillarSystems[s].gameObject, "VerticalFront"), 0, false);
         }
 
-        VertiPlusser plus = Child(model, "VertiPlus").AddComponent<VertiPlusser>();
+        VertiPlusser plus = SceneBuilder.Child(model, "VertiPlus").AddComponent<VertiPlusser>();
         plus.Combinations = Enumerable.Range(1, 7).Select(c => Combination(plus.gameObject, "Combination" + c)).ToArray();
-        plus.Standards = new[] { Child(plus.gameObject, "Standard") };
+        plus.Standards = new[] { SceneBuilder.Child(plus.gameObject, "Standard") };
         terrazzas.VertiPlus = plus;
 
         if (pure)
         {
             terrazzas.Leds = new Distributor[0];
-            terrazzas.RoofLedStripe = Child(model, "RoofLedStripe");
-            Coupling coupling = Child(terrazzas.PillarSystems[0].gameObject, "Coupling").AddComponent<Coupling>();
-            coupling.Main = Child(coupling.gameObject, "Main");
-            coupling.FrontCouplings = new[] { Child(coupling.gameObject, "FrontCoupling0").transform, Child(coupling.gameObject, "FrontCoupling1").transform };
-            coupling.BackCoupling = Child(coupling.gameObject, "BackCoupling").transform;
+            terrazzas.RoofLedStripe = SceneBuilder.Child(model, "RoofLedStripe");
+            Coupling coupling = SceneBuilder.Child(terrazzas.PillarSystems[0].gameObject, "Coupling").AddComponent<Coupling>();
+            coupling.Main = SceneBuilder.Child(coupling.gameObject, "Main");
+            coupling.FrontCouplings = new[] { SceneBuilder.Child(coupling.gameObject, "FrontCoupling0").transform, SceneBuilder.Child(coupling.gameObject, "FrontCoupling1").transform };
+            coupling.BackCoupling = SceneBuilder.Child(coupling.gameObject, "BackCoupling").transform;
             coupling.BackCoupling.localPosition = Vector3.left;
             terrazzas.CouplingScript = coupling;
         }
@@ -67,13 +76,14 @@ public static class ModelBuilder
             terrazzas.LedDesign = Switcher(model, "LedDesign");
         }
         terrazzas.SideHeatings = new Distributor[0];
-        terrazzas.ube = Child(model, "Ube").AddComponent<UbeSetter>();
+        terrazzas.ube = SceneBuilder.Child(model, "Ube").AddComponent<UbeSetter>();
         terrazzas.ube.UbeSystems = new UbeSystem[0];
     }
 
     /// <summary>The Artares model: one bay with four walls, a pillar row on each side and the blade roof.</summary>
-    public static void Artares(GameObject model)
+    public static void Artares(GameObject model, ProjectController project)
     {
+        materials = project;
         Terrazzas terrazzas = model.AddComponent<Terrazzas>();
         terrazzas.singleFront = true;
         terrazzas.Scalers = new PartScaler[0];
@@ -85,13 +95,13 @@ public static class ModelBuilder
         {
             terrazzas.PillarSystems[s] = Pillars(model, "Side" + s, 4, 0);
             GameObject side = terrazzas.PillarSystems[s].gameObject;
-            terrazzas.Verticals[s] = Vertical(Child(side, "Vertical"), 1, false);
+            terrazzas.Verticals[s] = Vertical(SceneBuilder.Child(side, "Vertical"), 1, false);
             terrazzas.SideHeatings[s] = Distributor(side, "Heatings", heatersPerRow);
         }
         terrazzas.Leds = new Distributor[0];
         terrazzas.BladeRoofScript = BladeRoof(model);
         Add(ref terrazzas.Scalers.First(s => s.direction == Directions.Height).Lasts, terrazzas.BladeRoofScript.transform);
-        terrazzas.ube = Child(model, "Ube").AddComponent<UbeSetter>();
+        terrazzas.ube = SceneBuilder.Child(model, "Ube").AddComponent<UbeSetter>();
         terrazzas.ube.UbeSystems = new UbeSystem[0];
     }
 
@@ -101,7 +111,7 @@ public static class ModelBuilder
     /// </summary>
     private static TerrazzaSystem Bay(Terrazzas terrazzas, int index, int depthIndex, bool fourSides)
     {
-        GameObject bayObject = Child(terrazzas.gameObject, "Bay" + index);
+        GameObject bayObject = SceneBuilder.Child(terrazzas.gameObject, "Bay" + index);
         TerrazzaSystem bay = bayObject.AddComponent<TerrazzaSystem>();
         PartScaler width = Scaler(bayObject, "Width", Directions.Width, index);
         PartScaler depth = Scaler(bayObject, "Depth", Directions.Depth, depthIndex);
@@ -109,13 +119,13 @@ public static class ModelBuilder
         PartScaler heightFront = Scaler(bayObject, "HeightFront", Directions.HeightFront, 0);
         terrazzas.Scalers = terrazzas.Scalers.Concat(new[] { width, depth, height, heightFront }).ToArray();
 
-        Transform panel = Child(bayObject, "RoofPanel").transform;
+        Transform panel = SceneBuilder.Child(bayObject, "RoofPanel").transform;
         Add(ref width.Scalers, panel);
         Add(ref depth.Scalers, panel);
-        Transform back = Child(bayObject, "RoofBack").transform;
+        Transform back = Part(bayObject, "RoofBack", materials.DecorRoofMaterial);
         Add(ref width.Scalers, back);
         Add(ref height.Lasts, back);
-        Transform gutter = Child(bayObject, "Gutter").transform;
+        Transform gutter = Part(bayObject, "Gutter", materials.DecorSideMaterial);
         Add(ref width.Scalers, gutter);
         Add(ref depth.Lasts, gutter);
         Add(ref heightFront.Lasts, gutter);
@@ -123,6 +133,7 @@ public static class ModelBuilder
         if (!fourSides)
         {
             bay.roof = Roof(bayObject);
+            Add(ref height.Lasts, bay.roof.transform);
             bay.HeatingsBack = Distributor(bayObject, "HeatingsBack", heatersPerRow);
             bay.HeatingsFront = Distributor(bayObject, "HeatingsFront", heatersPerRow);
             Add(ref depth.Lasts, bay.HeatingsFront.transform);
@@ -130,11 +141,11 @@ public static class ModelBuilder
 
         // Walls in the order the model's walls have: a side, the front, the other side, the back.
         // Artares' sides follow its pillar sides, side 0 being the far one.
-        WallController walls = Child(bayObject, "Walls").AddComponent<WallController>();
+        WallController walls = SceneBuilder.Child(bayObject, "Walls").AddComponent<WallController>();
         walls.Walls = new Transform[fourSides ? 4 : 3];
         for (int i = 0; i < walls.Walls.Length; i++)
         {
-            Transform wall = Child(walls.gameObject, "Wall" + i).transform;
+            Transform wall = SceneBuilder.Child(walls.gameObject, "Wall" + i).transform;
             wall.gameObject.AddComponent<MeshRenderer>();
             walls.Walls[i] = wall;
             if (i % 2 == 0)
@@ -165,16 +176,17 @@ public static class ModelBuilder
     /// <summary>A bay's roof with a vent and a vent toggle in each slot.</summary>
     private static RoofSetter Roof(GameObject bayObject)
     {
-        RoofSetter roof = Child(bayObject, "Roof").AddComponent<RoofSetter>();
+        RoofSetter roof = SceneBuilder.Child(bayObject, "Roof").AddComponent<RoofSetter>();
         roof.Toggles = new GameObject[ventSlots];
         roof.Vents = new GameObject[ventSlots];
         for (int i = 0; i < ventSlots; i++)
         {
-            roof.Toggles[i] = Child(roof.gameObject, "Toggle" + i);
+            roof.Toggles[i] = SceneBuilder.Child(roof.gameObject, "Toggle" + i);
             roof.Toggles[i].AddComponent<RoofVentToggle>();
             roof.Toggles[i].AddComponent<BoxCollider>();
+            roof.Toggles[i].layer = RoofVentLayer;
             roof.Toggles[i].SetActive(false);
-            roof.Vents[i] = Child(roof.gameObject, "Vent" + i);
+            roof.Vents[i] = SceneBuilder.Child(roof.gameObject, "Vent" + i);
             roof.Vents[i].SetActive(false);
         }
         return roof;
@@ -183,41 +195,45 @@ public static class ModelBuilder
     /// <summary>A pillar row: each pillar with its post stretched to the height, its types, LEDs and click target.</summary>
     private static PillarSystem Pillars(GameObject parent, string name, int count, int xOffset)
     {
-        PillarSystem system = Child(parent, name).AddComponent<PillarSystem>();
+        PillarSystem system = SceneBuilder.Child(parent, name).AddComponent<PillarSystem>();
         system.xOffset = xOffset;
         system.PillarSetters = new PillarSetter[count];
         string[] typeNames = { "Square", "Round", "Artares" };
         for (int i = 0; i < count; i++)
         {
-            GameObject pillar = Child(system.gameObject, "Pillar" + i);
+            GameObject pillar = SceneBuilder.Child(system.gameObject, "Pillar" + i);
             PillarSetter setter = pillar.AddComponent<PillarSetter>();
             setter.thisTransform = pillar.transform;
             setter.HeightScaler = pillar.AddComponent<PartScaler>();
             setter.HeightScaler.direction = Directions.Height;
             setter.HeightScaler.Firsts = new Transform[0];
             setter.HeightScaler.Lasts = new Transform[0];
-            setter.HeightScaler.Scalers = new[] { Child(pillar, "Post").transform };
+            GameObject post = Part(pillar, "Post", materials.MetalMaterial).gameObject;
+            setter.HeightScaler.Scalers = new[] { post.transform };
             setter.LastPositioner = pillar.AddComponent<PartScaler>();
             setter.LastPositioner.direction = Directions.Height;
             setter.LastPositioner.Firsts = new Transform[0];
-            setter.LastPositioner.Lasts = new[] { Child(pillar, "Head").transform };
+            setter.LastPositioner.Lasts = new[] { Part(pillar, "Head", materials.DecorPillarMaterial) };
             setter.LastPositioner.Scalers = new Transform[0];
             // A type's discharge parts sit on its meshes, so they hide with them; the round type has no closed part.
             setter.pillarTypes = typeNames.Select(t =>
             {
-                GameObject[] meshes = { Child(pillar, t + "First"), Child(pillar, t + "Middle"), Child(pillar, t + "Last") };
+                GameObject[] meshes = { SceneBuilder.Child(pillar, t + "First"), SceneBuilder.Child(pillar, t + "Middle"), SceneBuilder.Child(pillar, t + "Last") };
                 return new PillarType
                 {
                     meshes = meshes,
-                    wallMeshes = new[] { Child(pillar, t + "WallFirst"), Child(pillar, t + "WallMiddle"), Child(pillar, t + "WallLast") },
-                    discharges = new[] { new Combination { objects = meshes.Select(m => Child(m, "Discharge")).ToArray() } },
-                    noDischarges = t == "Round" ? new Combination[0] : new[] { new Combination { objects = meshes.Select(m => Child(m, "NoDischarge")).ToArray() } }
+                    wallMeshes = new[] { SceneBuilder.Child(pillar, t + "WallFirst"), SceneBuilder.Child(pillar, t + "WallMiddle"), SceneBuilder.Child(pillar, t + "WallLast") },
+                    discharges = new[] { new Combination { objects = meshes.Select(m => SceneBuilder.Child(m, "Discharge")).ToArray() } },
+                    noDischarges = t == "Round" ? new Combination[0] : new[] { new Combination { objects = meshes.Select(m => SceneBuilder.Child(m, "NoDischarge")).ToArray() } }
                 };
             }).ToArray();
             setter.LedCombis = new[] { Combination(pillar, "Led400"), Combination(pillar, "Led1600") };
-            setter.HighlightUI = Child(pillar, "Highlight");
-            GameObject target = Child(pillar, "ClickTarget");
-            target.AddComponent<BoxCollider>();
+            setter.HighlightUI = SceneBuilder.Child(pillar, "Highlight");
+            // The click target runs up the post.
+            GameObject target = SceneBuilder.Child(post, "ClickTarget");
+            target.layer = PillarLayer;
+            target.transform.localScale = new Vector3(0.2f, 1, 0.2f);
+            target.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
             setter.ClickTarget = target;
             setter.PillarSelectScript = target.AddComponent<PillarSelect>();
             system.PillarSetters[i] = setter;
@@ -236,31 +252,31 @@ public static class ModelBuilder
             go.transform.localEulerAngles = new Vector3(0, 90, 0);
         }
         Verticaller vertical = go.AddComponent<Verticaller>();
-        vertical.Main = Child(go, "Main");
+        vertical.Main = SceneBuilder.Child(go, "Main");
         PartScaler width = Scaler(vertical.Main, "Width", Directions.Width, 0);
-        width.Scalers = new[] { Child(vertical.Main, "Bar").transform };
+        width.Scalers = new[] { SceneBuilder.Child(vertical.Main, "Bar").transform };
         vertical.WidthScalers = new[] { width };
         string[] types = { "Zip", "Rail", "Rope" };
         string[] forms = { "Square", "Round" };
         vertical.VerticalObjects = types.Select(t => new VerticalObject
         {
-            mainObjects = new[] { Child(vertical.Main, t) },
+            mainObjects = new[] { SceneBuilder.Child(vertical.Main, t) },
             formObjects = forms.Select(f => Combination(vertical.Main, t + f)).ToArray()
         }).ToArray();
-        Extender extender = Child(vertical.Main, "Fabric").AddComponent<Extender>();
+        Extender extender = SceneBuilder.Child(vertical.Main, "Fabric").AddComponent<Extender>();
         extender.Fabric = extender.transform;
         Add(ref width.Scalers, extender.Fabric);
         extender.FabricRenderer = extender.gameObject.AddComponent<MeshRenderer>();
-        extender.FabricRenderer.sharedMaterial = new Material(new Shader("Standard")) { name = "VerticalFabric" };
-        extender.Bar = Child(vertical.Main, "BottomBar").transform;
+        extender.FabricRenderer.sharedMaterial = materials.VerticalMaterials[0];
+        extender.Bar = SceneBuilder.Child(vertical.Main, "BottomBar").transform;
         vertical.Extenders = new[] { extender };
-        vertical.BoxSmall = Child(vertical.Main, "BoxSmall");
-        vertical.BoxLarge = Child(vertical.Main, "BoxLarge");
-        vertical.VertiPlusObjects = new[] { Child(vertical.Main, "VertiPlus") };
+        vertical.BoxSmall = SceneBuilder.Child(vertical.Main, "BoxSmall");
+        vertical.BoxLarge = SceneBuilder.Child(vertical.Main, "BoxLarge");
+        vertical.VertiPlusObjects = new[] { SceneBuilder.Child(vertical.Main, "VertiPlus") };
         vertical.Seconds = new Verticaller[secondCount];
         for (int i = 0; i < secondCount; i++)
         {
-            vertical.Seconds[i] = Vertical(Child(go, "Second" + i), 0, false);
+            vertical.Seconds[i] = Vertical(SceneBuilder.Child(go, "Second" + i), 0, false);
         }
         return vertical;
     }
@@ -268,9 +284,9 @@ public static class ModelBuilder
     /// <summary>The louvre roof: blades spread by its distributor, each with an LED spot, stretched over the depth.</summary>
     private static BladeRoof BladeRoof(GameObject model)
     {
-        GameObject roofObject = Child(model, "BladeRoof");
+        GameObject roofObject = SceneBuilder.Child(model, "BladeRoof");
         BladeRoof roof = roofObject.AddComponent<BladeRoof>();
-        GameObject rotator = Child(roofObject, "BladeRotator");
+        GameObject rotator = SceneBuilder.Child(roofObject, "BladeRotator");
         roof.BladeRotator = rotator.transform;
         PartScaler scaler = Scaler(roofObject, "BladeScaler", Directions.Depth, 0);
         roof.BladeScalers = new[] { scaler };
@@ -280,12 +296,13 @@ public static class ModelBuilder
         for (int i = 0; i < blades; i++)
         {
             AddOnSwitcher blade = Switcher(rotator, "Blade" + i);
+            blade.gameObject.AddComponent<MeshRenderer>().sharedMaterial = materials.MetalExtraMaterial;
             distributor.AddOnObjects[i] = blade;
             roof.Blades[i] = blade.transform;
             Add(ref scaler.Scalers, blade.transform);
         }
         roof.BladeDistributor = distributor;
-        roof.EndBlade = Child(rotator, "EndBlade").transform;
+        roof.EndBlade = SceneBuilder.Child(rotator, "EndBlade").transform;
         Add(ref scaler.Scalers, roof.EndBlade);
         Filler.Sizes["BladeRoof.WallConnectors"] = 4;
         Filler.Sizes["BladeRoof.TopCovers"] = 4;
@@ -300,26 +317,33 @@ public static class ModelBuilder
     /// <summary>A row of add-ons (heaters, spots) that a Distributor spreads.</summary>
     private static Distributor Distributor(GameObject parent, string name, int count)
     {
-        Distributor distributor = Child(parent, name).AddComponent<Distributor>();
+        Distributor distributor = SceneBuilder.Child(parent, name).AddComponent<Distributor>();
         distributor.AddOnObjects = Enumerable.Range(0, count).Select(i => Switcher(distributor.gameObject, name + i)).ToArray();
         return distributor;
     }
 
-    /// <summary>An add-on with its on and off materials and its light.</summary>
+    /// <summary>An add-on with its lamp, which shows the on or the off material, and its light.</summary>
     private static AddOnSwitcher Switcher(GameObject parent, string name)
     {
-        GameObject go = Child(parent, name);
+        GameObject go = SceneBuilder.Child(parent, name);
         AddOnSwitcher switcher = go.AddComponent<AddOnSwitcher>();
-        switcher.AddOnRenderer = go.AddComponent<MeshRenderer>();
+        switcher.AddOnRenderer = SceneBuilder.Child(go, "Lamp").AddComponent<MeshRenderer>();
         switcher.OnMaterial = new Material(new Shader("Standard")) { name = "On" };
         switcher.OffMaterial = new Material(new Shader("Standard")) { name = "Off" };
-        switcher.Spot = Child(go, "Spot").AddComponent<Light>();
+        switcher.Spot = SceneBuilder.Child(go, "Spot").AddComponent<Light>();
         return switcher;
+    }
+
+    private static Transform Part(GameObject parent, string name, Material material)
+    {
+        GameObject go = SceneBuilder.Child(parent, name);
+        go.AddComponent<MeshRenderer>().sharedMaterial = material;
+        return go.transform;
     }
 
     private static PartScaler Scaler(GameObject parent, string name, Directions direction, int index)
     {
-        PartScaler scaler = Child(parent, name).AddComponent<PartScaler>();
+        PartScaler scaler = SceneBuilder.Child(parent, name).AddComponent<PartScaler>();
         scaler.direction = direction;
         scaler.index = index;
         scaler.Firsts = new Transform[0];
@@ -330,18 +354,11 @@ public static class ModelBuilder
 
     private static Combination Combination(GameObject parent, string name)
     {
-        return new Combination { objects = new[] { Child(parent, name) } };
+        return new Combination { objects = new[] { SceneBuilder.Child(parent, name) } };
     }
 
     private static void Add(ref Transform[] array, Transform item)
     {
         array = array.Append(item).ToArray();
-    }
-
-    private static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
     }
 }

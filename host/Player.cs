@@ -146,6 +146,7 @@ public class Player
     {
         string[] parts = argument.Split(' ', 2);
         InputField field = Widget<InputField>(Find(parts[0]));
+        field.Select();
         field.text = parts.Length > 1 ? parts[1] : "";
         field.onEndEdit.Invoke(field.text);
     }
@@ -219,6 +220,10 @@ public class Player
         {
             text.Append(" size").Append(rect.sizeDelta);
         }
+        if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject == go)
+        {
+            text.Append(" selected");
+        }
         foreach (Component c in go.GetComponents<Component>())
         {
             string detail = Detail(c);
@@ -228,7 +233,8 @@ public class Player
             }
         }
         text.Append('\n');
-        for (int i = 0; i < t.childCount; i++)
+        // What is below an inactive object is not shown either.
+        for (int i = 0; i < t.childCount && go.activeSelf; i++)
         {
             Show(t.GetChild(i).gameObject, depth + 1, text);
         }

@@ -47,13 +47,6 @@ public static class SceneBuilder
         Filler.Sizes["TerrazzaController.PureIcons"] = 1;
         Filler.Sizes["TerrazzaController.ArtaresGroupIcons"] = 1;
         Filler.Sizes["TerrazzaController.ArtaresIcons"] = 1;
-        Filler.Sizes["ProjectController.FabricMaterials"] = 1;
-        Filler.Sizes["ProjectController.VolantMaskMaterials"] = 1;
-        Filler.Sizes["ProjectController.PlusFrontMaterials"] = 1;
-        Filler.Sizes["ProjectController.PlusBackMaterials"] = 1;
-        Filler.Sizes["ProjectController.VerticalMaterials"] = 1;
-        Filler.Sizes["ProjectController.SubMaterials"] = 1;
-        Filler.Sizes["ProjectController.TopMaterials"] = 1;
 
         GameObject canvas = Root("Canvas", true);
         RectTransform canvasRect = (RectTransform)canvas.transform;
@@ -61,17 +54,26 @@ public static class SceneBuilder
         canvasRect.sizeDelta = new Vector2(Screen.width, Screen.height);
 
         ProjectController project = Add<ProjectController>(Root("ProjectController"));
+        Materials(project);
         LanguageController language = Add<LanguageController>(Root("LanguageController"));
         language.ServiceURLs = serviceURLs;
         Add<CoroutineHandler>(Root("CoroutineHandler"));
 
+        Camera eye = Add<Camera>(Root("MainEye"));
+        project.MainEye = eye;
         TerrazzaController terrazzas = Add<TerrazzaController>(Root("TerrazzaController"));
-        Add<PillarInspector>(Root("PillarInspector"));
+        PillarInspector pillarInspector = Add<PillarInspector>(Root("PillarInspector"));
         Add<ShadowingController>(Root("ShadowingController"));
+        Add<UbeController>(Root("UbeController"));
 
         GameObject eventSystem = Root("EventSystem");
-        Add<EventSystem>(eventSystem);
+        PanelBuilder.TabInput(Root("TabInput"), Add<EventSystem>(eventSystem));
         Add<PointerManager>(eventSystem);
+
+        MenuSwitcher menus = PanelBuilder.Menus(canvas);
+        project.MenuSwitcherScript = menus;
+        project.TerrazzaInspectorScript = menus.TerrazzaSwitcher.GetComponent<TerrazzaInspector>();
+        PanelBuilder.PillarPanel(canvas, pillarInspector, PanelBuilder.ClickObject(Root("ClickObject"), eye), menus.gameObject);
 
         GameObject stage = Root("Stage");
         Material ground = new Material(new Shader("Shader/Triplanar/Lightmapping")) { name = "Ground" };
@@ -94,15 +96,25 @@ public static class SceneBuilder
                 GameObject model = Child(models, productModels[c].name + i);
                 if (c == (int)Category.Blade)
                 {
-                    ModelBuilder.Artares(model);
+                    ModelBuilder.Artares(model, project);
                 }
                 else
                 {
-                    ModelBuilder.Terrace(model, i, c == 2);
+                    ModelBuilder.Terrace(model, i, c == 2, project);
                 }
                 terrazzas.Prefabs[c].prefabs[i] = model.transform;
             }
         }
+
+        AwningsController awnings = Add<AwningsController>(Root("AwningsController"));
+        awnings.defaultFabricPath = "awning";
+        awnings.defaultFabricName = "301 white";
+        awnings.defaultVolantPath = "awning";
+        awnings.defaultPergoTexFabricName = "pergotex white";
+        Searcher searcher = Add<Searcher>(Root("Searcher"));
+        PanelBuilder.ColorMenus(Root("ColorFabricController"), canvas, prefabs, searcher);
+        HomeBuilder.Quality(Root("QualityManager"));
+        HomeBuilder.MyHome(Root("MyHomeController"), canvas, prefabs, eye, ground);
 
         GameObject productsUI = Panel(canvas, "ProductsUI", Screen.width, Screen.height);
         productsUI.SetActive(false);
@@ -151,6 +163,29 @@ public static class SceneBuilder
         }
     }
 
+    /// <summary>The materials the products share, which the colour and fabric choices change.</summary>
+    private static void Materials(ProjectController project)
+    {
+        project.MetalMaterial = Material("Metal");
+        project.MetalAtticaMaterial = Material("MetalAttica");
+        project.MetalExtraMaterial = Material("MetalExtra");
+        project.DecorRoofMaterial = Material("DecorRoof");
+        project.DecorSideMaterial = Material("DecorSide");
+        project.DecorPillarMaterial = Material("DecorPillar");
+        project.FabricMaterials = new[] { Material("Fabric") };
+        project.VolantMaskMaterials = new[] { Material("VolantMask") };
+        project.PlusFrontMaterials = new[] { Material("PlusFront") };
+        project.PlusBackMaterials = new[] { Material("PlusBack") };
+        project.VerticalMaterials = new[] { Material("Vertical") };
+        project.SubMaterials = new[] { Material("Sub") };
+        project.TopMaterials = new[] { Material("Top") };
+    }
+
+    private static Material Material(string name)
+    {
+        return new Material(new Shader("Standard")) { name = name };
+    }
+
     /// <summary>A group of the product list and, beside it, the product button it fills in.</summary>
     private static RectTransform GroupPrefab(GameObject prefabs)
     {
@@ -182,14 +217,14 @@ public static class SceneBuilder
         return go;
     }
 
-    private static GameObject Child(GameObject parent, string name)
+    internal static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);
         return go;
     }
 
-    private static GameObject UI(GameObject parent, string name)
+    internal static GameObject UI(GameObject parent, string name)
     {
         GameObject go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent(parent.transform, false);

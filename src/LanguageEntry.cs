@@ -7,6 +7,8 @@ using UnityEngine.UI;
 public class LanguageEntry : MonoBehaviour
 {
     public string key;
+    /// <summary>A template whose # stands for the translation, e.g. "# [mm]"; empty shows the translation alone.</summary>
+    public string format;
 
     private void Start()
     {
@@ -20,7 +22,8 @@ public class LanguageEntry : MonoBehaviour
     {
         if (enabled)
         {
-            GetComponent<Text>().text = LanguageController.Instance.Translate(key);
+            string text = LanguageController.Instance.Translate(key);
+            GetComponent<Text>().text = string.IsNullOrEmpty(format) ? text : format.Replace("#", text);
         }
     }
 }

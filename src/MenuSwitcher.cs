@@ -91,7 +91,7 @@ public class MenuSwitcher : MonoBehaviour
             SpecialItemsItems[k].SetActive(specials);
         }
 
-        if (specials && ProjectController.Instance != null)
+        if (specials && ProjectController.Instance != null && ProjectController.Instance.actualProject.terrazza != null)
         {
             // For category 3, index 0, the first special item stays hidden even when specials are
             // shown.

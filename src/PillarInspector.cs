@@ -196,10 +196,9 @@ public class PillarInspector : MonoBehaviour
                 TerrazzaController.Instance.actualTerrazzas.PillarSystems[i].Highlight(false, true);
             }
 
-            TerrazzaController.Instance.actualTerrazzas.PillarSystems[actualSideIndex].Highlight(actualIndex);
-
             // Stores side and pillar; the length changes from 3 to 2 for pillars.
             actualIndices = new int[] { actualSideIndex, actualIndex };
+            SetIndices(actualSideIndex, actualIndex);
         }
         else
         {
@@ -539,7 +538,7 @@ public class PillarInspector : MonoBehaviour
             }
 
             // actualIndex must be valid for this side's pillars list.
-            Pillar pillar = ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[actualSideIndex].pillars[actualIndex];
+            Pillar pillar = ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[actualIndices[0]].pillars[actualIndices[1]];
             for (int i = 0; i < PillarItems.Length; i++)
             {
                 switch (i)
@@ -586,7 +585,7 @@ public class PillarInspector : MonoBehaviour
                             int clampedOffset = pillar.sideOffset.vector.z;
                             // The last active pillar shows its offset negated, as it runs the
                             // other way.
-                            if (actualIndex == TerrazzaController.Instance.actualTerrazzas.PillarSystems[actualSideIndex].activeCount - 1)
+                            if (actualIndices[1] == TerrazzaController.Instance.actualTerrazzas.PillarSystems[actualIndices[0]].activeCount - 1)
                             {
                                 clampedOffset *= -1;
                             }
@@ -685,10 +684,11 @@ public class PillarInspector : MonoBehaviour
 
         if (type == 0)
         {
+            // In the joined list of two sets, an index past the first set's pillars is a pillar of
+            // the second set.
             if (index >= TerrazzaController.Instance.actualTerrazzas.PillarSystems[side].activeCount)
             {
-                actualSideIndex = 1;
-                actualIndex = index - TerrazzaController.Instance.actualTerrazzas.PillarSystems[actualSideIndex].activeCount;
+                actualIndices = new int[] { 1, index - TerrazzaController.Instance.actualTerrazzas.PillarSystems[side].activeCount };
             }
         }
         else

@@ -19,6 +19,9 @@ public class ProjectController : MonoBehaviour
 
     // ***** References ***** \\
     public GameObject Loading;
+    public TerrazzaInspector TerrazzaInspectorScript;
+    public MenuSwitcher MenuSwitcherScript;
+    public Camera MainEye;
 
     [Space(20)]
     public Material MetalMaterial;
@@ -116,31 +119,62 @@ public class ProjectController : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the chosen product: for a terrace, its model is instantiated and set up.
+    /// Opens the chosen product: for a terrace, its model is instantiated and set up, its inspector
+    /// filled and the menus opened on it.
     /// </summary>
     public void StartConfiguration()
     {
+        MyHomeController.Instance.Set(true);
         if (isTerrazza)
         {
+            Terrazza terrazza = actualProject.terrazza;
             TerrazzaController.Instance.ClearTerrazzas();
-            TerrazzaController.Instance.TerrazzaSetup(actualProject.terrazza, true);
+            TerrazzaController.Instance.TerrazzaSetup(terrazza, true);
+            ColorFabricController.Instance.LoadOnProjectStart(terrazza);
+            MetalMaterial.color = MetalAtticaMaterial.color = ColorFabricController.Instance.GetColor(terrazza.color);
+            MetalExtraMaterial.color = ColorFabricController.Instance.GetColor(terrazza.shadowing.roof.color ?? terrazza.color);
+            SetDecor(terrazza);
+            TerrazzaInspectorScript.Set(terrazza);
         }
+        MenuSwitcherScript.Set();
+        MenuSwitcherScript.ActivateMenus(true, true, 0);
     }
 
     /// <summary>
-    /// Rebuilds the terrace model from the project after a change.
+    /// Rebuilds the terrace model from the project after a change, and its panels if asked.
     /// </summary>
     public void RefreshTerrazza(bool refreshPanels)
     {
         TerrazzaController.Instance.TerrazzaSetup(actualProject.terrazza, false);
+        SetDecor(actualProject.terrazza);
+        MyHomeController.Instance.Building();
+        if (refreshPanels)
+        {
+            TerrazzaInspectorScript.Set(actualProject.terrazza);
+        }
+    }
+
+    /// <summary>The decor parts take the decor colour, or the frame colour without decor.</summary>
+    private void SetDecor(Terrazza terrazza)
+    {
+        if (terrazza.addOns.decor != null)
+        {
+            ColorFabricController.Instance.SetDecorTerrazza(terrazza.addOns.decor);
+        }
+        else
+        {
+            ColorFabricController.Instance.ResetDecorMaterials();
+        }
     }
 
     public void RefreshAwning(bool refreshPanels)
     {
     }
 
+    /// <summary>Sets My Home again from the project after a change.</summary>
     public void RefreshMyHome(bool refreshPanels)
     {
+        MyHomeController.Instance.Set(false);
     }
 
     /// <summary>
@@ -156,8 +190,27 @@ public class ProjectController : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Turns the camera to a preset view at the height of the product's middle: shot 0 to 3 looks
+    /// at it from the far side, the front, the near side and the back, far enough to hold it.
+    /// </summary>
     public void BeautyShot(Terrazza terrazza, int shot)
     {
+        int width = 0;
+        int depth = 0;
+        for (int i = 0; i < terrazza.widths.Length; i++)
+        {
+            width += terrazza.widths[i].vector.z;
+        }
+        for (int i = 0; i < terrazza.depths.Length; i++)
+        {
+            depth = Mathf.Max(depth, terrazza.depths[i].vector.z);
+        }
+        Vector3 size = new Vector3(depth, terrazza.height.vector.z, width) * 0.001f;
+        Vector3 centre = TerrazzaController.Instance.actualTerrazzas.transform.TransformPoint(size * 0.5f);
+        Vector3 direction = Quaternion.Euler(0, shot * 90, 0) * Vector3.forward;
+        MainEye.transform.position = centre + direction * size.magnitude * 1.5f;
+        MainEye.transform.LookAt(centre);
     }
 
     public string[] GetAllowedFabricKeys(int menuType, bool isVolant)

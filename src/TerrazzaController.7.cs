@@ -357,7 +357,7 @@ using UnityEngine.UI;
             string stringValue = (string)message[1];
             // Unlike the other fields there is no empty check. Empty text parses to 0 and is
             // clamped.
-            ProjectController.Instance.actualProject.terrazza.model.roofOverhangs[i].vector.z = ProcessAndClampStringValue(ProjectController.Instance.actualProject.terrazza.model.roofOverhangs[i].vector, stringValue, i + 1, ProjectController.Instance.roofOverhangsClamped);
+            ProjectController.Instance.actualProject.terrazza.model.roofOverhangs[i].vector.z = ProcessAndClampStringValue(ProjectController.Instance.actualProject.terrazza.model.roofOverhangs[i].vector, stringValue, i, ProjectController.Instance.roofOverhangsClamped);
             ProjectController.Instance.RefreshTerrazza(true);
         }
 

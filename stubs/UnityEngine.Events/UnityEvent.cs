@@ -82,6 +82,12 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
+        /// <summary>Removes the listeners added in code; the scene's own calls stay.</summary>
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
         public void Invoke()
         {
             InvokePersistent(new object[0]);
@@ -100,6 +106,12 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
+        }
+
+        /// <summary>Removes the listeners added in code; the scene's own calls stay.</summary>
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
         }
 
         public void Invoke(T0 arg0)

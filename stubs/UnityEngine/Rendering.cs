@@ -165,6 +165,8 @@ namespace UnityEngine
             }
         }
 
+        public int[] triangles { get; set; } = new int[0];
+
         public void RecalculateBounds()
         {
         }

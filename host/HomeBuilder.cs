@@ -1,0 +1,97 @@
+// The host's My Home scene: the row of house segments along the product, its wall, ground and
+// window materials with their texture groups, the sun, the decorations and their menus.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class HomeBuilder
+{
+    private static readonly string[] wallGroups = { "Plaster", "Brick" };
+    private static readonly string[] groundGroups = { "Grass", "Stone", "Wood" };
+    private static readonly string[] decorations = { "Plant", "Table", "Lounger" };
+    private const int segments = 3;
+    private const int frames = 6;
+
+    /// <summary>MyHomeController with everything it sets; ground is the stage's ground material.</summary>
+    public static void MyHome(GameObject root, GameObject canvas, GameObject prefabs, Camera eye, Material ground)
+    {
+        MyHomeController home = root.AddComponent<MyHomeController>();
+        GameObject objects = SceneBuilder.Child(root, "MyHome");
+        home.MyHomeObjects = objects;
+        home.DecoObjectsParent = SceneBuilder.Child(objects, "Decorations").transform;
+        home.BuildingWallMaterial = new Material(new Shader("Standard")) { name = "BuildingWall" };
+        home.WindowMaterial = new Material(new Shader("Standard")) { name = "Window" };
+        home.GroundMaterial = ground;
+        home.WallTextures = wallGroups.Select(g => Textures(g)).ToArray();
+        home.GroundTextures = groundGroups.Select(g => Textures(g)).ToArray();
+
+        GameObject row = SceneBuilder.Child(objects, "Buildings");
+        home.BuildingRoot = row.transform;
+        home.BuildingSystems = Enumerable.Range(0, segments + 2)
+            .Select(i => Building(row, "Building" + i, i > 0 && i <= segments, home)).ToArray();
+
+        GameObject sun = SceneBuilder.Child(root, "Sun");
+        home.SunTransform = sun.transform;
+        home.SunLight = sun.AddComponent<Light>();
+        home.AmbientDay = new Color(0.8f, 0.8f, 0.8f);
+        home.AmbientNight = new Color(0.1f, 0.1f, 0.2f);
+        home.MainEye = eye;
+
+        home.DecoObjects = decorations.Select(d => SceneBuilder.Child(prefabs, d).transform).ToArray();
+        home.DecoIcons = decorations.Select(d => (Texture)new Texture2D(256, 256) { name = d }).ToArray();
+        home.DecoHandlerPrefab = SceneBuilder.Child(prefabs, "DecoHandler").transform;
+        home.DecoHandlerPrefab.gameObject.AddComponent<DecoHandler>();
+
+        home.WallGroundUI = SceneBuilder.UI(canvas, "WallGroundUI").AddComponent<SelectMenu>();
+        home.WallGroundUI.gameObject.SetActive(false);
+        home.DecoUI = SceneBuilder.UI(canvas, "DecoUI");
+        home.DecoUI.SetActive(false);
+        GameObject decoParent = SceneBuilder.UI(home.DecoUI, "Decorations");
+        decoParent.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
+        home.DecoParent = (RectTransform)decoParent.transform;
+        GameObject decoButton = SceneBuilder.UI(prefabs, "DecoButton");
+        decoButton.AddComponent<Button>();
+        decoButton.AddComponent<RawImage>();
+        decoButton.AddComponent<AddDecoButton>();
+        home.DecoPrefab = (RectTransform)decoButton.transform;
+    }
+
+    /// <summary>The reflection probe that the sun's light sets.</summary>
+    public static void Quality(GameObject root)
+    {
+        root.AddComponent<QualityManager>().Probe = root.AddComponent<ReflectionProbe>();
+    }
+
+    /// <summary>
+    /// A house segment: the house set back by its depth, its wall parts stretched over depth and
+    /// width, the ground before and behind it, and for the segments the window or sliding-door
+    /// frames of 1.5 m between two outer walls.
+    /// </summary>
+    private static BuildingSystem Building(GameObject row, string name, bool windows, MyHomeController home)
+    {
+        GameObject go = SceneBuilder.Child(row, name);
+        BuildingSystem building = go.AddComponent<BuildingSystem>();
+        building.hasWindows = windows;
+        building.Building = SceneBuilder.Child(go, "House").transform;
+        building.Scalers = new[] { Part(building.Building.gameObject, "Wall", home.BuildingWallMaterial) };
+        building.OffsetScalers = new[] { Part(building.Building.gameObject, "FrontWall", home.BuildingWallMaterial) };
+        building.GroundPlus = Part(go, "GroundFront", home.GroundMaterial);
+        building.GroundMinus = Part(go, "GroundBehind", home.GroundMaterial);
+        building.OuterWalls = new[] { Part(building.Building.gameObject, "OuterWall0", home.BuildingWallMaterial), Part(building.Building.gameObject, "OuterWall1", home.BuildingWallMaterial) };
+        building.WindowDoors = Enumerable.Range(0, frames).Select(i => Part(building.Building.gameObject, "Window" + i, home.WindowMaterial)).ToArray();
+        building.Slidedoors = Enumerable.Range(0, frames).Select(i => Part(building.Building.gameObject, "Slidedoor" + i, home.WindowMaterial)).ToArray();
+        return building;
+    }
+
+    private static Transform Part(GameObject parent, string name, Material material)
+    {
+        GameObject go = SceneBuilder.Child(parent, name);
+        go.AddComponent<MeshRenderer>().sharedMaterial = material;
+        return go.transform;
+    }
+
+    private static TextureGroup Textures(string group)
+    {
+        return new TextureGroup { textures = Enumerable.Range(1, 3).Select(i => (Texture)new Texture2D(256, 256) { name = group + i }).ToArray() };
+    }
+}

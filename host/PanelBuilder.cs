@@ -1,0 +1,228 @@
+// The host's inspector panels: the menu frame with its tabs, the terrace inspector with its
+// sections and rows, and the pillar panel, built as the scene holds them.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class PanelBuilder
+{
+    /// <summary>The panels stand at the right edge of the screen, off the 3D view in its middle.</summary>
+    private static readonly Vector3 panelPosition = new Vector3(760, 0, 0);
+
+    /// <summary>The terrace inspector's sections, in the order of its Headers and Contents.</summary>
+    private static readonly string[] sections =
+    {
+        "Basic", "Pillars", "RoofFrames", "Colour", "Extension", "ProductModel", "Roof", "PergoTex",
+        "BladeRoof", "AddOns", "Engravings", "BladeHeating", "Walls"
+    };
+
+    /// <summary>
+    /// The menu frame: a tab a product panel (the terrace's or the awning's), hidden until a
+    /// product is opened.
+    /// </summary>
+    public static MenuSwitcher Menus(GameObject canvas)
+    {
+        GameObject menus = SceneBuilder.UI(canvas, "Menus");
+        menus.transform.localPosition = panelPosition;
+        MenuSwitcher switcher = menus.AddComponent<MenuSwitcher>();
+        GameObject tabs = SceneBuilder.UI(menus, "Tabs");
+        Button product = SceneBuilder.UI(tabs, "Product").AddComponent<Button>();
+        product.gameObject.AddComponent<Image>();
+        Label(product.gameObject, "productSettings");
+        switcher.TerrazzaSwitcher = TerrazzaInspector(menus);
+        switcher.AwningSwitcher = Switcher(menus, "Awning", new string[0]);
+        switcher.AllMenus = new[] { tabs };
+        switcher.Buttons = new[] { product };
+        switcher.SwitchObjects = new[] { switcher.TerrazzaSwitcher };
+        switcher.Checkmarks = new GameObject[0];
+        switcher.OnColor = Color.white;
+        switcher.OffColor = new Color(0.5f, 0.5f, 0.5f);
+        return switcher;
+    }
+
+    /// <summary>The terrace inspector: a header and a content a section, with the rows each section handles.</summary>
+    private static InspectorSwitcher TerrazzaInspector(GameObject menus)
+    {
+        InspectorSwitcher switcher = Switcher(menus, "Product", sections);
+        TerrazzaInspector inspector = switcher.gameObject.AddComponent<TerrazzaInspector>();
+        inspector.InspectorSwitcherScript = switcher;
+        inspector.Headers = switcher.Headers.Select(h => h.gameObject).ToArray();
+        inspector.Contents = switcher.Contents;
+        inspector.BasicItems = Items(switcher.Contents[0], 17);
+        inspector.PillarItems = Items(switcher.Contents[1], 7);
+        inspector.RoofframeItems = Items(switcher.Contents[2], 3);
+        inspector.ColorItem = Items(switcher.Contents[3], 1)[0];
+        inspector.ExtensionItems = Items(switcher.Contents[4], 1);
+        inspector.ProductModelItems = Items(switcher.Contents[5], 2);
+        inspector.RoofItems = Items(switcher.Contents[6], 2);
+        inspector.PergoTexItems = Items(switcher.Contents[7], 7);
+        inspector.BladeRoofItems = Items(switcher.Contents[8], 3);
+        inspector.AddOnItems = Items(switcher.Contents[9], 41);
+        inspector.BladeHeatingItems = Items(switcher.Contents[11], 5);
+        inspector.WallItems = Items(switcher.Contents[12], 4);
+        return switcher;
+    }
+
+    /// <summary>The pillar panel: the pillar or element shown, stepping buttons, its side for Artares, and its rows.</summary>
+    public static void PillarPanel(GameObject canvas, PillarInspector inspector, ClickObject clickObject, GameObject menus)
+    {
+        GameObject panel = SceneBuilder.UI(canvas, "PillarUI");
+        panel.transform.localPosition = panelPosition;
+        panel.SetActive(false);
+        inspector.PillarUI = panel;
+        inspector.ClickObjectScript = clickObject;
+        inspector.TopMenus = new[] { menus };
+        inspector.Header = Label(panel, null).GetComponent<LanguageEntry>();
+        inspector.Header.name = "Header";
+        inspector.InfoText = Label(panel, null).GetComponent<LanguageEntry>();
+        inspector.InfoText.name = "Info";
+        inspector.CycleText = SceneBuilder.UI(panel, "Cycle").AddComponent<Text>();
+        Button(panel, "Last", inspector, nameof(PillarInspector.Last));
+        Button(panel, "Next", inspector, nameof(PillarInspector.Next));
+        Button(panel, "Close", inspector, nameof(PillarInspector.Close));
+        GameObject side = SceneBuilder.UI(panel, "Side");
+        inspector.SideUI = (RectTransform)side.transform;
+        inspector.SideCycleText = SceneBuilder.UI(side, "Cycle").AddComponent<Text>();
+        Button(side, "LastSide", inspector, nameof(PillarInspector.LastSide));
+        Button(side, "NextSide", inspector, nameof(PillarInspector.NextSide));
+        inspector.SidePillarShowItem = Item(side, "AtBuilding");
+        inspector.SidePillarCountItem = Item(side, "Count");
+        inspector.PillarItems = Items(SceneBuilder.UI(panel, "Pillar"), 4);
+        inspector.UbeItems = Items(SceneBuilder.UI(panel, "Element"), 4);
+    }
+
+    /// <summary>
+    /// ColorFabricController with the awning's fabric meshes, the colour, fabric and decor menus
+    /// and the group prefab they are built from; the menus' search fields go to the Searcher.
+    /// </summary>
+    public static void ColorMenus(GameObject root, GameObject canvas, GameObject prefabs, Searcher searcher)
+    {
+        ColorFabricController colors = root.AddComponent<ColorFabricController>();
+        colors.FrontFabric = FabricSide(root, "FabricFront");
+        colors.BackFabric = FabricSide(root, "FabricBack");
+        colors.ColorUI = Menu(canvas, "ColorUI", out colors.ColorScroller, out colors.ColorGroupParent, out searcher.ColorSearch);
+        colors.FabricUI = Menu(canvas, "FabricUI", out colors.FabricScroller, out colors.FabricGroupParent, out searcher.FabricSearch);
+        colors.DecorUI = SceneBuilder.UI(canvas, "DecorUI");
+        colors.DecorUI.SetActive(false);
+        colors.DecorSprites = colors.decorKeys.Select(k => Sprite.Create(new Texture2D(256, 256) { name = k })).ToArray();
+        for (int i = 0; i < colors.decorKeys.Length; i++)
+        {
+            GameObject decor = SceneBuilder.UI(colors.DecorUI, colors.decorKeys[i]);
+            decor.AddComponent<Image>().sprite = colors.DecorSprites[i];
+            decor.AddComponent<Button>().onClick.AddPersistentListener(colors, nameof(ColorFabricController.SelectDecor), i);
+        }
+
+        GameObject group = SceneBuilder.UI(prefabs, "ColorFabricGroup");
+        ColorFabricGroup colorFabricGroup = group.AddComponent<ColorFabricGroup>();
+        colorFabricGroup.Title = Label(group, null).GetComponent<LanguageEntry>();
+        colorFabricGroup.Title.name = "Title";
+        colorFabricGroup.Info = Label(group, null).GetComponent<LanguageEntry>();
+        colorFabricGroup.Info.name = "Info";
+        GameObject items = SceneBuilder.UI(group, "Items");
+        items.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
+        colorFabricGroup.ItemParent = (RectTransform)items.transform;
+        GameObject item = SceneBuilder.UI(group, "Item");
+        item.SetActive(false);
+        item.AddComponent<Button>();
+        SceneBuilder.UI(item, "Swatch").AddComponent<RawImage>();
+        SceneBuilder.UI(item, "Name").AddComponent<Text>();
+        colorFabricGroup.ItemPrefab = (RectTransform)item.transform;
+        colors.ColorFabricGroupPrefab = (RectTransform)group.transform;
+    }
+
+    /// <summary>A menu panel, hidden: its search field, a close button and the scrolled list of groups.</summary>
+    private static GameObject Menu(GameObject canvas, string name, out ScrollRect scroller, out RectTransform groups, out InputField search)
+    {
+        GameObject menu = SceneBuilder.UI(canvas, name);
+        menu.SetActive(false);
+        menu.transform.localPosition = panelPosition;
+        search = SceneBuilder.UI(menu, "Search").AddComponent<InputField>();
+        SceneBuilder.UI(menu, "Close").AddComponent<Button>().onClick.AddPersistentListener(menu, nameof(GameObject.SetActive), false);
+        scroller = SceneBuilder.UI(menu, "Scroller").AddComponent<ScrollRect>();
+        GameObject content = SceneBuilder.UI(scroller.gameObject, "Groups");
+        content.AddComponent<VerticalLayoutGroup>().spacing = 40;
+        scroller.content = groups = (RectTransform)content.transform;
+        return menu;
+    }
+
+    /// <summary>One side of an awning's fabric: a mesh with its own material.</summary>
+    private static Renderer FabricSide(GameObject root, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(root.transform, false);
+        go.AddComponent<MeshFilter>();
+        MeshRenderer renderer = go.AddComponent<MeshRenderer>();
+        renderer.sharedMaterial = new Material(new Shader("Standard")) { name = name };
+        return renderer;
+    }
+
+    /// <summary>A click in the 3D view: pillars and elements by the pillar panel's type, roof-vent toggles otherwise.</summary>
+    public static ClickObject ClickObject(GameObject root, Camera eye)
+    {
+        ClickObject click = root.AddComponent<ClickObject>();
+        click.Eye = eye;
+        click.LayerMasks = new LayerMask[] { 1 << ModelBuilder.PillarLayer, 1 << ModelBuilder.ElementLayer };
+        click.DefaultMask = 1 << ModelBuilder.RoofVentLayer;
+        return click;
+    }
+
+    public static void TabInput(GameObject root, EventSystem eventSystem)
+    {
+        root.AddComponent<TabInput>().eventSystem = eventSystem;
+    }
+
+    /// <summary>An inspector switcher with a header button and a content per section.</summary>
+    private static InspectorSwitcher Switcher(GameObject parent, string name, string[] sectionNames)
+    {
+        GameObject go = SceneBuilder.UI(parent, name);
+        InspectorSwitcher switcher = go.AddComponent<InspectorSwitcher>();
+        GameObject headers = SceneBuilder.UI(go, "Headers");
+        switcher.Headers = sectionNames.Select(s =>
+        {
+            GameObject header = SceneBuilder.UI(headers, s);
+            Label(header, s);
+            return header.AddComponent<Button>();
+        }).ToArray();
+        switcher.Contents = sectionNames.Select(s => SceneBuilder.UI(go, s)).ToArray();
+        return switcher;
+    }
+
+    private static InspectorItem[] Items(GameObject parent, int count)
+    {
+        return Enumerable.Range(0, count).Select(i => Item(parent, "Item" + i)).ToArray();
+    }
+
+    /// <summary>An inspector row with every widget an item can show.</summary>
+    private static InspectorItem Item(GameObject parent, string name)
+    {
+        GameObject go = SceneBuilder.UI(parent, name);
+        InspectorItem item = go.AddComponent<InspectorItem>();
+        item.Label = Label(go, null).GetComponent<LanguageEntry>();
+        item.Field = SceneBuilder.UI(go, "Field").AddComponent<InputField>();
+        item.Choice = SceneBuilder.UI(go, "Choice").AddComponent<Dropdown>();
+        item.Check = SceneBuilder.UI(go, "Check").AddComponent<Toggle>();
+        item.Slide = SceneBuilder.UI(go, "Slide").AddComponent<Slider>();
+        item.Press = SceneBuilder.UI(go, "Press").AddComponent<Button>();
+        item.Icon = SceneBuilder.UI(go, "Icon").AddComponent<Image>();
+        item.Picture = SceneBuilder.UI(go, "Picture").AddComponent<RawImage>();
+        item.Value = Label(go, null).GetComponent<LanguageEntry>();
+        item.Value.name = "Value";
+        item.ClampedMark = SceneBuilder.UI(go, "Clamped");
+        return item;
+    }
+
+    private static void Button(GameObject parent, string name, Object target, string method)
+    {
+        SceneBuilder.UI(parent, name).AddComponent<Button>().onClick.AddPersistentListener(target, method);
+    }
+
+    /// <summary>A translated text named Label.</summary>
+    private static GameObject Label(GameObject parent, string key)
+    {
+        GameObject go = SceneBuilder.UI(parent, "Label");
+        go.AddComponent<Text>();
+        go.AddComponent<LanguageEntry>().key = key;
+        return go;
+    }
+}
