@@ -15,6 +15,8 @@ public static class ModelBuilder
     private const int heatersPerRow = 5;
     private const int ledSpots = 28;
     private const int blades = 37;
+    private const int ubeFields = 8;
+    private const int elementsPerFifty = 4;
 
     /// <summary>Layers of what ClickObject hits: pillars, roof-vent toggles, under-glazing elements.</summary>
     public const int PillarLayer = 8;
@@ -76,8 +78,41 @@ public static class ModelBuilder
             terrazzas.LedDesign = Switcher(model, "LedDesign");
         }
         terrazzas.SideHeatings = new Distributor[0];
+        // The under-glazing: the sides along the depth, the fronts under their pillar rows.
         terrazzas.ube = SceneBuilder.Child(model, "Ube").AddComponent<UbeSetter>();
-        terrazzas.ube.UbeSystems = new UbeSystem[0];
+        GameObject[] ubeParents = { terrazzas.Systems[0].gameObject, terrazzas.Systems[bayCount - 1].gameObject, terrazzas.PillarSystems[0].gameObject, terrazzas.ube.gameObject, twoFronts ? terrazzas.PillarSystems[1].gameObject : null };
+        terrazzas.ube.UbeSystems = new UbeSystem[twoFronts ? 5 : 3];
+        for (int s = 0; s < terrazzas.ube.UbeSystems.Length; s++)
+        {
+            UbeSystem system = SceneBuilder.Child(ubeParents[s], "Ube" + s).AddComponent<UbeSystem>();
+            system.Fifties = Enumerable.Range(0, s < 2 ? 1 : s == 3 ? 0 : ubeFields).Select(p => Fifty(system.gameObject, "Fifty" + p)).ToArray();
+            if (s < 2)
+            {
+                system.transform.localEulerAngles = new Vector3(0, 90, 0);
+            }
+            terrazzas.ube.UbeSystems[s] = system;
+        }
+        Add(ref terrazzas.Scalers.First(sc => sc.direction == Directions.Width && sc.index == bayCount - 1).Lasts, terrazzas.ube.UbeSystems[1].transform);
+    }
+
+    /// <summary>A W50 glazing: its elements, each with a highlight and a click target.</summary>
+    private static PillarSystem Fifty(GameObject parent, string name)
+    {
+        PillarSystem fifty = SceneBuilder.Child(parent, name).AddComponent<PillarSystem>();
+        fifty.PillarSetters = new PillarSetter[elementsPerFifty];
+        for (int e = 0; e < elementsPerFifty; e++)
+        {
+            GameObject element = SceneBuilder.Child(fifty.gameObject, "Element" + e);
+            PillarSetter setter = element.AddComponent<PillarSetter>();
+            setter.HighlightUI = SceneBuilder.Child(element, "Highlight");
+            GameObject target = SceneBuilder.Child(element, "ClickTarget");
+            target.layer = ElementLayer;
+            target.AddComponent<BoxCollider>();
+            setter.ClickTarget = target;
+            setter.PillarSelectScript = target.AddComponent<PillarSelect>();
+            fifty.PillarSetters[e] = setter;
+        }
+        return fifty;
     }
 
     /// <summary>The Artares model: one bay with four walls, a pillar row on each side and the blade roof.</summary>
@@ -137,6 +172,20 @@ public static class ModelBuilder
             bay.HeatingsBack = Distributor(bayObject, "HeatingsBack", heatersPerRow);
             bay.HeatingsFront = Distributor(bayObject, "HeatingsFront", heatersPerRow);
             Add(ref depth.Lasts, bay.HeatingsFront.transform);
+
+            // The top runs out from the building under the roof; the sub hangs at the front.
+            bay.Top = SceneBuilder.Child(bayObject, "Top");
+            Add(ref height.Lasts, bay.Top.transform);
+            PartScaler topExtend = Scaler(bay.Top, "Extend", Directions.Extend, index);
+            topExtend.Lasts = new[] { Part(bay.Top, "TopBar", materials.MetalMaterial) };
+            PartScaler topInOut = Scaler(bay.Top, "InOut", Directions.ExtendInOut, index);
+            topInOut.Scalers = new[] { Part(bay.Top, "TopFabric", materials.TopMaterials[0]) };
+            terrazzas.Scalers = terrazzas.Scalers.Concat(new[] { topExtend, topInOut }).ToArray();
+            bay.Sub = SceneBuilder.Child(bayObject, "Sub");
+            Add(ref depth.Lasts, bay.Sub.transform);
+            Add(ref heightFront.Lasts, bay.Sub.transform);
+            bay.SubFabric = Part(bay.Sub, "SubFabric", materials.SubMaterials[0]);
+            bay.SubLed = Switcher(bay.Sub, "SubLed");
         }
 
         // Walls in the order the model's walls have: a side, the front, the other side, the back.

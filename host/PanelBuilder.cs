@@ -27,14 +27,11 @@ public static class PanelBuilder
         menus.transform.localPosition = panelPosition;
         MenuSwitcher switcher = menus.AddComponent<MenuSwitcher>();
         GameObject tabs = SceneBuilder.UI(menus, "Tabs");
-        Button product = SceneBuilder.UI(tabs, "Product").AddComponent<Button>();
-        product.gameObject.AddComponent<Image>();
-        Label(product.gameObject, "productSettings");
         switcher.TerrazzaSwitcher = TerrazzaInspector(menus);
         switcher.AwningSwitcher = Switcher(menus, "Awning", new string[0]);
         switcher.AllMenus = new[] { tabs };
-        switcher.Buttons = new[] { product };
-        switcher.SwitchObjects = new[] { switcher.TerrazzaSwitcher };
+        switcher.Buttons = new[] { Tab(tabs, "Product"), Tab(tabs, "Shading"), Tab(tabs, "Ube") };
+        switcher.SwitchObjects = new[] { switcher.TerrazzaSwitcher, ShadowingInspector(menus), UbeInspector(menus, switcher.Buttons[2].gameObject) };
         switcher.Checkmarks = new GameObject[0];
         switcher.OnColor = Color.white;
         switcher.OffColor = new Color(0.5f, 0.5f, 0.5f);
@@ -62,6 +59,50 @@ public static class PanelBuilder
         inspector.BladeHeatingItems = Items(switcher.Contents[11], 5);
         inspector.WallItems = Items(switcher.Contents[12], 4);
         return switcher;
+    }
+
+    /// <summary>The shading inspector: verticals, PlazaViva, subs, tops, roof and Artares' four sides.</summary>
+    private static InspectorSwitcher ShadowingInspector(GameObject menus)
+    {
+        InspectorSwitcher switcher = Switcher(menus, "Shading", new[] { "Verticals", "PlazaViva", "Subs", "Tops", "Roof", "Sides" });
+        ShadowingInspector inspector = switcher.gameObject.AddComponent<ShadowingInspector>();
+        inspector.InspectorSwitcherScript = switcher;
+        inspector.Headers = switcher.Headers.Select(h => h.gameObject).ToArray();
+        inspector.Contents = switcher.Contents;
+        inspector.VerticalItems = Items(switcher.Contents[0], 12);
+        inspector.PlazaVivaItems = Items(switcher.Contents[1], 6);
+        inspector.SubItems = Items(switcher.Contents[2], 13);
+        inspector.TopItems = Items(switcher.Contents[3], 10);
+        inspector.RoofItems = Items(switcher.Contents[4], 11);
+        inspector.SideItems = Enumerable.Range(0, 4).Select(i => new InspectorItems { sideItems = Items(SceneBuilder.UI(switcher.Contents[5], "Side" + i), 2) }).ToArray();
+        inspector.SideMaterialItem = Item(switcher.Contents[5], "Fabric");
+        return switcher;
+    }
+
+    /// <summary>The under-glazing inspector: left, front zero, middle, front one, right and Artares' four sides.</summary>
+    private static InspectorSwitcher UbeInspector(GameObject menus, GameObject tab)
+    {
+        InspectorSwitcher switcher = Switcher(menus, "Ube", new[] { "Left", "FrontZero", "Middle", "FrontOne", "Right", "Side1", "Side2", "Side3", "Side4" });
+        UbeInspector inspector = switcher.gameObject.AddComponent<UbeInspector>();
+        inspector.InspectorSwitcherScript = switcher;
+        inspector.Headers = switcher.Headers.Select(h => h.gameObject).ToArray();
+        inspector.Contents = switcher.Contents;
+        inspector.TopMenuEntry = tab;
+        inspector.LeftItems = Items(switcher.Contents[0], 8);
+        inspector.FrontZeroItems = Items(switcher.Contents[1], 33);
+        inspector.MiddleOneItems = Items(switcher.Contents[2], 1);
+        inspector.FrontOneItems = Items(switcher.Contents[3], 33);
+        inspector.RightItems = Items(switcher.Contents[4], 8);
+        inspector.SideItems = Enumerable.Range(5, 4).Select(i => new InspectorItems { sideItems = Items(switcher.Contents[i], 9) }).ToArray();
+        return switcher;
+    }
+
+    private static Button Tab(GameObject tabs, string name)
+    {
+        Button tab = SceneBuilder.UI(tabs, name).AddComponent<Button>();
+        tab.gameObject.AddComponent<Image>();
+        Label(tab.gameObject, name);
+        return tab;
     }
 
     /// <summary>The pillar panel: the pillar or element shown, stepping buttons, its side for Artares, and its rows.</summary>

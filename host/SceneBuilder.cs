@@ -63,7 +63,7 @@ public static class SceneBuilder
         project.MainEye = eye;
         TerrazzaController terrazzas = Add<TerrazzaController>(Root("TerrazzaController"));
         PillarInspector pillarInspector = Add<PillarInspector>(Root("PillarInspector"));
-        Add<ShadowingController>(Root("ShadowingController"));
+        Add<ShadowingController>(Root("ShadowingController")).verticalSliderOffset = 100;
         Add<UbeController>(Root("UbeController"));
 
         GameObject eventSystem = Root("EventSystem");
@@ -73,6 +73,8 @@ public static class SceneBuilder
         MenuSwitcher menus = PanelBuilder.Menus(canvas);
         project.MenuSwitcherScript = menus;
         project.TerrazzaInspectorScript = menus.TerrazzaSwitcher.GetComponent<TerrazzaInspector>();
+        project.ShadowingInspectorScript = menus.SwitchObjects[1].GetComponent<ShadowingInspector>();
+        project.UbeInspectorScript = menus.SwitchObjects[2].GetComponent<UbeInspector>();
         PanelBuilder.PillarPanel(canvas, pillarInspector, PanelBuilder.ClickObject(Root("ClickObject"), eye), menus.gameObject);
 
         GameObject stage = Root("Stage");

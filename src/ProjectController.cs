@@ -20,6 +20,8 @@ public class ProjectController : MonoBehaviour
     // ***** References ***** \\
     public GameObject Loading;
     public TerrazzaInspector TerrazzaInspectorScript;
+    public ShadowingInspector ShadowingInspectorScript;
+    public UbeInspector UbeInspectorScript;
     public MenuSwitcher MenuSwitcherScript;
     public Camera MainEye;
 
@@ -134,7 +136,11 @@ public class ProjectController : MonoBehaviour
             MetalMaterial.color = MetalAtticaMaterial.color = ColorFabricController.Instance.GetColor(terrazza.color);
             MetalExtraMaterial.color = ColorFabricController.Instance.GetColor(terrazza.shadowing.roof.color ?? terrazza.color);
             SetDecor(terrazza);
-            TerrazzaInspectorScript.Set(terrazza);
+            if (terrazza.ube != null)
+            {
+                UbeController.Instance.HeightSevenTeen(terrazza);
+            }
+            SetPanels(terrazza);
         }
         MenuSwitcherScript.Set();
         MenuSwitcherScript.ActivateMenus(true, true, 0);
@@ -150,8 +156,15 @@ public class ProjectController : MonoBehaviour
         MyHomeController.Instance.Building();
         if (refreshPanels)
         {
-            TerrazzaInspectorScript.Set(actualProject.terrazza);
+            SetPanels(actualProject.terrazza);
         }
+    }
+
+    private void SetPanels(Terrazza terrazza)
+    {
+        TerrazzaInspectorScript.Set(terrazza);
+        ShadowingInspectorScript.Set(terrazza);
+        UbeInspectorScript.Set(terrazza);
     }
 
     /// <summary>The decor parts take the decor colour, or the frame colour without decor.</summary>

@@ -8,4 +8,10 @@ public class TerrazzaSystem : MonoBehaviour
     public Distributor HeatingsBack;
     public Distributor HeatingsFront;
     public CabrioRoof cabrio;
+    /// <summary>The top of the bay, shown while selected; its extension and reach follow its scalers.</summary>
+    public GameObject Top;
+    /// <summary>The sub of the bay, shown while selected, with its fabric let down to its height and its LED.</summary>
+    public GameObject Sub;
+    public Transform SubFabric;
+    public AddOnSwitcher SubLed;
 }

@@ -64,6 +64,12 @@ public class Terrazzas : MonoBehaviour
             widthSize += terrazza.widths[i].vector.z;
         }
 
+        // The product turns in steps of 90 degrees and stays against the building, which runs
+        // along x = 0 from z = 0: rotation 90 turns side 2 to the building.
+        transform.localRotation = Quaternion.Euler(0, terrazza.rotation, 0);
+        Vector3 farCorner = transform.localRotation * new Vector3(terrazza.depths[0].vector.z, 0, widthSize) * 0.001f;
+        transform.localPosition = new Vector3(Mathf.Max(0, -farCorner.x), 0, Mathf.Max(0, -farCorner.z));
+
         // Scalers first: the walls add their thickness to the scaled size.
         for (int i = 0; i < Scalers.Length; i++)
         {
@@ -95,6 +101,7 @@ public class Terrazzas : MonoBehaviour
             {
                 SetHeatings(Systems[i].HeatingsFront, heating.frontCounts[i].vector.z, terrazza.widths[i].vector.z, heating.type);
             }
+            SetTopAndSub(terrazza.shadowing, i);
             if (Systems[i].cabrio != null)
             {
                 Systems[i].cabrio.Set(terrazza.shadowing.roof, terrazza.widths[i].vector.z, terrazza.shadowing.roof.extend.vector.z, i);
@@ -148,6 +155,92 @@ public class Terrazzas : MonoBehaviour
         }
 
         SetVerticals(terrazza);
+        SetUbe(terrazza);
+    }
+
+    /// <summary>Bay i's top and sub, where the shading has them.</summary>
+    private void SetTopAndSub(Shadowing shadowing, int i)
+    {
+        TerrazzaSystem system = Systems[i];
+        if (system.Top != null)
+        {
+            system.Top.SetActive(shadowing.tops != null && i < shadowing.tops.Length && shadowing.tops[i].selected);
+        }
+        if (system.Sub != null)
+        {
+            TopSub sub = shadowing.subs != null && i < shadowing.subs.Length ? shadowing.subs[i] : null;
+            system.Sub.SetActive(sub != null && sub.selected);
+            if (sub != null)
+            {
+                system.SubFabric.localScale = new Vector3(system.SubFabric.localScale.x, sub.inOut.vector.z * 0.001f, system.SubFabric.localScale.z);
+                system.SubLed.gameObject.SetActive(sub.led.selected);
+                system.SubLed.Switch(sub.led.isOn);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The W50 glazings of the under-glazing: each field that holds one shows its elements side by
+    /// side over the field, and the elements' widths may reach the field's width.
+    /// </summary>
+    private void SetUbe(Terrazza terrazza)
+    {
+        if (terrazza.ube == null)
+        {
+            return;
+        }
+        for (int s = 0; s < ube.UbeSystems.Length && s < terrazza.ube.underSystems.Length; s++)
+        {
+            for (int p = 0; p < ube.UbeSystems[s].Fifties.Length; p++)
+            {
+                PillarSystem fifty = ube.UbeSystems[s].Fifties[p];
+                Vector2 field = UbeField(terrazza, s, p);
+                fifty.gameObject.SetActive(field.y > 0);
+                if (field.y > 0)
+                {
+                    WFifty data = terrazza.ube.underSystems[s].fiftys[p];
+                    fifty.activeCount = data.count.vector.z;
+                    for (int e = 0; e < fifty.PillarSetters.Length; e++)
+                    {
+                        PillarSetter element = fifty.PillarSetters[e];
+                        element.gameObject.SetActive(e < fifty.activeCount);
+                        element.transform.localPosition = Vector3.forward * (field.x + field.y * (e + 0.5f) / fifty.activeCount);
+                        element.PillarSelectScript.Set(new object[] { s, p, e });
+                        data.elements[e].width.vector.y = (int)(field.y * 1000);
+                        if (data.elements[e].autoWidth)
+                        {
+                            data.elements[e].width.vector.z = (int)(field.y * 1000) / fifty.activeCount;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Where field p of under system s lies, (start, width) in metres, if it holds a W50: the sides
+    /// (0, 1) along the depth with their lower type, the fronts (2, 4) behind the pillars as one
+    /// field or between them field by field.
+    /// </summary>
+    private Vector2 UbeField(Terrazza terrazza, int s, int p)
+    {
+        UnderSystem system = terrazza.ube.underSystems[s];
+        if (s < 2)
+        {
+            int depth = terrazza.depths[s == 0 ? 0 : terrazza.depths.Length - 1].vector.z;
+            return p == 0 && system.lowerType == 2 ? new Vector2(0, depth * 0.001f) : Vector2.zero;
+        }
+        int front = s == 4 ? 1 : 0;
+        if ((s != 2 && s != 4) || system.frontTypes[p] != 2 || front >= pillarOffsets.Length)
+        {
+            return Vector2.zero;
+        }
+        float[] offsets = pillarOffsets[front];
+        if (terrazza.ube.frontPos[front] == 0)
+        {
+            return p == 0 ? new Vector2(offsets[0], offsets[offsets.Length - 1] - offsets[0]) : Vector2.zero;
+        }
+        return p < offsets.Length - 1 ? new Vector2(offsets[p], offsets[p + 1] - offsets[p]) : Vector2.zero;
     }
 
     private void SetPillars(Terrazza terrazza)
