@@ -123,9 +123,13 @@ public class Player
         {
             throw new HostException("'" + go.name + "' has no " + typeof(T).Name);
         }
-        if (!go.activeInHierarchy || !widget.enabled || !widget.interactable)
+        if (!go.activeInHierarchy || !widget.enabled)
         {
             throw new HostException("'" + go.name + "' is not active");
+        }
+        if (!widget.interactable)
+        {
+            throw new HostException("'" + go.name + "' is locked");
         }
         widget.Select();
         return widget;
@@ -146,7 +150,6 @@ public class Player
     {
         string[] parts = argument.Split(' ', 2);
         InputField field = Widget<InputField>(Find(parts[0]));
-        field.Select();
         field.text = parts.Length > 1 ? parts[1] : "";
         field.onEndEdit.Invoke(field.text);
     }

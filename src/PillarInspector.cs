@@ -653,7 +653,7 @@ public class PillarInspector : MonoBehaviour
                         else
                         {
                             UbeItems[i].gameObject.SetActive(true);
-                            UbeItems[i].ConfigureInputField(UbeController.Instance, nameof(UbeController.WFiftyElementWidth), actIndices, true, IsClamped(ProjectController.Instance.ubeElementWidthClamped, index2), "width", "# [mm]", ubeElement.width.vector.z.ToString());
+                            UbeItems[i].ConfigureInputField(UbeController.Instance, nameof(UbeController.WFiftyElementWidth), actIndices, false, IsClamped(ProjectController.Instance.ubeElementWidthClamped, index2), "width", "# [mm]", ubeElement.width.vector.z.ToString());
                         }
                         continue;
 
