@@ -6,14 +6,7 @@ using Xunit;
 /// <summary>Editing a terrace from its inspector and the pillar panel, as a user does.</summary>
 public class InspectorTests
 {
-    private const string Products = "Canvas/ProductsUI/ProductScroller/Groups/UIGroup(Clone)/Products/UIProduct(Clone)#";
     private const string Inspector = "Canvas/Menus/Product/";
-
-    private static Terrazza Choose(Session session, string line, int product)
-    {
-        session.Run("click Canvas/StartMenu/" + line, "click " + Products + product);
-        return ProjectController.Instance.actualProject.terrazza;
-    }
 
     private static string Text(string path)
     {
@@ -30,7 +23,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             Assert.True(Player.Find("Canvas/Menus/Tabs").activeSelf);
 
             session.Run("type " + Inspector + "Basic/Item0/Field 9000");
@@ -55,7 +48,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 4);
+            Terrazza terrazza = session.Choose("Terrazza", 4);
 
             // Three bays may make 14000 together: the other two share what the first leaves.
             session.Run("type " + Inspector + "Basic/Item0/Field 9000");
@@ -72,7 +65,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
 
             session.Run("choose " + Inspector + "Basic/Item12/Choice 0");
             Assert.Equal(0, terrazza.roofGirder.index);
@@ -97,7 +90,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             Terrazzas model = TerrazzaController.Instance.actualTerrazzas;
 
             session.Run("click " + Inspector + "Headers/AddOns", "click " + Inspector + "AddOns/Item1/Check");
@@ -119,7 +112,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             session.Run("click " + Inspector + "Headers/Pillars", "click " + Inspector + "Pillars/Item6/Press");
 
             Assert.False(Player.Find("Canvas/Menus").activeSelf);
@@ -148,7 +141,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Sempra", 2);
+            Terrazza terrazza = session.Choose("Sempra", 2);
             // A toggle by name sends {set, isOn}: the left set's right pillar comes in.
             session.Run("click " + Inspector + "Headers/Pillars", "click " + Inspector + "Pillars/Item3/Check");
             Assert.True(terrazza.terrazzaPillars.pillarSets[0].useLeftRight.selected);
@@ -169,7 +162,7 @@ public class InspectorTests
     {
         using (Session session = new Session())
         {
-            Choose(session, "Terrazza", 1);
+            session.Choose("Terrazza", 1);
             Assert.True(Player.Find(Inspector + "Basic").activeSelf);
 
             session.Run("click " + Inspector + "Headers/Walls");

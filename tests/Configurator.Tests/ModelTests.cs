@@ -5,11 +5,9 @@ using Xunit;
 /// <summary>The 3D model of a chosen terrace, laid out by Terrazzas from the terrace's values.</summary>
 public class ModelTests
 {
-    private const string Products = "Canvas/ProductsUI/ProductScroller/Groups/UIGroup(Clone)/Products/UIProduct(Clone)#";
-
     private static Terrazzas Choose(Session session, string line, int product)
     {
-        session.Run("click Canvas/StartMenu/" + line, "click " + Products + product);
+        session.Choose(line, product);
         return TerrazzaController.Instance.actualTerrazzas;
     }
 

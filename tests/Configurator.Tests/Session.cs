@@ -35,6 +35,13 @@ public sealed class Session : IDisposable
         return output.ToString().Substring(start);
     }
 
+    /// <summary>Opens product n (1-based) of the product line's first group; returns its terrace.</summary>
+    public Terrazza Choose(string line, int product)
+    {
+        Run("click Canvas/StartMenu/" + line, "click Canvas/ProductsUI/ProductScroller/Groups/UIGroup(Clone)/Products/UIProduct(Clone)#" + product);
+        return ProjectController.Instance.actualProject.terrazza;
+    }
+
     public T Get<T>(string path) where T : Component
     {
         return Player.Find(path).GetComponent<T>();

@@ -6,22 +6,15 @@ using Xunit;
 /// <summary>The shading and under-glazing panels, and the model parts they drive.</summary>
 public class ShadingTests
 {
-    private const string Products = "Canvas/ProductsUI/ProductScroller/Groups/UIGroup(Clone)/Products/UIProduct(Clone)#";
     private const string Shading = "Canvas/Menus/Shading/";
     private const string Ube = "Canvas/Menus/Ube/";
-
-    private static Terrazza Choose(Session session, string line, int product)
-    {
-        session.Run("click Canvas/StartMenu/" + line, "click " + Products + product);
-        return ProjectController.Instance.actualProject.terrazza;
-    }
 
     [Fact]
     public void FrontVerticalIsChosenAndLetDown()
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             Verticaller front = TerrazzaController.Instance.actualTerrazzas.Verticals[2];
             session.Run("click Canvas/Menus/Tabs/Shading", "click " + Shading + "Verticals/Item2/Check", "slide " + Shading + "Verticals/Item3/Slide 1800");
 
@@ -43,7 +36,7 @@ public class ShadingTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             TerrazzaSystem bay = TerrazzaController.Instance.actualTerrazzas.Systems[0];
             session.Run("click Canvas/Menus/Tabs/Shading", "click " + Shading + "Headers/Subs", "click " + Shading + "Subs/Item0/Check",
                 "click " + Shading + "Subs/Item1/Check", "click " + Shading + "Subs/Item2/Check", "slide " + Shading + "Subs/Item3/Slide 800");
@@ -68,7 +61,7 @@ public class ShadingTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             UnderSystem left = terrazza.ube.underSystems[0];
             session.Run("click Canvas/Menus/Tabs/Ube", "choose " + Ube + "Left/Item0/Choice 2", "choose " + Ube + "Left/Item2/Choice 2", "type " + Ube + "Left/Item5/Field 9");
 
@@ -102,7 +95,7 @@ public class ShadingTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Terrazza", 1);
+            Terrazza terrazza = session.Choose("Terrazza", 1);
             WFiftyElement element = terrazza.ube.underSystems[2].fiftys[0].elements[0];
             Assert.Equal(2000, element.height.vector.y);
 
@@ -122,7 +115,7 @@ public class ShadingTests
     {
         using (Session session = new Session())
         {
-            Terrazza terrazza = Choose(session, "Artares", 1);
+            Terrazza terrazza = session.Choose("Artares", 1);
             session.Run("click Canvas/Menus/Product/Headers/BladeRoof", "slide Canvas/Menus/Product/BladeRoof/Item2/Slide 45");
             Assert.Equal(45, terrazza.shadowing.roof.angle[0].vector.z);
             Assert.Equal(45f, TerrazzaController.Instance.actualTerrazzas.BladeRoofScript.Blades[0].localEulerAngles.x, 3);
