@@ -264,7 +264,7 @@ public class Player
             case Slider slider: return "slider " + Number(slider.value) + " in " + Number(slider.minValue) + ".." + Number(slider.maxValue);
             case Button button: return "button" + (button.interactable ? "" : " locked");
             case Image image: return "image " + Name(image.sprite) + (image.fillAmount < 1 ? " fill " + Number(image.fillAmount) : "") + (image.color != Color.white ? " " + image.color : "");
-            case RawImage raw: return "raw " + Name(raw.texture);
+            case RawImage raw: return "raw " + Name(raw.texture) + (raw.color != Color.white ? " " + raw.color : "");
             case Renderer renderer: return "renderer " + string.Join(", ", renderer.sharedMaterials.Select(m => m == null ? "none" : m.name + " " + m.color + " " + Name(m.mainTexture))) + (renderer.enabled ? "" : " hidden");
             case Light light: return "light " + Number(light.intensity) + (light.enabled ? "" : " off");
             case Camera camera: return "camera " + camera.backgroundColor;

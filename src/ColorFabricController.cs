@@ -199,8 +199,8 @@ public class ColorFabricController : MonoBehaviour
     }
 
     /// <summary>
-    /// Once built, the colour menu is only shown again. The RemoveTask here balances an AddTask
-    /// made by the caller, not one made in this method.
+    /// Once built, the colour menu is only shown again. The caller adds a task: the RemoveTask
+    /// here, or the one at the end of the first build, balances it.
     /// </summary>
     public void CreateColorMenu(int type)
     {
@@ -211,7 +211,6 @@ public class ColorFabricController : MonoBehaviour
             ProjectController.Instance.RemoveTask();
             return;
         }
-        ProjectController.Instance.AddTask();
 
         // The name-string overload of StartCoroutine is used here; renaming CreateColorMenuCo
         // breaks this call without any compile error.

@@ -86,7 +86,7 @@ public class InspectorItem : MonoBehaviour
         Press.onClick.AddListener(action);
     }
 
-    /// <summary>A button showing a colour's name; a click opens the colour menu of that type.</summary>
+    /// <summary>A button showing a colour and its name; a click opens the colour menu of that type.</summary>
     public void SetColorButton(int menuType, FenveroColor color, string key, string extra = null)
     {
         SetVoidButton(() =>
@@ -94,6 +94,8 @@ public class InspectorItem : MonoBehaviour
             ProjectController.Instance.AddTask();
             ColorFabricController.Instance.CreateColorMenu(menuType);
         }, null, null, key, color.name, extra);
+        Icon.gameObject.SetActive(true);
+        Icon.color = ColorFabricController.Instance.GetColor(color);
     }
 
     /// <summary>A button showing a fabric and its texture; a click opens the fabric menu of that type.</summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -226,8 +227,25 @@ public class ProjectController : MonoBehaviour
         MainEye.transform.LookAt(centre);
     }
 
+    /// <summary>
+    /// The fabric groups a fabric menu offers: a terrace's vertical, sub and top fabrics name
+    /// theirs; a roof or an awning's fabric may come from any group.
+    /// </summary>
     public string[] GetAllowedFabricKeys(int menuType, bool isVolant)
     {
-        return new string[0];
+        if (isTerrazza)
+        {
+            Shadowing shadowing = actualProject.terrazza.shadowing;
+            switch (menuType)
+            {
+                case 1:
+                    return shadowing.verticalFabric.fabricGroupKeys;
+                case 2:
+                    return shadowing.subFabric.fabricGroupKeys;
+                case 3:
+                    return shadowing.topFabric.fabricGroupKeys;
+            }
+        }
+        return ColorFabricController.Instance.AllFabrics.groups.Select(g => g.key).ToArray();
     }
 }
