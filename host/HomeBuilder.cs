@@ -13,7 +13,7 @@ public static class HomeBuilder
     private const int frames = 6;
 
     /// <summary>MyHomeController with everything it sets; ground is the stage's ground material.</summary>
-    public static void MyHome(GameObject root, GameObject canvas, GameObject prefabs, Camera eye, Material ground)
+    public static MyHomeController MyHome(GameObject root, GameObject canvas, GameObject prefabs, Camera eye, Material ground)
     {
         MyHomeController home = root.AddComponent<MyHomeController>();
         GameObject objects = SceneBuilder.Child(root, "MyHome");
@@ -39,22 +39,72 @@ public static class HomeBuilder
 
         home.DecoObjects = decorations.Select(d => SceneBuilder.Child(prefabs, d).transform).ToArray();
         home.DecoIcons = decorations.Select(d => (Texture)new Texture2D(256, 256) { name = d }).ToArray();
-        home.DecoHandlerPrefab = SceneBuilder.Child(prefabs, "DecoHandler").transform;
-        home.DecoHandlerPrefab.gameObject.AddComponent<DecoHandler>();
+        home.DecoHandlerPrefab = DecoHandler(prefabs).transform;
 
-        home.WallGroundUI = SceneBuilder.UI(canvas, "WallGroundUI").AddComponent<SelectMenu>();
-        home.WallGroundUI.gameObject.SetActive(false);
+        SelectMenu textures = SceneBuilder.UI(canvas, "WallGroundUI").AddComponent<SelectMenu>();
+        textures.transform.localPosition = new Vector3(760, 0, 0);
+        textures.Title = SceneBuilder.UI(textures.gameObject, "Title").AddComponent<Text>().gameObject.AddComponent<LanguageEntry>();
+        GameObject items = SceneBuilder.UI(textures.gameObject, "Textures");
+        items.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
+        textures.ItemParent = (RectTransform)items.transform;
+        GameObject item = SceneBuilder.UI(textures.gameObject, "Texture");
+        item.SetActive(false);
+        item.AddComponent<Button>();
+        item.AddComponent<RawImage>();
+        textures.ItemPrefab = (RectTransform)item.transform;
+        textures.gameObject.SetActive(false);
+        home.WallGroundUI = textures;
         home.DecoUI = SceneBuilder.UI(canvas, "DecoUI");
         home.DecoUI.SetActive(false);
         GameObject decoParent = SceneBuilder.UI(home.DecoUI, "Decorations");
         decoParent.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
         home.DecoParent = (RectTransform)decoParent.transform;
         GameObject decoButton = SceneBuilder.UI(prefabs, "DecoButton");
-        decoButton.AddComponent<Button>();
-        decoButton.AddComponent<RawImage>();
-        decoButton.AddComponent<AddDecoButton>();
+        AddDecoButton add = decoButton.AddComponent<AddDecoButton>();
+        add.AddButton = decoButton.AddComponent<Button>();
+        add.Icon = decoButton.AddComponent<RawImage>();
         home.DecoPrefab = (RectTransform)decoButton.transform;
+        return home;
     }
+
+    /// <summary>
+    /// A decoration's handler: what ClickObject hits to bring its handles up, the holder of the
+    /// decoration's object, and the handle buttons.
+    /// </summary>
+    private static DecoHandler DecoHandler(GameObject prefabs)
+    {
+        GameObject go = SceneBuilder.Child(prefabs, "DecoHandler");
+        go.layer = DecoLayer;
+        go.AddComponent<BoxCollider>();
+        DecoHandler handler = go.AddComponent<DecoHandler>();
+        handler.Holder = SceneBuilder.Child(go, "Holder").transform;
+        handler.Handles = SceneBuilder.Child(go, "Handles");
+        (string name, string method, int argument)[] handles =
+        {
+            ("Away", nameof(global::DecoHandler.Move), 0), ("Towards", nameof(global::DecoHandler.Move), 1),
+            ("Right", nameof(global::DecoHandler.Move), 2), ("Left", nameof(global::DecoHandler.Move), 3),
+            ("TurnRight", nameof(global::DecoHandler.Turn), 1), ("TurnLeft", nameof(global::DecoHandler.Turn), -1),
+            ("Bigger", nameof(global::DecoHandler.Scale), 1), ("Smaller", nameof(global::DecoHandler.Scale), -1)
+        };
+        foreach ((string name, string method, int argument) in handles)
+        {
+            SceneBuilder.Child(handler.Handles, name).AddComponent<Button>().onClick.AddPersistentListener(handler, method, argument);
+        }
+        SceneBuilder.Child(handler.Handles, "Delete").AddComponent<Button>().onClick.AddPersistentListener(handler, nameof(global::DecoHandler.Delete));
+        return handler;
+    }
+
+    /// <summary>The My Home panel: a row for each setting of the house.</summary>
+    public static MyHomeInspector Inspector(InspectorSwitcher switcher)
+    {
+        MyHomeInspector inspector = switcher.gameObject.AddComponent<MyHomeInspector>();
+        inspector.InspectorSwitcherScript = switcher;
+        inspector.MyHomeItems = PanelBuilder.Items(switcher.Contents[0], 7);
+        return inspector;
+    }
+
+    /// <summary>The layer of what ClickObject hits to pick a decoration.</summary>
+    public const int DecoLayer = 11;
 
     /// <summary>The reflection probe that the sun's light sets.</summary>
     public static void Quality(GameObject root)

@@ -18,10 +18,10 @@ public static class PanelBuilder
     };
 
     /// <summary>
-    /// The menu frame: a tab a product panel (the terrace's or the awning's), hidden until a
-    /// product is opened.
+    /// The menu frame: a tab a panel (the terrace's or the awning's, shading, under-glazing, My
+    /// Home) and the button that shows My Home, hidden until a product is opened.
     /// </summary>
-    public static MenuSwitcher Menus(GameObject canvas)
+    public static MenuSwitcher Menus(GameObject canvas, out Button showMyHome)
     {
         GameObject menus = SceneBuilder.UI(canvas, "Menus");
         menus.transform.localPosition = panelPosition;
@@ -30,8 +30,12 @@ public static class PanelBuilder
         switcher.TerrazzaSwitcher = TerrazzaInspector(menus);
         switcher.AwningSwitcher = Switcher(menus, "Awning", new string[0]);
         switcher.AllMenus = new[] { tabs };
-        switcher.Buttons = new[] { Tab(tabs, "Product"), Tab(tabs, "Shading"), Tab(tabs, "Ube") };
-        switcher.SwitchObjects = new[] { switcher.TerrazzaSwitcher, ShadowingInspector(menus), UbeInspector(menus, switcher.Buttons[2].gameObject) };
+        switcher.Buttons = new[] { Tab(tabs, "Product"), Tab(tabs, "Shading"), Tab(tabs, "Ube"), Tab(tabs, "MyHome") };
+        switcher.SwitchObjects = new[] { switcher.TerrazzaSwitcher, ShadowingInspector(menus), UbeInspector(menus, switcher.Buttons[2].gameObject), Switcher(menus, "MyHome", new[] { "House" }) };
+        HomeBuilder.Inspector(switcher.SwitchObjects[3]);
+        GameObject myHome = SceneBuilder.UI(tabs, "ShowMyHome");
+        Label(myHome, "myHome");
+        showMyHome = myHome.AddComponent<Button>();
         switcher.Checkmarks = new GameObject[0];
         switcher.OnColor = Color.white;
         switcher.OffColor = new Color(0.5f, 0.5f, 0.5f);
@@ -204,7 +208,7 @@ public static class PanelBuilder
         ClickObject click = root.AddComponent<ClickObject>();
         click.Eye = eye;
         click.LayerMasks = new LayerMask[] { 1 << ModelBuilder.PillarLayer, 1 << ModelBuilder.ElementLayer };
-        click.DefaultMask = 1 << ModelBuilder.RoofVentLayer;
+        click.DefaultMask = 1 << ModelBuilder.RoofVentLayer | 1 << HomeBuilder.DecoLayer;
         return click;
     }
 
@@ -229,7 +233,7 @@ public static class PanelBuilder
         return switcher;
     }
 
-    private static InspectorItem[] Items(GameObject parent, int count)
+    internal static InspectorItem[] Items(GameObject parent, int count)
     {
         return Enumerable.Range(0, count).Select(i => Item(parent, "Item" + i)).ToArray();
     }

@@ -70,11 +70,12 @@ public static class SceneBuilder
         PanelBuilder.TabInput(Root("TabInput"), Add<EventSystem>(eventSystem));
         Add<PointerManager>(eventSystem);
 
-        MenuSwitcher menus = PanelBuilder.Menus(canvas);
+        MenuSwitcher menus = PanelBuilder.Menus(canvas, out Button showMyHome);
         project.MenuSwitcherScript = menus;
         project.TerrazzaInspectorScript = menus.TerrazzaSwitcher.GetComponent<TerrazzaInspector>();
         project.ShadowingInspectorScript = menus.SwitchObjects[1].GetComponent<ShadowingInspector>();
         project.UbeInspectorScript = menus.SwitchObjects[2].GetComponent<UbeInspector>();
+        project.MyHomeInspectorScript = menus.SwitchObjects[3].GetComponent<MyHomeInspector>();
         PanelBuilder.PillarPanel(canvas, pillarInspector, PanelBuilder.ClickObject(Root("ClickObject"), eye), menus.gameObject);
 
         GameObject stage = Root("Stage");
@@ -116,7 +117,8 @@ public static class SceneBuilder
         Searcher searcher = Add<Searcher>(Root("Searcher"));
         PanelBuilder.ColorMenus(Root("ColorFabricController"), canvas, prefabs, searcher);
         HomeBuilder.Quality(Root("QualityManager"));
-        HomeBuilder.MyHome(Root("MyHomeController"), canvas, prefabs, eye, ground);
+        MyHomeController myHome = HomeBuilder.MyHome(Root("MyHomeController"), canvas, prefabs, eye, ground);
+        showMyHome.onClick.AddPersistentListener(myHome, nameof(MyHomeController.Switch));
 
         GameObject productsUI = Panel(canvas, "ProductsUI", Screen.width, Screen.height);
         productsUI.SetActive(false);

@@ -418,8 +418,9 @@ public class MyHomeController : MonoBehaviour
                 width = terrazza.depths[0].vector.z * 0.001f;
                 var halfWidth = width * 0.5f;
                 wallHeight = terrazza.bldgWalls[0].vector.z * 0.001f;
-                BuildingSystems[1].Set(true, halfWidth, wallHeight, toWall, 0, isMyHome, 1);
+                BuildingSystems[1].Set(true, halfWidth, wallHeight, toWall, 0, isMyHome, wallType);
                 BuildingSystems[2].Set(true, halfWidth, wallHeight, toWall, halfWidth, isMyHome, wallType);
+                startPos = width;
             }
             else
             {
@@ -430,8 +431,9 @@ public class MyHomeController : MonoBehaviour
                     width = terrazza.widths[0].vector.z * 0.001f;
                     var halfWidth = width * 0.5f;
                     wallHeight = terrazza.bldgWalls[0].vector.z * 0.001f;
-                    BuildingSystems[1].Set(true, halfWidth, wallHeight, toWall, 0, isMyHome, 1);
+                    BuildingSystems[1].Set(true, halfWidth, wallHeight, toWall, 0, isMyHome, wallType);
                     BuildingSystems[2].Set(true, halfWidth, wallHeight, toWall, halfWidth, isMyHome, wallType);
+                    startPos = width;
                 }
                 else
                 {
@@ -448,8 +450,7 @@ public class MyHomeController : MonoBehaviour
                     }
                 }
             }
-            // The closing 3 m filler starts at startPos; in the split cases above startPos stays
-            // 0.
+            // The closing 3 m filler starts at startPos, where the segments end.
             BuildingSystems[BuildingSystems.Length - 1].Set(true, 3.0f, wallHeight, toWall, startPos, false, 1);
 
             // Moves the row back by half its total width so it is centred: 6 m in total gives -3.

@@ -23,6 +23,7 @@ public class ProjectController : MonoBehaviour
     public TerrazzaInspector TerrazzaInspectorScript;
     public ShadowingInspector ShadowingInspectorScript;
     public UbeInspector UbeInspectorScript;
+    public MyHomeInspector MyHomeInspectorScript;
     public MenuSwitcher MenuSwitcherScript;
     public Camera MainEye;
 
@@ -127,7 +128,11 @@ public class ProjectController : MonoBehaviour
     /// </summary>
     public void StartConfiguration()
     {
+        // A new project starts with a new house, with My Home off and no decorations.
+        MyHomeController.Instance.Reset();
+        MyHomeController.Instance.ClearDecos();
         MyHomeController.Instance.Set(true);
+        MyHomeInspectorScript.Set(actualProject.myHome);
         if (isTerrazza)
         {
             Terrazza terrazza = actualProject.terrazza;
@@ -154,7 +159,8 @@ public class ProjectController : MonoBehaviour
     {
         TerrazzaController.Instance.TerrazzaSetup(actualProject.terrazza, false);
         SetDecor(actualProject.terrazza);
-        MyHomeController.Instance.Building();
+        // The house follows: its row along the new size, and shown or hidden.
+        MyHomeController.Instance.Set(false);
         if (refreshPanels)
         {
             SetPanels(actualProject.terrazza);
@@ -189,6 +195,10 @@ public class ProjectController : MonoBehaviour
     public void RefreshMyHome(bool refreshPanels)
     {
         MyHomeController.Instance.Set(false);
+        if (refreshPanels)
+        {
+            MyHomeInspectorScript.Set(actualProject.myHome);
+        }
     }
 
     /// <summary>

@@ -4,6 +4,8 @@ using UnityEngine;
 public class QualityManager : MonoBehaviour
 {
     public ReflectionProbe Probe;
+    /// <summary>The bloom effect of the camera.</summary>
+    public GameObject Bloom;
 
     public static QualityManager Instance;
     private void Awake()
@@ -23,11 +25,14 @@ public class QualityManager : MonoBehaviour
         Instance = null;
     }
 
+    /// <summary>Renders the reflection probe again, after the light or the surroundings changed.</summary>
     public void RefreshReflection()
     {
+        Probe.RenderProbe();
     }
 
     public void SetBloom(bool isOn)
     {
+        Bloom.SetActive(isOn);
     }
 }

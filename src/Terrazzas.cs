@@ -65,10 +65,10 @@ public class Terrazzas : MonoBehaviour
         }
 
         // The product turns in steps of 90 degrees and stays against the building, which runs
-        // along x = 0 from z = 0: rotation 90 turns side 2 to the building.
+        // along x = 0, centred on z = 0 as the building row is: rotation 90 turns side 2 to it.
         transform.localRotation = Quaternion.Euler(0, terrazza.rotation, 0);
         Vector3 farCorner = transform.localRotation * new Vector3(terrazza.depths[0].vector.z, 0, widthSize) * 0.001f;
-        transform.localPosition = new Vector3(Mathf.Max(0, -farCorner.x), 0, Mathf.Max(0, -farCorner.z));
+        transform.localPosition = new Vector3(Mathf.Max(0, -farCorner.x), 0, Mathf.Max(0, -farCorner.z) - Mathf.Abs(farCorner.z) * 0.5f);
 
         // Scalers first: the walls add their thickness to the scaled size.
         for (int i = 0; i < Scalers.Length; i++)

@@ -370,7 +370,15 @@ namespace UnityEngine
 
     public class ReflectionProbe : Behaviour
     {
+        private int renders;
+
         public Color backgroundColor { get; set; } = Color.black;
+
+        /// <summary>Nothing is drawn: the request is counted and its number returned.</summary>
+        public int RenderProbe()
+        {
+            return ++renders;
+        }
     }
 
     public static class RenderSettings
