@@ -137,6 +137,30 @@ public class InspectorTests
     }
 
     [Fact]
+    public void ArtaresPillarPanelStepsPastTheBuildingSide()
+    {
+        using (Session session = new Session())
+        {
+            session.Choose("Artares", 1);
+            session.Run("toggle " + Inspector + "Basic/Item15/Check off", "click " + Inspector + "Headers/Pillars", "click " + Inspector + "Pillars/Item6/Press");
+
+            // Side 4 stands at the building: the panel goes round the other three.
+            string[] sides = Enumerable.Range(0, 3).Select(i =>
+            {
+                string text = Text("Canvas/PillarUI/Side/Cycle");
+                session.Run("click Canvas/PillarUI/Side/NextSide");
+                return text;
+            }).ToArray();
+            Assert.Equal(new[] { "S1", "S2", "S3" }, sides.Select(s => s.Substring(s.IndexOf('S', 1), 2)));
+            Assert.Equal("Side<size=36> S1</size>", Text("Canvas/PillarUI/Side/Cycle"));
+            session.Run("click Canvas/PillarUI/Side/LastSide");
+            Assert.Equal("Side<size=36> S3</size>", Text("Canvas/PillarUI/Side/Cycle"));
+            Assert.True(TerrazzaController.Instance.actualTerrazzas.PillarSystems[2].PillarSetters[0].ClickTarget.activeSelf);
+            Assert.False(TerrazzaController.Instance.actualTerrazzas.PillarSystems[0].PillarSetters[0].ClickTarget.activeSelf);
+        }
+    }
+
+    [Fact]
     public void JoinedPillarSetsReachTheChosenPillar()
     {
         using (Session session = new Session())
