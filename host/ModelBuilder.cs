@@ -95,6 +95,106 @@ public static class ModelBuilder
         Add(ref terrazzas.Scalers.First(sc => sc.direction == Directions.Width && sc.index == bayCount - 1).Lasts, terrazzas.ube.UbeSystems[1].transform);
     }
 
+    /// <summary>
+    /// An awning: arms from the wall to the front bar, which swings out on the rotary part with
+    /// the fabric's corners, the volant parts and the LEDs; the fabric roll, the consoles, the
+    /// heaters and the variants at the wall. dimensions shows its measures, armBar is the arms' bar.
+    /// </summary>
+    public static void Awning(GameObject model, ProjectController project, Dimensioning dimensions, Transform armBar)
+    {
+        materials = project;
+        Awnings awnings = model.AddComponent<Awnings>();
+        AwningVariables parts = model.AddComponent<AwningVariables>();
+        awnings.AwningVariablesScript = parts;
+        awnings.LedControllerScript = model.AddComponent<LedController>();
+        awnings.RotationCurve = new AnimationCurve(new Keyframe(0, 0, 4, 4), new Keyframe(0.25f, 1, 0, 0));
+        awnings.Dimensions = new[] { dimensions };
+        awnings.WithDimensions = new Transform[0];
+        awnings.DepthDimensions = new Transform[0];
+        awnings.HeigthDimensions = new Transform[0];
+        awnings.HeigthFrontDimensions = new Transform[0];
+        awnings.AwningsFabricLine = SceneBuilder.Child(model, "FabricLine").AddComponent<LineRenderer>();
+
+        GameObject rotary = SceneBuilder.Child(model, "Rotary");
+        GameObject front = SceneBuilder.Child(rotary, "Front");
+        parts.MoveDepthParts.Add(front.transform);
+        parts.RotaryParts = new[] { rotary.transform, null, null, null, null };
+        Transform frontBar = Part(front, "FrontBar", materials.MetalMaterial);
+        frontBar.localPosition = Vector3.down * 0.1f;
+        parts.ScaleWithParts.Add(frontBar);
+        Transform plusBar = Part(front, "FrontBarPlus", materials.MetalMaterial);
+        plusBar.localPosition = Vector3.down * 0.1f;
+        parts.ScaleWithParts.Add(plusBar);
+        parts.FrontLowRenderers = new[] { frontBar.GetComponent<Renderer>(), plusBar.GetComponent<Renderer>() };
+        parts.Variants = new[] { new Variant { Parts = new[] { frontBar.gameObject } }, new Variant { Parts = new[] { plusBar.gameObject } }, new Variant { Parts = new[] { SceneBuilder.Child(model, "WallProfile") } } };
+
+        // Corners in the order of the fabric mesh: wall left, wall right, front right, front left.
+        Transform wallRight = SceneBuilder.Child(model, "WallRight").transform;
+        Transform frontRight = SceneBuilder.Child(front, "FrontRight").transform;
+        parts.MoveWithParts.AddRange(new[] { wallRight, frontRight });
+        parts.FabricPositions = new[] { SceneBuilder.Child(model, "WallLeft").transform, wallRight, frontRight, SceneBuilder.Child(front, "FrontLeft").transform };
+        parts.WallHandleLeft = parts.FabricPositions[0];
+        parts.WallHandleRight = wallRight;
+        parts.FrontHandleLeft = parts.FabricPositions[3];
+        parts.FrontHandleRight = frontRight;
+
+        parts.VolantStandard = SceneBuilder.Child(frontBar.gameObject, "Volant").transform;
+        parts.StandardRenderer = Part(parts.VolantStandard.gameObject, "VolantFabric", materials.VolantMaskMaterials[0]).GetComponent<Renderer>();
+        parts.VolantPlusSetters = new[] { PlusVolant(frontBar.gameObject) };
+
+        parts.LedParent = SceneBuilder.Child(frontBar.gameObject, "Leds").transform;
+        SceneBuilder.Child(parts.LedParent.gameObject, "Spot").AddComponent<Light>();
+        parts.LedBars = new[] { SceneBuilder.Child(front, "LedBar") };
+
+        parts.FabricRoll = Part(model, "FabricRoll", materials.FabricMaterials[0]);
+        parts.fabricRollOffset = 0.05f;
+        parts.LeftOffsets = new[] { Part(model, "Cassette", materials.MetalMaterial) };
+        parts.CenterParts.AddRange(Enumerable.Range(0, 3).Select(i => Part(model, "Console" + i, materials.MetalMaterial)));
+        parts.HeatingsBack = Distributor(model, "Heatings", 3);
+        parts.Heatings = parts.HeatingsBack.AddOnObjects.Select(h =>
+        {
+            HeatingSwitcher heating = h.gameObject.AddComponent<HeatingSwitcher>();
+            heating.Types = new[] { SceneBuilder.Child(h.gameObject, "NoHeating"), SceneBuilder.Child(h.gameObject, "Tempura") };
+            return heating;
+        }).ToArray();
+        parts.RoofParts = new GameObject[0];
+        parts.DeselectedForRoofParts = new GameObject[0];
+
+        awnings.LeftArms = new[] { Arm(model, "LeftArm", false, armBar), Arm(model, "LeftArmCoupled", false, armBar) };
+        awnings.RightArms = new[] { Arm(model, "RightArm", true, armBar), Arm(model, "RightArmCoupled", true, armBar) };
+        awnings.CoupleArms = SceneBuilder.Child(model, "CoupleArms").transform;
+    }
+
+    /// <summary>A folding arm: its two connectors at the elbow, each with the handle its bar starts from.</summary>
+    private static AwningsArm Arm(GameObject model, string name, bool isRight, Transform armBar)
+    {
+        AwningsArm arm = SceneBuilder.Child(model, name).AddComponent<AwningsArm>();
+        arm.isRight = isRight;
+        arm.ArmBarPrefab = armBar;
+        arm.CenterConnectorBack = SceneBuilder.Child(arm.gameObject, "ElbowBack").transform;
+        arm.CenterConnectorBackHandle = SceneBuilder.Child(arm.CenterConnectorBack.gameObject, "Handle").transform;
+        arm.CenterConnectorFront = SceneBuilder.Child(arm.gameObject, "ElbowFront").transform;
+        arm.CenterConnectorFrontHandle = SceneBuilder.Child(arm.CenterConnectorFront.gameObject, "Handle").transform;
+        return arm;
+    }
+
+    /// <summary>The plus volant: its fabric let down from the front bar, with its bar at the lower edge.</summary>
+    private static VolantPlusSetter PlusVolant(GameObject frontBar)
+    {
+        VolantPlusSetter plus = SceneBuilder.Child(frontBar, "PlusVolant").AddComponent<VolantPlusSetter>();
+        plus.Plus = SceneBuilder.Child(plus.gameObject, "Plus");
+        plus.VolantPlus = SceneBuilder.Child(plus.gameObject, "PlusFabric").transform;
+        GameObject barParent = SceneBuilder.Child(plus.gameObject, "PlusBarHolder");
+        plus.PlusBar = Part(barParent, "PlusBar", materials.MetalMaterial);
+        Renderer front = Part(plus.VolantPlus.gameObject, "Front", materials.PlusFrontMaterials[0]).GetComponent<Renderer>();
+        Renderer back = Part(plus.VolantPlus.gameObject, "Back", materials.PlusBackMaterials[0]).GetComponent<Renderer>();
+        plus.PlusRenderers = new[] { front, back };
+        plus.MeshFilters = new[] { front.gameObject.AddComponent<MeshFilter>(), back.gameObject.AddComponent<MeshFilter>() };
+        plus.MeshFilters[0].mesh = MeshCreator.CreateFrontMesh();
+        plus.MeshFilters[1].mesh = MeshCreator.CreateBackMesh();
+        return plus;
+    }
+
     /// <summary>A W50 glazing: its elements, each with a highlight and a click target.</summary>
     private static PillarSystem Fifty(GameObject parent, string name)
     {

@@ -28,11 +28,15 @@ public static class PanelBuilder
         MenuSwitcher switcher = menus.AddComponent<MenuSwitcher>();
         GameObject tabs = SceneBuilder.UI(menus, "Tabs");
         switcher.TerrazzaSwitcher = TerrazzaInspector(menus);
-        switcher.AwningSwitcher = Switcher(menus, "Awning", new string[0]);
+        switcher.AwningSwitcher = Switcher(menus, "Awning", new[] { "Awning" });
+        AwningInspector awning = switcher.AwningSwitcher.gameObject.AddComponent<AwningInspector>();
+        awning.InspectorSwitcherScript = switcher.AwningSwitcher;
+        awning.AwningItems = Items(switcher.AwningSwitcher.Contents[0], 7);
         switcher.AllMenus = new[] { tabs };
         switcher.Buttons = new[] { Tab(tabs, "Product"), Tab(tabs, "Shading"), Tab(tabs, "Ube"), Tab(tabs, "MyHome") };
         switcher.SwitchObjects = new[] { switcher.TerrazzaSwitcher, ShadowingInspector(menus), UbeInspector(menus, switcher.Buttons[2].gameObject), Switcher(menus, "MyHome", new[] { "House" }) };
         HomeBuilder.Inspector(switcher.SwitchObjects[3]);
+        switcher.SpecialItemsItems = new[] { switcher.Buttons[2].gameObject, switcher.Buttons[1].gameObject };
         GameObject myHome = SceneBuilder.UI(tabs, "ShowMyHome");
         Label(myHome, "myHome");
         showMyHome = myHome.AddComponent<Button>();
@@ -200,6 +204,27 @@ public static class PanelBuilder
         MeshRenderer renderer = go.AddComponent<MeshRenderer>();
         renderer.sharedMaterial = new Material(new Shader("Standard")) { name = name };
         return renderer;
+    }
+
+    /// <summary>VolantController with its type menu and the button each type gets in it.</summary>
+    public static void Volants(GameObject root, GameObject canvas, GameObject prefabs, Dimensioning dimensions)
+    {
+        VolantController volants = root.AddComponent<VolantController>();
+        volants.VolantMenu = SceneBuilder.UI(canvas, "VolantUI");
+        volants.VolantMenu.transform.localPosition = panelPosition;
+        volants.VolantMenu.SetActive(false);
+        GameObject parent = SceneBuilder.UI(volants.VolantMenu, "Volants");
+        parent.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
+        volants.VolantParent = (RectTransform)parent.transform;
+        volants.VolantSprites = volants.volantKeys.Select(k => Sprite.Create(new Texture2D(256, 256) { name = k })).ToArray();
+        volants.AlphaMasks = volants.volantKeys.Select(k => (Texture)new Texture2D(256, 256) { name = k + "Mask" }).ToArray();
+        volants.AwningDimensions = new[] { dimensions };
+        GameObject button = SceneBuilder.UI(prefabs, "VolantButton");
+        VolantButton volantButton = button.AddComponent<VolantButton>();
+        volantButton.Select = button.AddComponent<Button>();
+        volantButton.VolantIcon = button.AddComponent<Image>();
+        volantButton.LanguageEntryScript = Label(button, null).GetComponent<LanguageEntry>();
+        volants.VolantPrefab = (RectTransform)button.transform;
     }
 
     /// <summary>A click in the 3D view: pillars and elements by the pillar panel's type, roof-vent toggles otherwise.</summary>

@@ -29,6 +29,9 @@ public static class SceneBuilder
         ("Artares", "Artares", 5)
     };
 
+    /// <summary>Awning models, by awning index (AwningsController.Prefabs).</summary>
+    private const int awningModels = 5;
+
     /// <summary>Models of each category, by product index (TerrazzaController.Prefabs).</summary>
     private static readonly (string name, int count)[] productModels =
     {
@@ -76,6 +79,7 @@ public static class SceneBuilder
         project.ShadowingInspectorScript = menus.SwitchObjects[1].GetComponent<ShadowingInspector>();
         project.UbeInspectorScript = menus.SwitchObjects[2].GetComponent<UbeInspector>();
         project.MyHomeInspectorScript = menus.SwitchObjects[3].GetComponent<MyHomeInspector>();
+        project.AwningInspectorScript = menus.AwningSwitcher.GetComponent<AwningInspector>();
         PanelBuilder.PillarPanel(canvas, pillarInspector, PanelBuilder.ClickObject(Root("ClickObject"), eye), menus.gameObject);
 
         GameObject stage = Root("Stage");
@@ -114,6 +118,18 @@ public static class SceneBuilder
         awnings.defaultFabricName = "301 white";
         awnings.defaultVolantPath = "awning";
         awnings.defaultPergoTexFabricName = "pergotex white";
+        Dimensioning dimensions = Dimensions(canvas);
+        Transform armBar = Child(prefabs, "ArmBar").transform;
+        Add<MeshRenderer>(Child(armBar.gameObject, "Bar"));
+        awnings.Prefabs = new Transform[awningModels];
+        for (int i = 0; i < awningModels; i++)
+        {
+            GameObject model = Child(models, "Awning" + i);
+            ModelBuilder.Awning(model, project, dimensions, armBar);
+            awnings.Prefabs[i] = model.transform;
+        }
+        Filler.Sizes["AwningsController.AwningIcons"] = awningModels;
+        PanelBuilder.Volants(Root("VolantController"), canvas, prefabs, dimensions);
         Searcher searcher = Add<Searcher>(Root("Searcher"));
         PanelBuilder.ColorMenus(Root("ColorFabricController"), canvas, prefabs, searcher);
         HomeBuilder.Quality(Root("QualityManager"));
@@ -128,6 +144,9 @@ public static class SceneBuilder
         Add<VerticalLayoutGroup>(groups).spacing = 40;
         terrazzas.ProductScroller.content = terrazzas.GroupParent = (RectTransform)groups.transform;
         terrazzas.GroupPrefab = GroupPrefab(prefabs);
+        awnings.ProductsUI = productsUI;
+        awnings.GroupParent = terrazzas.GroupParent;
+        awnings.GroupPrefab = terrazzas.GroupPrefab;
 
         GameObject startMenu = Panel(canvas, "StartMenu", Screen.width, Screen.height);
         foreach ((string name, string key, int category) in productLines)
@@ -137,6 +156,10 @@ public static class SceneBuilder
             button.onClick.AddPersistentListener(productsUI, nameof(GameObject.SetActive), true);
             button.onClick.AddPersistentListener(startMenu, nameof(GameObject.SetActive), false);
         }
+        Button awningLine = Add<Button>(Label(startMenu, "Awnings", "awnings"));
+        awningLine.onClick.AddPersistentListener(awnings, nameof(AwningsController.AwningsStart));
+        awningLine.onClick.AddPersistentListener(productsUI, nameof(GameObject.SetActive), true);
+        awningLine.onClick.AddPersistentListener(startMenu, nameof(GameObject.SetActive), false);
         GameObject partnerSearch = Label(startMenu, "PartnerSearch", "partnerSearch");
         Add<Button>(partnerSearch).onClick.AddPersistentListener(Add<PartnerSearch>(partnerSearch), nameof(PartnerSearch.StartSearch));
 
@@ -165,6 +188,20 @@ public static class SceneBuilder
         {
             root.SetActive(active);
         }
+    }
+
+    /// <summary>An awning's measures: the lines and a text each for width, depth, height and front height.</summary>
+    private static Dimensioning Dimensions(GameObject canvas)
+    {
+        GameObject go = UI(canvas, "Dimensions");
+        go.transform.localPosition = new Vector3(-760, -400, 0);
+        Dimensioning dimensioning = Add<Dimensioning>(go);
+        dimensioning.Lines = Child(go, "Lines");
+        dimensioning.Width = Add<Text>(UI(go, "Width"));
+        dimensioning.Depth = Add<Text>(UI(go, "Depth"));
+        dimensioning.Height = Add<Text>(UI(go, "Height"));
+        dimensioning.HeightFront = Add<Text>(UI(go, "HeightFront"));
+        return dimensioning;
     }
 
     /// <summary>The materials the products share, which the colour and fabric choices change.</summary>

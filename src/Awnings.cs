@@ -244,7 +244,7 @@ public class Awnings : MonoBehaviour {
 
     private void AdjustFabricRollScale(Awning awning) {
         if (AwningVariablesScript.FabricRoll != null) {
-            float scale = 1 - newDepth / awning.ext.y * 0.001f * 0.7f;
+            float scale = 1 - newDepth / (awning.ext.y * 0.001f) * 0.7f;
             AwningVariablesScript.FabricRoll.localScale = new Vector3(scale, scale, awning.width.z * 0.001f - AwningVariablesScript.fabricRollOffset * 2);
         }
     }

@@ -797,8 +797,7 @@ public class ColorFabricController : MonoBehaviour
         string volantFile = "";
         string volantBackFile = "";
 
-        // The main fabric path is worked out above, but textures only load when the volant plus
-        // option is on.
+        // With the volant plus option its textures load with the main fabric's.
         if (awning.volant.plus)
         {
             volantPath = GetFabricGroupPath(awning.volant.fabric, AwningsControllerScript.defaultVolantPath);
@@ -824,6 +823,10 @@ public class ColorFabricController : MonoBehaviour
 
             // The volant mask copies whatever texture the front fabric has after loading.
             ProjectController.Instance.VolantMaskMaterials[0].mainTexture = FrontFabric.materials[0].mainTexture;
+        }
+        else
+        {
+            LoadOnProjectStart(fabricPath, fileName, FrontFabric.materials[0]);
         }
     }
 

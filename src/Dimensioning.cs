@@ -1,13 +1,27 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-/// <summary>The dimension lines of an awning.</summary>
+/// <summary>The dimension lines of an awning and their measures in millimetres.</summary>
 public class Dimensioning : MonoBehaviour
 {
+    public GameObject Lines;
+    public Text Width;
+    public Text Depth;
+    public Text Height;
+    public Text HeightFront;
+
     public void Set(int width, int depth, int height, int heightFront, bool visible)
     {
+        Width.text = width + " mm";
+        Depth.text = depth + " mm";
+        Height.text = height + " mm";
+        HeightFront.text = heightFront + " mm";
+        Lines.SetActive(visible);
     }
 
+    /// <summary>Hides the lines while a slider is dragged; the next Set shows them again.</summary>
     public void Pause()
     {
+        Lines.SetActive(false);
     }
 }

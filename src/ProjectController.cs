@@ -24,6 +24,7 @@ public class ProjectController : MonoBehaviour
     public ShadowingInspector ShadowingInspectorScript;
     public UbeInspector UbeInspectorScript;
     public MyHomeInspector MyHomeInspectorScript;
+    public AwningInspector AwningInspectorScript;
     public MenuSwitcher MenuSwitcherScript;
     public Camera MainEye;
 
@@ -133,10 +134,11 @@ public class ProjectController : MonoBehaviour
         MyHomeController.Instance.ClearDecos();
         MyHomeController.Instance.Set(true);
         MyHomeInspectorScript.Set(actualProject.myHome);
+        TerrazzaController.Instance.ClearTerrazzas();
+        AwningsController.Instance.ClearAwnings();
         if (isTerrazza)
         {
             Terrazza terrazza = actualProject.terrazza;
-            TerrazzaController.Instance.ClearTerrazzas();
             TerrazzaController.Instance.TerrazzaSetup(terrazza, true);
             ColorFabricController.Instance.LoadOnProjectStart(terrazza);
             MetalMaterial.color = MetalAtticaMaterial.color = ColorFabricController.Instance.GetColor(terrazza.color);
@@ -148,8 +150,15 @@ public class ProjectController : MonoBehaviour
             }
             SetPanels(terrazza);
         }
+        else
+        {
+            VolantController.Instance.Set();
+            AwningsController.Instance.AwningSetup(actualProject.awning, true);
+            AwningInspectorScript.Set(actualProject.awning);
+        }
         MenuSwitcherScript.Set();
-        MenuSwitcherScript.ActivateMenus(true, true, 0);
+        // The shading and under-glazing tabs are a terrace's.
+        MenuSwitcherScript.ActivateMenus(true, isTerrazza, 0);
     }
 
     /// <summary>
@@ -187,8 +196,15 @@ public class ProjectController : MonoBehaviour
         }
     }
 
+    /// <summary>Rebuilds the awning model from the project after a change, and its panel if asked.</summary>
     public void RefreshAwning(bool refreshPanels)
     {
+        AwningsController.Instance.AwningSetup(actualProject.awning, false);
+        MyHomeController.Instance.Set(false);
+        if (refreshPanels)
+        {
+            AwningInspectorScript.Set(actualProject.awning);
+        }
     }
 
     /// <summary>Sets My Home again from the project after a change.</summary>
