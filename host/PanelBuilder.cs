@@ -21,7 +21,7 @@ public static class PanelBuilder
     /// The menu frame: a tab a panel (the terrace's or the awning's, shading, under-glazing, My
     /// Home) and the button that shows My Home, hidden until a product is opened.
     /// </summary>
-    public static MenuSwitcher Menus(GameObject canvas, out Button showMyHome)
+    public static MenuSwitcher Menus(GameObject canvas, out Button showMyHome, out Button pictureTab)
     {
         GameObject menus = SceneBuilder.UI(canvas, "Menus");
         menus.transform.localPosition = panelPosition;
@@ -40,6 +40,9 @@ public static class PanelBuilder
         GameObject myHome = SceneBuilder.UI(tabs, "ShowMyHome");
         Label(myHome, "myHome");
         showMyHome = myHome.AddComponent<Button>();
+        GameObject pictures = SceneBuilder.UI(tabs, "Picture");
+        Label(pictures, "picture");
+        pictureTab = pictures.AddComponent<Button>();
         switcher.Checkmarks = new GameObject[0];
         switcher.OnColor = Color.white;
         switcher.OffColor = new Color(0.5f, 0.5f, 0.5f);

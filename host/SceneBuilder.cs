@@ -73,7 +73,7 @@ public static class SceneBuilder
         PanelBuilder.TabInput(Root("TabInput"), Add<EventSystem>(eventSystem));
         Add<PointerManager>(eventSystem);
 
-        MenuSwitcher menus = PanelBuilder.Menus(canvas, out Button showMyHome);
+        MenuSwitcher menus = PanelBuilder.Menus(canvas, out Button showMyHome, out Button pictureTab);
         project.MenuSwitcherScript = menus;
         project.TerrazzaInspectorScript = menus.TerrazzaSwitcher.GetComponent<TerrazzaInspector>();
         project.ShadowingInspectorScript = menus.SwitchObjects[1].GetComponent<ShadowingInspector>();
@@ -135,6 +135,8 @@ public static class SceneBuilder
         HomeBuilder.Quality(Root("QualityManager"));
         MyHomeController myHome = HomeBuilder.MyHome(Root("MyHomeController"), canvas, prefabs, eye, ground);
         showMyHome.onClick.AddPersistentListener(myHome, nameof(MyHomeController.Switch));
+        Add<PictureComposer>(Root("PictureComposer"));
+        Pictures(canvas, eye, pictureTab);
 
         GameObject productsUI = Panel(canvas, "ProductsUI", Screen.width, Screen.height);
         productsUI.SetActive(false);
@@ -160,6 +162,11 @@ public static class SceneBuilder
         awningLine.onClick.AddPersistentListener(awnings, nameof(AwningsController.AwningsStart));
         awningLine.onClick.AddPersistentListener(productsUI, nameof(GameObject.SetActive), true);
         awningLine.onClick.AddPersistentListener(startMenu, nameof(GameObject.SetActive), false);
+        project.StartMenu = startMenu;
+        GameObject projects = UI(startMenu, "Projects");
+        Add<VerticalLayoutGroup>(projects);
+        project.ProjectParent = (RectTransform)projects.transform;
+        project.ProjectPrefab = ProjectPrefab(prefabs);
         GameObject partnerSearch = Label(startMenu, "PartnerSearch", "partnerSearch");
         Add<Button>(partnerSearch).onClick.AddPersistentListener(Add<PartnerSearch>(partnerSearch), nameof(PartnerSearch.StartSearch));
 
@@ -188,6 +195,37 @@ public static class SceneBuilder
         {
             root.SetActive(active);
         }
+    }
+
+    /// <summary>A saved project's row: its icon, its name and date, the button that opens it and its selection mark.</summary>
+    private static RectTransform ProjectPrefab(GameObject prefabs)
+    {
+        GameObject row = UI(prefabs, "UIProject");
+        UIProject uiProject = Add<UIProject>(row);
+        uiProject.Icons = new[] { Add<Image>(UI(row, "Icon")) };
+        uiProject.Names = new[] { Add<Text>(UI(row, "Name")) };
+        uiProject.SelectButton = Add<Button>(row);
+        uiProject.Selected = UI(row, "Selected");
+        return (RectTransform)row.transform;
+    }
+
+    /// <summary>Picture mode: the camera's drag modes, stop and reset, and a Picture tab that opens it.</summary>
+    private static void Pictures(GameObject canvas, Camera eye, Button tab)
+    {
+        PictureCam cam = Add<PictureCam>(eye.gameObject);
+        GameObject panel = UI(canvas, "PictureUI");
+        panel.transform.localPosition = new Vector3(760, 0, 0);
+        panel.SetActive(false);
+        tab.onClick.AddPersistentListener(panel, nameof(GameObject.SetActive), true);
+        foreach (PictureUI.Tasks task in System.Enum.GetValues(typeof(PictureUI.Tasks)))
+        {
+            Add<Button>(UI(panel, task.ToString())).onClick.AddPersistentListener(cam, nameof(PictureCam.SetAndStart), (int)task);
+        }
+        Add<Button>(UI(panel, "Stop")).onClick.AddPersistentListener(cam, nameof(PictureCam.Stop));
+        Add<Button>(UI(panel, "Reset")).onClick.AddPersistentListener(cam, nameof(PictureCam.Reset));
+        Button close = Add<Button>(UI(panel, "Close"));
+        close.onClick.AddPersistentListener(cam, nameof(PictureCam.Stop));
+        close.onClick.AddPersistentListener(panel, nameof(GameObject.SetActive), false);
     }
 
     /// <summary>An awning's measures: the lines and a text each for width, depth, height and front height.</summary>

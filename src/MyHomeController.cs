@@ -151,6 +151,7 @@ public class MyHomeController : MonoBehaviour
         {
             foreach (var deco in ProjectController.Instance.actualProject.myHome.decos)
             {
+                actualDecos.Add(deco);
                 InstantiateDeco(deco);
             }
             wasActive = true;

@@ -60,6 +60,9 @@ public class PictureCam : MonoBehaviour
                 euler.z = Mathf.Repeat(euler.z + 180.0f, 360.0f) - 180.0f;
 
                 targetRot = thisTransform.rotation;
+                targetDist = thisTransform.position.x;
+                targetVertical = thisTransform.position.y;
+                targetHorizontal = thisTransform.position.z;
                 isRunning = true;
                 break;
         }

@@ -21,7 +21,13 @@ public class PictureComposer : MonoBehaviour
         Instance = null;
     }
 
+    /// <summary>The pose of the picture being composed.</summary>
+    public PictureComp actualComp = new PictureComp();
+
+    /// <summary>Keeps the camera's pose, in thousandths of a metre and of a degree, in the current picture.</summary>
     public void SaveActualValues(Vector3Int pos, Vector3Int rot)
     {
+        actualComp.pos = pos;
+        actualComp.rot = rot;
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -20,6 +22,11 @@ public class ProjectController : MonoBehaviour
 
     // ***** References ***** \\
     public GameObject Loading;
+    public GameObject StartMenu;
+    /// <summary>The start screen's list of saved projects, its row and the rows' icon.</summary>
+    public RectTransform ProjectParent;
+    public RectTransform ProjectPrefab;
+    public Sprite ProjectIcon;
     public TerrazzaInspector TerrazzaInspectorScript;
     public ShadowingInspector ShadowingInspectorScript;
     public UbeInspector UbeInspectorScript;
@@ -84,6 +91,7 @@ public class ProjectController : MonoBehaviour
     public List<int>[] ubeCountClamped = { new List<int>(), new List<int>(), new List<int>(), new List<int>(), new List<int>() };
 
     private readonly Stack<Project> undos = new Stack<Project>();
+    private string[] projectFiles = new string[0];
     private int tasks;
 
     public static ProjectController Instance;
@@ -97,6 +105,11 @@ public class ProjectController : MonoBehaviour
         {
             Instance = this;
         }
+    }
+
+    private void Start()
+    {
+        ListProjects();
     }
 
     private void OnApplicationQuit()
@@ -129,17 +142,63 @@ public class ProjectController : MonoBehaviour
     /// </summary>
     public void StartConfiguration()
     {
-        // A new project starts with a new house, with My Home off and no decorations.
+        Open(true);
+    }
+
+    /// <summary>Reopens saved project index as it was saved.</summary>
+    public void SelectProject(int index)
+    {
+        StartMenu.SetActive(false);
+        actualProject = JsonConvert.DeserializeObject<Project>(File.ReadAllText(projectFiles[index]));
+        isTerrazza = actualProject.terrazza != null;
+        Open(false);
+    }
+
+    /// <summary>
+    /// The start screen's list: a row for each project file in the projects folder, by file name;
+    /// a project without a name or a date takes its file's.
+    /// </summary>
+    public void ListProjects()
+    {
+        for (int i = ProjectParent.childCount - 1; i >= 0; i--)
+        {
+            Destroy(ProjectParent.GetChild(i).gameObject);
+        }
+        string folder = Path.Combine(Application.persistentDataPath, "projects");
+        projectFiles = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.json").OrderBy(f => f).ToArray() : new string[0];
+        for (int i = 0; i < projectFiles.Length; i++)
+        {
+            Project project = JsonConvert.DeserializeObject<Project>(File.ReadAllText(projectFiles[i]));
+            project.name = project.name ?? Path.GetFileNameWithoutExtension(projectFiles[i]);
+            project.date = project.date ?? File.GetLastWriteTime(projectFiles[i]).ToString("yyyy-MM-dd_HH-mm", CultureInfo.InvariantCulture);
+            RectTransform row = Instantiate(ProjectPrefab, ProjectParent);
+            row.gameObject.SetActive(true);
+            row.GetComponent<UIProject>().Set(project, i, ProjectIcon);
+        }
+    }
+
+    private void Open(bool isNew)
+    {
+        // A new project starts with a new house; a saved one with its own. My Home starts off.
         MyHomeController.Instance.Reset();
         MyHomeController.Instance.ClearDecos();
-        MyHomeController.Instance.Set(true);
+        MyHomeController.Instance.Set(isNew);
         MyHomeInspectorScript.Set(actualProject.myHome);
         TerrazzaController.Instance.ClearTerrazzas();
         AwningsController.Instance.ClearAwnings();
         if (isTerrazza)
         {
             Terrazza terrazza = actualProject.terrazza;
-            TerrazzaController.Instance.TerrazzaSetup(terrazza, true);
+            if (isNew)
+            {
+                TerrazzaController.Instance.TerrazzaSetup(terrazza, true);
+            }
+            else
+            {
+                // The fabric defaults a saved terrace falls back on.
+                TerrazzaController.Instance.CreateDefaults();
+                TerrazzaController.Instance.LoadExiting(terrazza);
+            }
             ColorFabricController.Instance.LoadOnProjectStart(terrazza);
             MetalMaterial.color = MetalAtticaMaterial.color = ColorFabricController.Instance.GetColor(terrazza.color);
             MetalExtraMaterial.color = ColorFabricController.Instance.GetColor(terrazza.shadowing.roof.color ?? terrazza.color);
@@ -224,10 +283,6 @@ public class ProjectController : MonoBehaviour
     {
         JsonSerializerSettings settings = new JsonSerializerSettings { PreserveReferencesHandling = PreserveReferencesHandling.Objects };
         undos.Push(JsonConvert.DeserializeObject<Project>(JsonConvert.SerializeObject(actualProject, settings), settings));
-    }
-
-    public void SelectProject(int index)
-    {
     }
 
     /// <summary>

@@ -1,0 +1,92 @@
+using System.IO;
+using Newtonsoft.Json;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Saved projects on the start screen, and picture mode.</summary>
+public class ProjectTests
+{
+    private static readonly string folder = Path.Combine(Application.persistentDataPath, "projects");
+
+    /// <summary>Saves the project as the `project` command prints it, with a name and a date.</summary>
+    private static void Save(string file, string name, string date)
+    {
+        Project project = ProjectController.Instance.actualProject;
+        project.name = name;
+        project.date = date;
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, file), JsonConvert.SerializeObject(project, Formatting.Indented));
+    }
+
+    [Fact]
+    public void SavedProjectsAreListedAndReopened()
+    {
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+        using (Session session = new Session())
+        {
+            session.Choose("Terrazza", 3);
+            session.Run("type Canvas/Menus/Product/Basic/Item0/Field 3500", "click Canvas/Menus/Tabs/MyHome", "click Canvas/Menus/MyHome/House/Item4/Press", "click Canvas/DecoUI/Decorations/Plant");
+            Save("a.json", "Garden", "2026-12-14_10-30");
+        }
+        using (Session session = new Session())
+        {
+            session.Run("click Canvas/StartMenu/Awnings", "click Canvas/ProductsUI/ProductScroller/Groups/UIGroup(Clone)/Products/UIProduct(Clone)#2");
+            session.Run("click Canvas/Menus/Awning/Awning/Item0/Press", "frames 3", "click Canvas/ColorUI/Scroller/Groups/frameColors/Items/RAL 7016");
+            Save("b.json", "Balcony", "2026-11-02_08-00");
+        }
+        using (Session session = new Session())
+        {
+            Assert.Equal("Garden\n2026-12-14", session.Get<Text>("Canvas/StartMenu/Projects/UIProject(Clone)/Name").text);
+            LanguageController.Instance.actualLng = 1;
+            ProjectController.Instance.ListProjects();
+            session.Run("frames 1");
+            Assert.Equal("Balcony\n02.11.2026", session.Get<Text>("Canvas/StartMenu/Projects/UIProject(Clone)#2/Name").text);
+
+            session.Run("click Canvas/StartMenu/Projects/UIProject(Clone)#2");
+            Assert.False(Player.Find("Canvas/StartMenu").activeSelf);
+            Assert.False(ProjectController.Instance.isTerrazza);
+            Assert.Equal(new Color(56 / 256f, 62 / 256f, 66 / 256f), ProjectController.Instance.MetalMaterial.color);
+            Assert.NotNull(AwningsController.Instance.actualAwnings);
+        }
+        using (Session session = new Session())
+        {
+            session.Run("click Canvas/StartMenu/Projects/UIProject(Clone)");
+            Terrazza terrazza = ProjectController.Instance.actualProject.terrazza;
+            Assert.Equal(3500, terrazza.widths[0].vector.z);
+            Assert.Equal(3.5f, TerrazzaController.Instance.actualTerrazzas.Systems[1].transform.localPosition.z, 3);
+            Assert.Equal(terrazza.shadowing.verticalFabric.fabric, ProjectController.Instance.VerticalMaterials[0].mainTexture.name);
+
+            // The saved decoration comes back with the house; picked in the view (ClickObject sends
+            // it "Switch"), it can be deleted again.
+            session.Run("click Canvas/Menus/Tabs/ShowMyHome");
+            Player.Find("MyHomeController/MyHome/Decorations/DecoHandler(Clone)").SendMessage("Switch");
+            session.Run("click MyHomeController/MyHome/Decorations/DecoHandler(Clone)/Handles/Delete");
+            Assert.Null(ProjectController.Instance.actualProject.myHome.decos);
+        }
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void PictureCameraFollowsTheDragAndKeepsThePose()
+    {
+        using (Session session = new Session())
+        {
+            session.Choose("Terrazza", 1);
+            Transform eye = Player.Find("MainEye").transform;
+            session.Run("click Canvas/Menus/Tabs/Picture", "click Canvas/PictureUI/Near");
+            float x = eye.position.x;
+
+            session.Run("pointer 960 500", "press", "pointer 960 540", "pointer 960 580", "release");
+            Assert.Equal(Mathf.Clamp(x - 8, -8, 50), eye.position.x, 2);
+            Assert.Equal(Vector3Int.RoundToInt(eye.position * 1000), PictureComposer.Instance.actualComp.pos);
+
+            session.Run("click Canvas/PictureUI/Rotate", "press", "pointer 1010 580", "release");
+            Assert.NotEqual(Vector3Int.zero, PictureComposer.Instance.actualComp.rot);
+            Assert.Equal(Vector3Int.RoundToInt(eye.localEulerAngles * 1000), PictureComposer.Instance.actualComp.rot);
+        }
+    }
+}
