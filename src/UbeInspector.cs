@@ -863,14 +863,13 @@ public class UbeInspector : MonoBehaviour
                             break;
                         }
                     case 7: //pure riegel
-                        // Right side uses special 1; the method name differs from the left side's
-                        // SelectSpecial.
+                        // Right side uses special 1, through SelectSpecial as the left side does.
                         if (terrazza.cat == 2 && terrazza.specials[1].available)
                         {
                             RightItems[i].gameObject.SetActive(true);
                             RightItems[i].SetToggle(
                                 TerrazzaController.Instance,
-                                "SelectRiegel",
+                                "SelectSpecial",
                                 1,
                                 terrazza.specials[1].selected,
                                 "pureRiegel",

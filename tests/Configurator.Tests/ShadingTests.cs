@@ -91,6 +91,18 @@ public class ShadingTests
     }
 
     [Fact]
+    public void PureRiegelsAreItsSpecials()
+    {
+        using (Session session = new Session())
+        {
+            Terrazza terrazza = session.Choose("Pure", 1);
+            session.Run("click Canvas/Menus/Tabs/Ube", "click " + Ube + "Left/Item7/Check", "click " + Ube + "Headers/Right", "click " + Ube + "Right/Item7/Check");
+            Assert.Equal(new[] { true, true, false }, terrazza.specials.Select(s => s.selected));
+            Assert.DoesNotContain("no receiver", session.Output);
+        }
+    }
+
+    [Fact]
     public void HeightAndPillarTypeFitTheUnderGlazing()
     {
         using (Session session = new Session())
