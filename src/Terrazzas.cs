@@ -115,7 +115,7 @@ public class Terrazzas : MonoBehaviour
         for (int i = 0; i < Leds.Length; i++)
         {
             Led led = addOns.ledSystems[i];
-            Leds[i].Set((int)widthSize / led.distance, led.distance, led.distance / 2);
+            Leds[i].Set((int)widthSize / led.distance, led.distance, led.offset);
             Leds[i].Show(led.selected);
             Leds[i].Switch(led.isOn);
         }
