@@ -112,10 +112,16 @@ public class Terrazzas : MonoBehaviour
             SetHeatings(SideHeatings[s], addOns.heating.sideCounts[0][s].vector.z, SideLength(terrazza, s), addOns.heating.type);
         }
 
+        // The roof falls from the building to the front; the LED spots under it tilt with it.
+        terrazza.pitch = Mathf.Atan2(terrazza.height.vector.z - terrazza.heightFront.vector.z, terrazza.depths[0].vector.z) * Mathf.Rad2Deg;
         for (int i = 0; i < Leds.Length; i++)
         {
             Led led = addOns.ledSystems[i];
             Leds[i].Set((int)widthSize / led.distance, led.distance, led.offset);
+            for (int s = 0; s < Leds[i].AddOnObjects.Length; s++)
+            {
+                Leds[i].AddOnObjects[s].Set(terrazza.pitch);
+            }
             Leds[i].Show(led.selected);
             Leds[i].Switch(led.isOn);
         }

@@ -185,6 +185,7 @@ namespace UnityEngine
         public static float Cos(float v) { return (float)Math.Cos(v); }
         public static float Asin(float v) { return (float)Math.Asin(v); }
         public static float Atan(float v) { return (float)Math.Atan(v); }
+        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Ceil(float v) { return (float)Math.Ceiling(v); }
         public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
         public static int FloorToInt(float v) { return (int)Math.Floor(v); }

@@ -31,6 +31,8 @@ public class InspectorTests
             Assert.Equal(7000, terrazza.widths[0].vector.z);
             Assert.Equal("7000", Player.Find(Inspector + "Basic/Item0/Field").GetComponent<InputField>().text);
             Assert.Equal("width [mm]", Text(Inspector + "Basic/Item0/Label"));
+            // The pitch of 500 mm over 3000 mm is shown, not edited.
+            Assert.Equal("9.5", Player.Find(Inspector + "Basic/Item11/Field").GetComponent<InputField>().text);
             Assert.True(Clamped("Basic/Item0"));
             Assert.Equal(6.95f, TerrazzaController.Instance.actualTerrazzas.PillarSystems[0].PillarSetters[2].transform.localPosition.z, 3);
 
