@@ -58,6 +58,7 @@ public static class SceneBuilder
 
         ProjectController project = Add<ProjectController>(Root("ProjectController"));
         Materials(project);
+        project.showDimensions = true;
         LanguageController language = Add<LanguageController>(Root("LanguageController"));
         language.ServiceURLs = serviceURLs;
         Add<CoroutineHandler>(Root("CoroutineHandler"));
