@@ -43,7 +43,7 @@ public static class HomeBuilder
 
         SelectMenu textures = SceneBuilder.UI(canvas, "WallGroundUI").AddComponent<SelectMenu>();
         textures.transform.localPosition = new Vector3(760, 0, 0);
-        textures.Title = SceneBuilder.UI(textures.gameObject, "Title").AddComponent<Text>().gameObject.AddComponent<LanguageEntry>();
+        textures.Title = SceneBuilder.Label(textures.gameObject, "Title", null).GetComponent<LanguageEntry>();
         GameObject items = SceneBuilder.UI(textures.gameObject, "Textures");
         items.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
         textures.ItemParent = (RectTransform)items.transform;
@@ -123,21 +123,14 @@ public static class HomeBuilder
         BuildingSystem building = go.AddComponent<BuildingSystem>();
         building.hasWindows = windows;
         building.Building = SceneBuilder.Child(go, "House").transform;
-        building.Scalers = new[] { Part(building.Building.gameObject, "Wall", home.BuildingWallMaterial) };
-        building.OffsetScalers = new[] { Part(building.Building.gameObject, "FrontWall", home.BuildingWallMaterial) };
-        building.GroundPlus = Part(go, "GroundFront", home.GroundMaterial);
-        building.GroundMinus = Part(go, "GroundBehind", home.GroundMaterial);
-        building.OuterWalls = new[] { Part(building.Building.gameObject, "OuterWall0", home.BuildingWallMaterial), Part(building.Building.gameObject, "OuterWall1", home.BuildingWallMaterial) };
-        building.WindowDoors = Enumerable.Range(0, frames).Select(i => Part(building.Building.gameObject, "Window" + i, home.WindowMaterial)).ToArray();
-        building.Slidedoors = Enumerable.Range(0, frames).Select(i => Part(building.Building.gameObject, "Slidedoor" + i, home.WindowMaterial)).ToArray();
+        building.Scalers = new[] { SceneBuilder.Part(building.Building.gameObject, "Wall", home.BuildingWallMaterial) };
+        building.OffsetScalers = new[] { SceneBuilder.Part(building.Building.gameObject, "FrontWall", home.BuildingWallMaterial) };
+        building.GroundPlus = SceneBuilder.Part(go, "GroundFront", home.GroundMaterial);
+        building.GroundMinus = SceneBuilder.Part(go, "GroundBehind", home.GroundMaterial);
+        building.OuterWalls = new[] { SceneBuilder.Part(building.Building.gameObject, "OuterWall0", home.BuildingWallMaterial), SceneBuilder.Part(building.Building.gameObject, "OuterWall1", home.BuildingWallMaterial) };
+        building.WindowDoors = Enumerable.Range(0, frames).Select(i => SceneBuilder.Part(building.Building.gameObject, "Window" + i, home.WindowMaterial)).ToArray();
+        building.Slidedoors = Enumerable.Range(0, frames).Select(i => SceneBuilder.Part(building.Building.gameObject, "Slidedoor" + i, home.WindowMaterial)).ToArray();
         return building;
-    }
-
-    private static Transform Part(GameObject parent, string name, Material material)
-    {
-        GameObject go = SceneBuilder.Child(parent, name);
-        go.AddComponent<MeshRenderer>().sharedMaterial = material;
-        return go.transform;
     }
 
     private static TextureGroup Textures(string group)

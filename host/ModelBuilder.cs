@@ -119,10 +119,10 @@ public static class ModelBuilder
         GameObject front = SceneBuilder.Child(rotary, "Front");
         parts.MoveDepthParts.Add(front.transform);
         parts.RotaryParts = new[] { rotary.transform, null, null, null, null };
-        Transform frontBar = Part(front, "FrontBar", materials.MetalMaterial);
+        Transform frontBar = SceneBuilder.Part(front, "FrontBar", materials.MetalMaterial);
         frontBar.localPosition = Vector3.down * 0.1f;
         parts.ScaleWithParts.Add(frontBar);
-        Transform plusBar = Part(front, "FrontBarPlus", materials.MetalMaterial);
+        Transform plusBar = SceneBuilder.Part(front, "FrontBarPlus", materials.MetalMaterial);
         plusBar.localPosition = Vector3.down * 0.1f;
         parts.ScaleWithParts.Add(plusBar);
         parts.FrontLowRenderers = new[] { frontBar.GetComponent<Renderer>(), plusBar.GetComponent<Renderer>() };
@@ -139,17 +139,16 @@ public static class ModelBuilder
         parts.FrontHandleRight = frontRight;
 
         parts.VolantStandard = SceneBuilder.Child(frontBar.gameObject, "Volant").transform;
-        parts.StandardRenderer = Part(parts.VolantStandard.gameObject, "VolantFabric", materials.VolantMaskMaterials[0]).GetComponent<Renderer>();
+        parts.StandardRenderer = SceneBuilder.Part(parts.VolantStandard.gameObject, "VolantFabric", materials.VolantMaskMaterials[0]).GetComponent<Renderer>();
         parts.VolantPlusSetters = new[] { PlusVolant(frontBar.gameObject) };
 
-        parts.LedParent = SceneBuilder.Child(frontBar.gameObject, "Leds").transform;
-        SceneBuilder.Child(parts.LedParent.gameObject, "Spot").AddComponent<Light>();
+        parts.LedParent = Distributor(frontBar.gameObject, "Leds", 1).transform;
         parts.LedBars = new[] { SceneBuilder.Child(front, "LedBar") };
 
-        parts.FabricRoll = Part(model, "FabricRoll", materials.FabricMaterials[0]);
+        parts.FabricRoll = SceneBuilder.Part(model, "FabricRoll", materials.FabricMaterials[0]);
         parts.fabricRollOffset = 0.05f;
-        parts.LeftOffsets = new[] { Part(model, "Cassette", materials.MetalMaterial) };
-        parts.CenterParts.AddRange(Enumerable.Range(0, 3).Select(i => Part(model, "Console" + i, materials.MetalMaterial)));
+        parts.LeftOffsets = new[] { SceneBuilder.Part(model, "Cassette", materials.MetalMaterial) };
+        parts.CenterParts.AddRange(Enumerable.Range(0, 3).Select(i => SceneBuilder.Part(model, "Console" + i, materials.MetalMaterial)));
         parts.HeatingsBack = Distributor(model, "Heatings", 3);
         parts.Heatings = parts.HeatingsBack.AddOnObjects.Select(h =>
         {
@@ -185,9 +184,9 @@ public static class ModelBuilder
         plus.Plus = SceneBuilder.Child(plus.gameObject, "Plus");
         plus.VolantPlus = SceneBuilder.Child(plus.gameObject, "PlusFabric").transform;
         GameObject barParent = SceneBuilder.Child(plus.gameObject, "PlusBarHolder");
-        plus.PlusBar = Part(barParent, "PlusBar", materials.MetalMaterial);
-        Renderer front = Part(plus.VolantPlus.gameObject, "Front", materials.PlusFrontMaterials[0]).GetComponent<Renderer>();
-        Renderer back = Part(plus.VolantPlus.gameObject, "Back", materials.PlusBackMaterials[0]).GetComponent<Renderer>();
+        plus.PlusBar = SceneBuilder.Part(barParent, "PlusBar", materials.MetalMaterial);
+        Renderer front = SceneBuilder.Part(plus.VolantPlus.gameObject, "Front", materials.PlusFrontMaterials[0]).GetComponent<Renderer>();
+        Renderer back = SceneBuilder.Part(plus.VolantPlus.gameObject, "Back", materials.PlusBackMaterials[0]).GetComponent<Renderer>();
         plus.PlusRenderers = new[] { front, back };
         plus.MeshFilters = new[] { front.gameObject.AddComponent<MeshFilter>(), back.gameObject.AddComponent<MeshFilter>() };
         plus.MeshFilters[0].mesh = MeshCreator.CreateFrontMesh();
@@ -257,10 +256,10 @@ public static class ModelBuilder
         Transform panel = SceneBuilder.Child(bayObject, "RoofPanel").transform;
         Add(ref width.Scalers, panel);
         Add(ref depth.Scalers, panel);
-        Transform back = Part(bayObject, "RoofBack", materials.DecorRoofMaterial);
+        Transform back = SceneBuilder.Part(bayObject, "RoofBack", materials.DecorRoofMaterial);
         Add(ref width.Scalers, back);
         Add(ref height.Lasts, back);
-        Transform gutter = Part(bayObject, "Gutter", materials.DecorSideMaterial);
+        Transform gutter = SceneBuilder.Part(bayObject, "Gutter", materials.DecorSideMaterial);
         Add(ref width.Scalers, gutter);
         Add(ref depth.Lasts, gutter);
         Add(ref heightFront.Lasts, gutter);
@@ -277,14 +276,14 @@ public static class ModelBuilder
             bay.Top = SceneBuilder.Child(bayObject, "Top");
             Add(ref height.Lasts, bay.Top.transform);
             PartScaler topExtend = Scaler(bay.Top, "Extend", Directions.Extend, index);
-            topExtend.Lasts = new[] { Part(bay.Top, "TopBar", materials.MetalMaterial) };
+            topExtend.Lasts = new[] { SceneBuilder.Part(bay.Top, "TopBar", materials.MetalMaterial) };
             PartScaler topInOut = Scaler(bay.Top, "InOut", Directions.ExtendInOut, index);
-            topInOut.Scalers = new[] { Part(bay.Top, "TopFabric", materials.TopMaterials[0]) };
+            topInOut.Scalers = new[] { SceneBuilder.Part(bay.Top, "TopFabric", materials.TopMaterials[0]) };
             terrazzas.Scalers = terrazzas.Scalers.Concat(new[] { topExtend, topInOut }).ToArray();
             bay.Sub = SceneBuilder.Child(bayObject, "Sub");
             Add(ref depth.Lasts, bay.Sub.transform);
             Add(ref heightFront.Lasts, bay.Sub.transform);
-            bay.SubFabric = Part(bay.Sub, "SubFabric", materials.SubMaterials[0]);
+            bay.SubFabric = SceneBuilder.Part(bay.Sub, "SubFabric", materials.SubMaterials[0]);
             bay.SubLed = Switcher(bay.Sub, "SubLed");
         }
 
@@ -357,12 +356,12 @@ public static class ModelBuilder
             setter.HeightScaler.direction = Directions.Height;
             setter.HeightScaler.Firsts = new Transform[0];
             setter.HeightScaler.Lasts = new Transform[0];
-            GameObject post = Part(pillar, "Post", materials.MetalMaterial).gameObject;
+            GameObject post = SceneBuilder.Part(pillar, "Post", materials.MetalMaterial).gameObject;
             setter.HeightScaler.Scalers = new[] { post.transform };
             setter.LastPositioner = pillar.AddComponent<PartScaler>();
             setter.LastPositioner.direction = Directions.Height;
             setter.LastPositioner.Firsts = new Transform[0];
-            setter.LastPositioner.Lasts = new[] { Part(pillar, "Head", materials.DecorPillarMaterial) };
+            setter.LastPositioner.Lasts = new[] { SceneBuilder.Part(pillar, "Head", materials.DecorPillarMaterial) };
             setter.LastPositioner.Scalers = new Transform[0];
             // A type's discharge parts sit on its meshes, so they hide with them; the round type has no closed part.
             setter.pillarTypes = typeNames.Select(t =>
@@ -481,13 +480,6 @@ public static class ModelBuilder
         switcher.OffMaterial = new Material(new Shader("Standard")) { name = "Off" };
         switcher.Spot = SceneBuilder.Child(go, "Spot").AddComponent<Light>();
         return switcher;
-    }
-
-    private static Transform Part(GameObject parent, string name, Material material)
-    {
-        GameObject go = SceneBuilder.Child(parent, name);
-        go.AddComponent<MeshRenderer>().sharedMaterial = material;
-        return go.transform;
     }
 
     private static PartScaler Scaler(GameObject parent, string name, Directions direction, int index)

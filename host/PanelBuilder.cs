@@ -38,10 +38,10 @@ public static class PanelBuilder
         HomeBuilder.Inspector(switcher.SwitchObjects[3]);
         switcher.SpecialItemsItems = new[] { switcher.Buttons[2].gameObject, switcher.Buttons[1].gameObject };
         GameObject myHome = SceneBuilder.UI(tabs, "ShowMyHome");
-        Label(myHome, "myHome");
+        SceneBuilder.Label(myHome, "Label", "myHome");
         showMyHome = myHome.AddComponent<Button>();
         GameObject pictures = SceneBuilder.UI(tabs, "Picture");
-        Label(pictures, "picture");
+        SceneBuilder.Label(pictures, "Label", "picture");
         pictureTab = pictures.AddComponent<Button>();
         switcher.Checkmarks = new GameObject[0];
         switcher.OnColor = Color.white;
@@ -112,7 +112,7 @@ public static class PanelBuilder
     {
         Button tab = SceneBuilder.UI(tabs, name).AddComponent<Button>();
         tab.gameObject.AddComponent<Image>();
-        Label(tab.gameObject, name);
+        SceneBuilder.Label(tab.gameObject, "Label", name);
         return tab;
     }
 
@@ -125,10 +125,8 @@ public static class PanelBuilder
         inspector.PillarUI = panel;
         inspector.ClickObjectScript = clickObject;
         inspector.TopMenus = new[] { menus };
-        inspector.Header = Label(panel, null).GetComponent<LanguageEntry>();
-        inspector.Header.name = "Header";
-        inspector.InfoText = Label(panel, null).GetComponent<LanguageEntry>();
-        inspector.InfoText.name = "Info";
+        inspector.Header = SceneBuilder.Label(panel, "Header", null).GetComponent<LanguageEntry>();
+        inspector.InfoText = SceneBuilder.Label(panel, "Info", null).GetComponent<LanguageEntry>();
         inspector.CycleText = SceneBuilder.UI(panel, "Cycle").AddComponent<Text>();
         Button(panel, "Last", inspector, nameof(PillarInspector.Last));
         Button(panel, "Next", inspector, nameof(PillarInspector.Next));
@@ -167,10 +165,8 @@ public static class PanelBuilder
 
         GameObject group = SceneBuilder.UI(prefabs, "ColorFabricGroup");
         ColorFabricGroup colorFabricGroup = group.AddComponent<ColorFabricGroup>();
-        colorFabricGroup.Title = Label(group, null).GetComponent<LanguageEntry>();
-        colorFabricGroup.Title.name = "Title";
-        colorFabricGroup.Info = Label(group, null).GetComponent<LanguageEntry>();
-        colorFabricGroup.Info.name = "Info";
+        colorFabricGroup.Title = SceneBuilder.Label(group, "Title", null).GetComponent<LanguageEntry>();
+        colorFabricGroup.Info = SceneBuilder.Label(group, "Info", null).GetComponent<LanguageEntry>();
         GameObject items = SceneBuilder.UI(group, "Items");
         items.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
         colorFabricGroup.ItemParent = (RectTransform)items.transform;
@@ -226,7 +222,7 @@ public static class PanelBuilder
         VolantButton volantButton = button.AddComponent<VolantButton>();
         volantButton.Select = button.AddComponent<Button>();
         volantButton.VolantIcon = button.AddComponent<Image>();
-        volantButton.LanguageEntryScript = Label(button, null).GetComponent<LanguageEntry>();
+        volantButton.LanguageEntryScript = SceneBuilder.Label(button, "Label", null).GetComponent<LanguageEntry>();
         volants.VolantPrefab = (RectTransform)button.transform;
     }
 
@@ -254,7 +250,7 @@ public static class PanelBuilder
         switcher.Headers = sectionNames.Select(s =>
         {
             GameObject header = SceneBuilder.UI(headers, s);
-            Label(header, s);
+            SceneBuilder.Label(header, "Label", s);
             return header.AddComponent<Button>();
         }).ToArray();
         switcher.Contents = sectionNames.Select(s => SceneBuilder.UI(go, s)).ToArray();
@@ -271,7 +267,7 @@ public static class PanelBuilder
     {
         GameObject go = SceneBuilder.UI(parent, name);
         InspectorItem item = go.AddComponent<InspectorItem>();
-        item.Label = Label(go, null).GetComponent<LanguageEntry>();
+        item.Label = SceneBuilder.Label(go, "Label", null).GetComponent<LanguageEntry>();
         item.Field = SceneBuilder.UI(go, "Field").AddComponent<InputField>();
         item.Choice = SceneBuilder.UI(go, "Choice").AddComponent<Dropdown>();
         item.Check = SceneBuilder.UI(go, "Check").AddComponent<Toggle>();
@@ -279,8 +275,7 @@ public static class PanelBuilder
         item.Press = SceneBuilder.UI(go, "Press").AddComponent<Button>();
         item.Icon = SceneBuilder.UI(go, "Icon").AddComponent<Image>();
         item.Picture = SceneBuilder.UI(go, "Picture").AddComponent<RawImage>();
-        item.Value = Label(go, null).GetComponent<LanguageEntry>();
-        item.Value.name = "Value";
+        item.Value = SceneBuilder.Label(go, "Value", null).GetComponent<LanguageEntry>();
         item.ClampedMark = SceneBuilder.UI(go, "Clamped");
         return item;
     }
@@ -288,14 +283,5 @@ public static class PanelBuilder
     private static void Button(GameObject parent, string name, Object target, string method)
     {
         SceneBuilder.UI(parent, name).AddComponent<Button>().onClick.AddPersistentListener(target, method);
-    }
-
-    /// <summary>A translated text named Label.</summary>
-    private static GameObject Label(GameObject parent, string key)
-    {
-        GameObject go = SceneBuilder.UI(parent, "Label");
-        go.AddComponent<Text>();
-        go.AddComponent<LanguageEntry>().key = key;
-        return go;
     }
 }

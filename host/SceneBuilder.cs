@@ -321,7 +321,15 @@ public static class SceneBuilder
     }
 
     /// <summary>A UI item with a translated text.</summary>
-    private static GameObject Label(GameObject parent, string name, string key)
+    /// <summary>A part that shows a material.</summary>
+    internal static Transform Part(GameObject parent, string name, Material material)
+    {
+        GameObject go = Child(parent, name);
+        Add<MeshRenderer>(go).sharedMaterial = material;
+        return go.transform;
+    }
+
+    internal static GameObject Label(GameObject parent, string name, string key)
     {
         GameObject go = UI(parent, name);
         Add<Text>(go);

@@ -1,27 +1,26 @@
 using UnityEngine;
 
 /// <summary>
-/// The LEDs of an awning: the LED bars, and spots under LedParent spread along the width; the
-/// first spot is the one the others are made from.
+/// The LEDs of an awning: the LED bars, and the spots of the Distributor on LedParent, spread
+/// along the width; its first spot is the one the others are made from.
 /// </summary>
 public class LedController : MonoBehaviour
 {
     public GameObject[] LedBars;
     public Transform LedParent;
 
-    private Light[] spots = new Light[0];
-    private bool isOn;
+    private Distributor spots;
 
     /// <summary>Makes as many spots as the awning's widest width can take.</summary>
     public void Init(Awning awning)
     {
-        Transform first = LedParent.GetChild(0);
-        int count = Mathf.Max(1, awning.width.y / awning.led.distance);
-        spots = new Light[count];
-        spots[0] = first.GetComponent<Light>();
-        for (int i = 1; i < count; i++)
+        spots = LedParent.GetComponent<Distributor>();
+        AddOnSwitcher first = spots.AddOnObjects[0];
+        spots.AddOnObjects = new AddOnSwitcher[Mathf.Max(1, awning.width.y / awning.led.distance)];
+        spots.AddOnObjects[0] = first;
+        for (int i = 1; i < spots.AddOnObjects.Length; i++)
         {
-            spots[i] = Instantiate(first, LedParent).GetComponent<Light>();
+            spots.AddOnObjects[i] = Instantiate(first, LedParent);
         }
     }
 
@@ -33,24 +32,16 @@ public class LedController : MonoBehaviour
         }
     }
 
-    public void Switch(bool on)
+    public void Switch(bool isOn)
     {
-        isOn = on;
-        for (int i = 0; i < spots.Length; i++)
-        {
-            spots[i].enabled = on;
-        }
+        spots.Switch(isOn);
     }
 
     /// <summary>One spot every distance metres along width metres, the row centred.</summary>
     public void Set(float width, float distance)
     {
-        int count = Mathf.Min(spots.Length, Mathf.FloorToInt(width / distance));
-        for (int i = 0; i < spots.Length; i++)
-        {
-            spots[i].gameObject.SetActive(i < count);
-            spots[i].transform.localPosition = Vector3.forward * (width - count * distance + distance) * 0.5f + Vector3.forward * distance * i;
-            spots[i].enabled = isOn;
-        }
+        int count = Mathf.Min(spots.AddOnObjects.Length, Mathf.FloorToInt(width / distance));
+        int step = Mathf.RoundToInt(distance * 1000);
+        spots.Set(count, step, (Mathf.RoundToInt(width * 1000) - (count - 1) * step) / 2);
     }
 }

@@ -63,16 +63,6 @@ public class ShadowingController : MonoBehaviour
         CombiUI.SetActive(true);
     }
 
-    /// <summary>A combination of the menu: combi below 0 is none.</summary>
-    public void SelectCombi(int combi)
-    {
-        CombiUI.SetActive(false);
-        ProjectController.Instance.AddUndo();
-        ProjectController.Instance.actualProject.terrazza.shadowing.pvCombi.combi = combi;
-        ResetVerticals();
-        ProjectController.Instance.RefreshTerrazza(true);
-    }
-
     /// <summary>{vertical, height as float}</summary>
     public void VerticalsInOut(object[] message)
     {
