@@ -53,9 +53,11 @@ public static class HomeBuilder
         item.AddComponent<RawImage>();
         textures.ItemPrefab = (RectTransform)item.transform;
         textures.gameObject.SetActive(false);
+        PanelBuilder.Close(textures.gameObject);
         home.WallGroundUI = textures;
         home.DecoUI = SceneBuilder.UI(canvas, "DecoUI");
         home.DecoUI.SetActive(false);
+        PanelBuilder.Close(home.DecoUI);
         GameObject decoParent = SceneBuilder.UI(home.DecoUI, "Decorations");
         decoParent.AddComponent<GridLayoutGroup>().cellSize = new Vector2(180, 180);
         home.DecoParent = (RectTransform)decoParent.transform;

@@ -67,8 +67,8 @@ public static class ModelBuilder
             terrazzas.RoofLedStripe = SceneBuilder.Child(model, "RoofLedStripe");
             Coupling coupling = SceneBuilder.Child(terrazzas.PillarSystems[0].gameObject, "Coupling").AddComponent<Coupling>();
             coupling.Main = SceneBuilder.Child(coupling.gameObject, "Main");
-            coupling.FrontCouplings = new[] { SceneBuilder.Child(coupling.gameObject, "FrontCoupling0").transform, SceneBuilder.Child(coupling.gameObject, "FrontCoupling1").transform };
-            coupling.BackCoupling = SceneBuilder.Child(coupling.gameObject, "BackCoupling").transform;
+            coupling.FrontCouplings = new[] { SceneBuilder.Child(coupling.Main, "FrontCoupling0").transform, SceneBuilder.Child(coupling.Main, "FrontCoupling1").transform };
+            coupling.BackCoupling = SceneBuilder.Child(coupling.Main, "BackCoupling").transform;
             coupling.BackCoupling.localPosition = Vector3.left;
             terrazzas.CouplingScript = coupling;
         }
@@ -126,7 +126,11 @@ public static class ModelBuilder
         plusBar.localPosition = Vector3.down * 0.1f;
         parts.ScaleWithParts.Add(plusBar);
         parts.FrontLowRenderers = new[] { frontBar.GetComponent<Renderer>(), plusBar.GetComponent<Renderer>() };
-        parts.Variants = new[] { new Variant { Parts = new[] { frontBar.gameObject } }, new Variant { Parts = new[] { plusBar.gameObject } }, new Variant { Parts = new[] { SceneBuilder.Child(model, "WallProfile") } } };
+        // Variant 0, the plain front bar, is the one the model shows until the scripts switch.
+        GameObject wallProfile = SceneBuilder.Child(model, "WallProfile");
+        plusBar.gameObject.SetActive(false);
+        wallProfile.SetActive(false);
+        parts.Variants = new[] { new Variant { Parts = new[] { frontBar.gameObject } }, new Variant { Parts = new[] { plusBar.gameObject } }, new Variant { Parts = new[] { wallProfile } } };
 
         // Corners in the order of the fabric mesh: wall left, wall right, front right, front left.
         Transform wallRight = SceneBuilder.Child(model, "WallRight").transform;
@@ -138,16 +142,22 @@ public static class ModelBuilder
         parts.FrontHandleLeft = parts.FabricPositions[3];
         parts.FrontHandleRight = frontRight;
 
-        parts.VolantStandard = SceneBuilder.Child(frontBar.gameObject, "Volant").transform;
+        // The volants hang from the front over its width, which their parents take as their scale;
+        // the LED spots sit along the front, unscaled.
+        Transform volants = SceneBuilder.Child(front, "Volants").transform;
+        parts.ScaleWithParts.Add(volants);
+        parts.VolantStandard = SceneBuilder.Child(volants.gameObject, "Volant").transform;
         parts.StandardRenderer = SceneBuilder.Part(parts.VolantStandard.gameObject, "VolantFabric", materials.VolantMaskMaterials[0]).GetComponent<Renderer>();
-        parts.VolantPlusSetters = new[] { PlusVolant(frontBar.gameObject) };
+        parts.VolantPlusSetters = new[] { PlusVolant(front) };
+        parts.ScaleWithParts.Add(parts.VolantPlusSetters[0].transform);
 
-        parts.LedParent = Distributor(frontBar.gameObject, "Leds", 1).transform;
+        parts.LedParent = Distributor(front, "Leds", 1).transform;
         parts.LedBars = new[] { SceneBuilder.Child(front, "LedBar") };
 
-        parts.FabricRoll = SceneBuilder.Part(model, "FabricRoll", materials.FabricMaterials[0]);
+        // The roll shows the awning's fabric, which the fabric choice and the project's start set.
+        parts.FabricRoll = SceneBuilder.Part(model, "FabricRoll", materials.VolantMaskMaterials[0]);
         parts.fabricRollOffset = 0.05f;
-        parts.LeftOffsets = new[] { SceneBuilder.Part(model, "Cassette", materials.MetalMaterial) };
+        parts.LeftOffsets = new[] { SceneBuilder.Part(model, "Cassette", materials.DecorRoofMaterial) };
         parts.CenterParts.AddRange(Enumerable.Range(0, 3).Select(i => SceneBuilder.Part(model, "Console" + i, materials.MetalMaterial)));
         parts.HeatingsBack = Distributor(model, "Heatings", 3);
         parts.Heatings = parts.HeatingsBack.AddOnObjects.Select(h =>
@@ -159,9 +169,11 @@ public static class ModelBuilder
         parts.RoofParts = new GameObject[0];
         parts.DeselectedForRoofParts = new GameObject[0];
 
-        awnings.LeftArms = new[] { Arm(model, "LeftArm", false, armBar), Arm(model, "LeftArmCoupled", false, armBar) };
-        awnings.RightArms = new[] { Arm(model, "RightArm", true, armBar), Arm(model, "RightArmCoupled", true, armBar) };
-        awnings.CoupleArms = SceneBuilder.Child(model, "CoupleArms").transform;
+        // The coupled arms are laid out at the edges with the first pair, then moved as one.
+        GameObject coupled = SceneBuilder.Child(model, "CoupleArms");
+        awnings.LeftArms = new[] { Arm(model, "LeftArm", false, armBar), Arm(coupled, "LeftArmCoupled", false, armBar) };
+        awnings.RightArms = new[] { Arm(model, "RightArm", true, armBar), Arm(coupled, "RightArmCoupled", true, armBar) };
+        awnings.CoupleArms = coupled.transform;
     }
 
     /// <summary>A folding arm: its two connectors at the elbow, each with the handle its bar starts from.</summary>
@@ -177,10 +189,10 @@ public static class ModelBuilder
         return arm;
     }
 
-    /// <summary>The plus volant: its fabric let down from the front bar, with its bar at the lower edge.</summary>
-    private static VolantPlusSetter PlusVolant(GameObject frontBar)
+    /// <summary>The plus volant: its fabric let down from the front, with its bar at the lower edge.</summary>
+    private static VolantPlusSetter PlusVolant(GameObject parent)
     {
-        VolantPlusSetter plus = SceneBuilder.Child(frontBar, "PlusVolant").AddComponent<VolantPlusSetter>();
+        VolantPlusSetter plus = SceneBuilder.Child(parent, "PlusVolant").AddComponent<VolantPlusSetter>();
         plus.Plus = SceneBuilder.Child(plus.gameObject, "Plus");
         plus.VolantPlus = SceneBuilder.Child(plus.gameObject, "PlusFabric").transform;
         GameObject barParent = SceneBuilder.Child(plus.gameObject, "PlusBarHolder");

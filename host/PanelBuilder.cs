@@ -43,6 +43,11 @@ public static class PanelBuilder
         GameObject pictures = SceneBuilder.UI(tabs, "Picture");
         SceneBuilder.Label(pictures, "Label", "picture");
         pictureTab = pictures.AddComponent<Button>();
+        // The panels stay hidden until a product opens and its tab shows one.
+        foreach (InspectorSwitcher panel in switcher.SwitchObjects.Append(switcher.AwningSwitcher))
+        {
+            panel.gameObject.SetActive(false);
+        }
         switcher.Checkmarks = new GameObject[0];
         switcher.OnColor = Color.white;
         switcher.OffColor = new Color(0.5f, 0.5f, 0.5f);
@@ -155,6 +160,7 @@ public static class PanelBuilder
         colors.FabricUI = Menu(canvas, "FabricUI", out colors.FabricScroller, out colors.FabricGroupParent, out searcher.FabricSearch);
         colors.DecorUI = SceneBuilder.UI(canvas, "DecorUI");
         colors.DecorUI.SetActive(false);
+        Close(colors.DecorUI);
         colors.DecorSprites = colors.decorKeys.Select(k => Sprite.Create(new Texture2D(256, 256) { name = k })).ToArray();
         for (int i = 0; i < colors.decorKeys.Length; i++)
         {
@@ -186,7 +192,7 @@ public static class PanelBuilder
         menu.SetActive(false);
         menu.transform.localPosition = panelPosition;
         search = SceneBuilder.UI(menu, "Search").AddComponent<InputField>();
-        SceneBuilder.UI(menu, "Close").AddComponent<Button>().onClick.AddPersistentListener(menu, nameof(GameObject.SetActive), false);
+        Close(menu);
         scroller = SceneBuilder.UI(menu, "Scroller").AddComponent<ScrollRect>();
         GameObject content = SceneBuilder.UI(scroller.gameObject, "Groups");
         content.AddComponent<VerticalLayoutGroup>().spacing = 40;
@@ -278,6 +284,12 @@ public static class PanelBuilder
         item.Value = SceneBuilder.Label(go, "Value", null).GetComponent<LanguageEntry>();
         item.ClampedMark = SceneBuilder.UI(go, "Clamped");
         return item;
+    }
+
+    /// <summary>The button that hides a menu.</summary>
+    internal static void Close(GameObject menu)
+    {
+        SceneBuilder.UI(menu, "Close").AddComponent<Button>().onClick.AddPersistentListener(menu, nameof(GameObject.SetActive), false);
     }
 
     private static void Button(GameObject parent, string name, Object target, string method)

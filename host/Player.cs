@@ -79,12 +79,12 @@ public class Player
 
     /// <summary>
     /// The object at a path of names joined by '/', starting from a root object; "Name#n" is the
-    /// n-th object of that name among its siblings, counted from 1.
+    /// n-th object of that name among its siblings, counted from 1; "\/" is a '/' in a name.
     /// </summary>
     public static GameObject Find(string path)
     {
         Transform current = null;
-        foreach (string step in path.Split('/'))
+        foreach (string step in path.Replace("\\/", "\n").Split('/').Select(s => s.Replace('\n', '/')))
         {
             IEnumerable<Transform> candidates = current == null
                 ? Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(go => go.transform.parent == null).Select(go => go.transform)

@@ -63,7 +63,12 @@ public static class SceneBuilder
         language.ServiceURLs = serviceURLs;
         Add<CoroutineHandler>(Root("CoroutineHandler"));
 
-        Camera eye = Add<Camera>(Root("MainEye"));
+        // The picture mode turns and moves the rig about the product's place; the camera on it
+        // stands before the product and looks at the roof's edge at the building.
+        GameObject rig = Root("PictureCam");
+        Camera eye = Add<Camera>(Child(rig, "MainEye"));
+        eye.transform.localPosition = new Vector3(12, 5, 0);
+        eye.transform.LookAt(new Vector3(0, 2.5f, 0));
         project.MainEye = eye;
         TerrazzaController terrazzas = Add<TerrazzaController>(Root("TerrazzaController"));
         PillarInspector pillarInspector = Add<PillarInspector>(Root("PillarInspector"));
@@ -81,7 +86,7 @@ public static class SceneBuilder
         project.UbeInspectorScript = menus.SwitchObjects[2].GetComponent<UbeInspector>();
         project.MyHomeInspectorScript = menus.SwitchObjects[3].GetComponent<MyHomeInspector>();
         project.AwningInspectorScript = menus.AwningSwitcher.GetComponent<AwningInspector>();
-        PanelBuilder.PillarPanel(canvas, pillarInspector, PanelBuilder.ClickObject(Root("ClickObject"), eye), menus.gameObject);
+        PanelBuilder.PillarPanel(canvas, pillarInspector, PanelBuilder.ClickObject(Root("ClickObject"), eye), menus.AllMenus[0]);
 
         GameObject stage = Root("Stage");
         Material ground = new Material(new Shader("Shader/Triplanar/Lightmapping")) { name = "Ground" };
@@ -121,7 +126,7 @@ public static class SceneBuilder
         awnings.defaultPergoTexFabricName = "pergotex white";
         Dimensioning dimensions = Dimensions(canvas);
         Transform armBar = Child(prefabs, "ArmBar").transform;
-        Add<MeshRenderer>(Child(armBar.gameObject, "Bar"));
+        Add<MeshRenderer>(armBar.gameObject);
         awnings.Prefabs = new Transform[awningModels];
         for (int i = 0; i < awningModels; i++)
         {
@@ -207,13 +212,14 @@ public static class SceneBuilder
         uiProject.Names = new[] { Add<Text>(UI(row, "Name")) };
         uiProject.SelectButton = Add<Button>(row);
         uiProject.Selected = UI(row, "Selected");
+        uiProject.Selected.SetActive(false);
         return (RectTransform)row.transform;
     }
 
     /// <summary>Picture mode: the camera's drag modes, stop and reset, and a Picture tab that opens it.</summary>
     private static void Pictures(GameObject canvas, Camera eye, Button tab)
     {
-        PictureCam cam = Add<PictureCam>(eye.gameObject);
+        PictureCam cam = Add<PictureCam>(eye.transform.parent.gameObject);
         GameObject panel = UI(canvas, "PictureUI");
         panel.transform.localPosition = new Vector3(760, 0, 0);
         panel.SetActive(false);

@@ -2,6 +2,7 @@
 // scene that holds the root objects.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -139,9 +140,10 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        /// <summary>The object itself is always searched, as in Unity; its children only when active or asked for.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponents<T>().Concat(GetComponentsInChildren<T>(includeInactive)).ToArray();
             return all.Length > 0 ? all[0] : default(T);
         }
 

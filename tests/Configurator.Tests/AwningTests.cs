@@ -37,6 +37,9 @@ public class AwningTests
             // Consoles at least 2000 apart: two over 4000.
             Assert.Equal(new[] { 1.333f, 2.667f }, Parts().CenterParts.Where(c => c.gameObject.activeSelf).Select(c => (float)System.Math.Round(c.localPosition.z, 3)));
             Assert.Equal(8, Enumerable.Range(0, Parts().LedParent.childCount).Count(i => Parts().LedParent.GetChild(i).gameObject.activeSelf));
+            // The spots lie within the width, 0.25 m in from each edge; the front shows its plain bar only.
+            Assert.Equal(1.75f, Parts().LedParent.GetChild(7).position.z, 3);
+            Assert.Equal(new[] { true, false, false }, Parts().Variants.Select(v => v.Parts[0].activeInHierarchy));
             Assert.Equal((int)(awning.depth * 1000) + " mm", Player.Find("Canvas/Dimensions/Depth").GetComponent<UnityEngine.UI.Text>().text);
 
             // The elbow stands out of the line from wall to front: c = 0.51 * 3 m, half the span 1.5 m.
@@ -52,12 +55,14 @@ public class AwningTests
         {
             Awning awning = Choose(session, 2);
             Awnings model = AwningsController.Instance.actualAwnings;
-            Assert.False(model.CoupleArms.gameObject.activeSelf);
+            Assert.False(model.LeftArms[1].gameObject.activeInHierarchy);
 
             awning.width.z = 6500;
             ProjectController.Instance.RefreshAwning(true);
 
             Assert.True(model.CoupleArms.gameObject.activeSelf);
+            // An arm at each edge, the coupled pair in the middle: the elbows 0.3 m in from where each arm starts.
+            Assert.Equal(new[] { -2.95, -0.3, 0.3, 2.95 }, model.LeftArms.Concat(model.RightArms).Select(a => System.Math.Round(a.CenterConnectorBack.position.z, 2)).OrderBy(z => z));
             Assert.Equal(3.25f, model.CoupleArms.localPosition.z, 3);
             Assert.Equal(-3.25f, model.RightArms[0].transform.localPosition.z, 3);
             Assert.Equal(3, Parts().CenterParts.Count(c => c.gameObject.activeSelf));
@@ -85,7 +90,8 @@ public class AwningTests
             Assert.Equal(5, awning.volant.type);
             Assert.False(Player.Find("Canvas/VolantUI").activeSelf);
             VolantPlusSetter plus = Parts().VolantPlusSetters[0];
-            Assert.True(plus.VolantPlus.gameObject.activeSelf);
+            Assert.True(plus.VolantPlus.gameObject.activeInHierarchy);
+            Assert.True(Parts().LedParent.gameObject.activeInHierarchy);
             Assert.Equal(0.2f, plus.VolantPlus.localScale.y, 3);
 
             session.Run("choose " + Panel + "Item5/Choice 2", "slide " + Panel + "Item6/Slide 900");
@@ -114,8 +120,9 @@ public class AwningTests
             Assert.Equal(new Color(56 / 256f, 62 / 256f, 66 / 256f), ProjectController.Instance.MetalMaterial.color);
             Assert.Equal("pergotex white", awning.fabric);
             Assert.Equal("pergotex white", ColorFabricController.Instance.FrontFabric.sharedMaterial.mainTexture.name);
+            Assert.Equal("pergotex white", Parts().FabricRoll.GetComponent<Renderer>().sharedMaterial.mainTexture.name);
             Assert.Equal(4, awning.decor.mat);
-            Assert.Equal(ColorFabricController.Instance.HexToColor("8f733e"), ProjectController.Instance.DecorRoofMaterial.color);
+            Assert.Equal(ColorFabricController.Instance.HexToColor("8f733e"), Parts().LeftOffsets[0].GetComponent<Renderer>().sharedMaterial.color);
 
             session.Run("click Canvas/Menus/Tabs/ShowMyHome");
             Assert.True(Player.Find("MyHomeController/MyHome").activeSelf);

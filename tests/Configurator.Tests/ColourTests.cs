@@ -71,8 +71,9 @@ public class ColourTests
             Color copper = ColorFabricController.Instance.HexToColor("83432b");
             Assert.Equal(ProjectController.Instance.MetalMaterial.color, ProjectController.Instance.DecorPillarMaterial.color);
 
-            session.Run("click " + Product + "AddOns/Item31/Check");
+            session.Run("click " + Product + "AddOns/Item31/Check", "click " + Product + "AddOns/Item28/Press", "click Canvas/DecorUI/Close");
             Assert.Equal(copper, ProjectController.Instance.DecorPillarMaterial.color);
+            Assert.False(Player.Find("Canvas/DecorUI").activeSelf);
             Assert.Equal(ProjectController.Instance.MetalMaterial.color, ProjectController.Instance.DecorSideMaterial.color);
         }
     }

@@ -117,7 +117,7 @@ public class InspectorTests
             Terrazza terrazza = session.Choose("Terrazza", 1);
             session.Run("click " + Inspector + "Headers/Pillars", "click " + Inspector + "Pillars/Item6/Press");
 
-            Assert.False(Player.Find("Canvas/Menus").activeSelf);
+            Assert.False(Player.Find("Canvas/Menus/Tabs").activeSelf);
             Assert.Equal("Pillar<size=36> 1 </size>of<size=36> 3</size>", Text("Canvas/PillarUI/Cycle"));
 
             session.Run("click Canvas/PillarUI/Last");
@@ -133,8 +133,8 @@ public class InspectorTests
             session.Run("click Canvas/PillarUI/Pillar/Item3/Check");
             Assert.True(terrazza.terrazzaPillars.pillarSets[0].pillars[1].useDischarge.selected);
 
-            session.Run("click Canvas/PillarUI/Close");
-            Assert.True(Player.Find("Canvas/Menus").activeSelf);
+            session.Run("click Canvas/PillarUI/Close", "click Canvas/Menus/Tabs/Shading");
+            Assert.True(Player.Find("Canvas/Menus/Shading").activeSelf);
         }
     }
 

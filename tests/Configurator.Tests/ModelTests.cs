@@ -114,7 +114,7 @@ public class ModelTests
 
             // Back to 2 pillars: no coupling, and no pillar kept as coupled.
             TerrazzaController.Instance.Widths(new object[] { 0, "4000" });
-            Assert.False(model.CouplingScript.Main.activeSelf);
+            Assert.False(model.CouplingScript.FrontCouplings[0].gameObject.activeInHierarchy);
             Assert.Empty(ProjectController.Instance.coupledPillarIndices);
             TerrazzaController.Instance.Widths(new object[] { 0, "8000" });
 
@@ -218,7 +218,8 @@ public class ModelTests
             Assert.Equal(3, roof.Toggles.Count(t => t.activeSelf));
             Assert.Equal(2f, roof.Toggles[1].transform.localPosition.z, 3);
 
-            roof.Toggles[1].SendMessage("Switch");
+            // The camera looks at the roof's middle at the building, where the middle toggle stands.
+            session.Run("pointer 960 540", "press", "release");
 
             Assert.True(ProjectController.Instance.actualProject.terrazza.addOns.roofVents[0].vents[1].selected);
             Assert.True(roof.Vents[1].activeSelf);

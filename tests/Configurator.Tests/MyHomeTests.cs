@@ -40,6 +40,13 @@ public class MyHomeTests
             Assert.Equal(new[] { true, true, false }, segment.WindowDoors.Take(3).Select(w => w.gameObject.activeSelf));
             Assert.Equal(0.5f, segment.OuterWalls[0].localScale.z, 3);
 
+            // A colour whose name holds a '/' is reached by its path; the menus close without a choice.
+            session.Run("click " + House + "Item2/Press", "frames 3", "click Canvas/ColorUI/Scroller/Groups/windowColors/Items/RAL 9016",
+                "click " + House + "Item2/Press", "frames 3", "click Canvas/ColorUI/Scroller/Groups/windowColors/Items/029\\/70786");
+            Assert.Equal("029/70786", myHome.window.name);
+            session.Run("click " + House + "Item0/Press", "click Canvas/WallGroundUI/Close", "click " + House + "Item4/Press", "click Canvas/DecoUI/Close");
+            Assert.False(Player.Find("Canvas/WallGroundUI").activeSelf || Player.Find("Canvas/DecoUI").activeSelf);
+
             session.Run("click Canvas/Menus/Tabs/ShowMyHome");
             Assert.False(objects.activeSelf);
         }

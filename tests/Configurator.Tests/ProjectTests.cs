@@ -41,6 +41,7 @@ public class ProjectTests
         using (Session session = new Session())
         {
             Assert.Equal("Garden\n2026-12-14", session.Get<Text>("Canvas/StartMenu/Projects/UIProject(Clone)/Name").text);
+            Assert.False(Player.Find("Canvas/StartMenu/Projects/UIProject(Clone)/Selected").activeSelf);
             LanguageController.Instance.actualLng = 1;
             ProjectController.Instance.ListProjects();
             session.Run("frames 1");
@@ -76,7 +77,8 @@ public class ProjectTests
         using (Session session = new Session())
         {
             session.Choose("Terrazza", 1);
-            Transform eye = Player.Find("MainEye").transform;
+            // The picture mode moves the rig that holds the camera.
+            Transform eye = Player.Find("PictureCam").transform;
             session.Run("click Canvas/Menus/Tabs/Picture", "click Canvas/PictureUI/Near");
             float x = eye.position.x;
 
@@ -87,6 +89,10 @@ public class ProjectTests
             session.Run("click Canvas/PictureUI/Rotate", "press", "pointer 1010 580", "release");
             Assert.NotEqual(Vector3Int.zero, PictureComposer.Instance.actualComp.rot);
             Assert.Equal(Vector3Int.RoundToInt(eye.localEulerAngles * 1000), PictureComposer.Instance.actualComp.rot);
+
+            // Reset brings the camera back to where the scene has it, before the product.
+            session.Run("click Canvas/PictureUI/Reset");
+            Assert.Equal(new Vector3(12, 5, 0), Player.Find("PictureCam/MainEye").transform.position);
         }
     }
 }

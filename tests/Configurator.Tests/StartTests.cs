@@ -18,6 +18,7 @@ public class StartTests
             Assert.DoesNotContain("Error", session.Output);
             Assert.DoesNotContain("Exception", session.Output);
             Assert.Contains("PartnerSearch on", shown);
+            Assert.DoesNotContain("Item0 on", session.Run("show Canvas/Menus"));
             Assert.NotNull(ProjectController.Instance);
             Assert.NotNull(LanguageController.Instance);
             Assert.NotNull(CoroutineHandler.Instance);
