@@ -21,7 +21,7 @@ public static class PanelBuilder
     /// The menu frame: a tab a panel (the terrace's or the awning's, shading, under-glazing, My
     /// Home) and the button that shows My Home, hidden until a product is opened.
     /// </summary>
-    public static MenuSwitcher Menus(GameObject canvas, out Button showMyHome, out Button pictureTab)
+    public static MenuSwitcher Menus(GameObject canvas, out Button showMyHome, out Button pictureTab, out Button start)
     {
         GameObject menus = SceneBuilder.UI(canvas, "Menus");
         menus.transform.localPosition = panelPosition;
@@ -43,6 +43,9 @@ public static class PanelBuilder
         GameObject pictures = SceneBuilder.UI(tabs, "Picture");
         SceneBuilder.Label(pictures, "Label", "picture");
         pictureTab = pictures.AddComponent<Button>();
+        GameObject back = SceneBuilder.UI(tabs, "Start");
+        SceneBuilder.Label(back, "Label", "start");
+        start = back.AddComponent<Button>();
         // The panels stay hidden until a product opens and its tab shows one.
         foreach (InspectorSwitcher panel in switcher.SwitchObjects.Append(switcher.AwningSwitcher))
         {

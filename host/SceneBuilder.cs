@@ -79,7 +79,8 @@ public static class SceneBuilder
         PanelBuilder.TabInput(Root("TabInput"), Add<EventSystem>(eventSystem));
         Add<PointerManager>(eventSystem);
 
-        MenuSwitcher menus = PanelBuilder.Menus(canvas, out Button showMyHome, out Button pictureTab);
+        MenuSwitcher menus = PanelBuilder.Menus(canvas, out Button showMyHome, out Button pictureTab, out Button start);
+        start.onClick.AddPersistentListener(project, nameof(ProjectController.ResetConfigurator));
         project.MenuSwitcherScript = menus;
         project.TerrazzaInspectorScript = menus.TerrazzaSwitcher.GetComponent<TerrazzaInspector>();
         project.ShadowingInspectorScript = menus.SwitchObjects[1].GetComponent<ShadowingInspector>();

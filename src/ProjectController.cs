@@ -177,6 +177,26 @@ public class ProjectController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Closes the open product, its models, menus, panels and decorations, and goes back to the
+    /// start menu with the saved projects listed anew.
+    /// </summary>
+    public void ResetConfigurator()
+    {
+        TerrazzaController.Instance.ClearTerrazzas();
+        AwningsController.Instance.ClearAwnings();
+        MyHomeController.Instance.Reset();
+        MyHomeController.Instance.ClearDecos();
+        MenuSwitcherScript.ActivateMenus(false, false);
+        for (int i = 0; i < MenuSwitcherScript.SwitchObjects.Length; i++)
+        {
+            MenuSwitcherScript.SwitchObjects[i].gameObject.SetActive(false);
+        }
+        actualProject = new Project();
+        StartMenu.SetActive(true);
+        ListProjects();
+    }
+
     private void Open(bool isNew)
     {
         // A new project starts with a new house; a saved one with its own. My Home starts off.

@@ -72,6 +72,35 @@ public class ProjectTests
     }
 
     [Fact]
+    public void StartTabClosesTheProductAndListsTheProjectsAnew()
+    {
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+        using (Session session = new Session())
+        {
+            session.Choose("Terrazza", 1);
+            Save("c.json", "Terrace", "2026-12-14_12-00");
+            session.Run("click Canvas/Menus/Tabs/ShowMyHome", "click Canvas/Menus/Tabs/MyHome", "click Canvas/Menus/MyHome/House/Item4/Press", "click Canvas/DecoUI/Decorations/Plant",
+                "click Canvas/Menus/Tabs/Start");
+
+            Assert.True(Player.Find("Canvas/StartMenu").activeSelf);
+            Assert.False(Player.Find("Canvas/Menus/Tabs").activeSelf || Player.Find("Canvas/Menus/MyHome").activeSelf || Player.Find("MyHomeController/MyHome").activeSelf);
+            Assert.Equal(0, TerrazzaController.Instance.transform.childCount + Player.Find("MyHomeController/MyHome/Decorations").transform.childCount);
+            Assert.Equal("Terrace\n2026-12-14", session.Get<Text>("Canvas/StartMenu/Projects/UIProject(Clone)/Name").text);
+
+            // Another product opens from there, and after it the saved project.
+            Assert.Equal(1, session.Choose("Sempra", 2).cat);
+            Assert.Equal(1, TerrazzaController.Instance.transform.childCount);
+            session.Run("click Canvas/Menus/Tabs/Start", "click Canvas/StartMenu/Projects/UIProject(Clone)");
+            Assert.Equal(0, ProjectController.Instance.actualProject.terrazza.cat);
+            Assert.Equal(1, TerrazzaController.Instance.transform.childCount);
+        }
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
     public void PictureCameraFollowsTheDragAndKeepsThePose()
     {
         using (Session session = new Session())
