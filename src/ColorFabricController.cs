@@ -542,8 +542,8 @@ public class ColorFabricController : MonoBehaviour
     }
 
     /// <summary>
-    /// Expects the fabric, its group and its texture in elements 0 to 2. The front and back both
-    /// take element 2, so the back fabric always shows the front texture.
+    /// Expects the fabric, its group, its texture and its back texture (null when it has none) in
+    /// elements 0 to 3.
     /// </summary>
     public void SelectFabric(object[] fabricObject)
     {
@@ -552,7 +552,7 @@ public class ColorFabricController : MonoBehaviour
         FenveroFabric fenveroFabric = (FenveroFabric)fabricObject[0];
         FabricGroup fabricGroup = (FabricGroup)fabricObject[1];
         Texture frontTexture = (Texture)fabricObject[2];
-        Texture backTexture = (Texture)fabricObject[2];
+        Texture backTexture = (Texture)fabricObject[3];
 
         // Rotation follows the group of the selected fabric, so choosing a fabric from another
         // group turns the rotation off.

@@ -35,7 +35,7 @@ public class ColorFabricGroup : MonoBehaviour
         {
             FenveroFabric fabric = group.fabrics[i];
             RawImage swatch = null;
-            swatch = AddItem(fabric.name, () => ColorFabricController.Instance.SelectFabric(new object[] { fabric, group, swatch.texture }));
+            swatch = AddItem(fabric.name, () => ColorFabricController.Instance.SelectFabric(new object[] { fabric, group, swatch.texture, string.IsNullOrEmpty(fabric.back) ? null : Resources.Load("fabrics/" + group.path + "/" + fabric.back, typeof(Texture)) }));
             ColorFabricController.Instance.GetTexture(group.path, fabric.front, null, swatch);
         }
     }

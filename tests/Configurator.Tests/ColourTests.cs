@@ -51,6 +51,7 @@ public class ColourTests
             Assert.Equal("86-2171", terrazza.shadowing.verticalFabric.fabric);
             Assert.Equal("86-2171", ProjectController.Instance.VerticalMaterials[0].mainTexture.name);
             Assert.Equal("86-2171", ProjectController.Instance.PlusFrontMaterials[0].mainTexture.name);
+            Assert.Equal("86-2171 back", ProjectController.Instance.PlusBackMaterials[0].mainTexture.name);
 
             // The sub fabric menu offers the sub fabric's groups only.
             session.Run("click Canvas/Menus/Shading/Headers/Subs", "click Canvas/Menus/Shading/Subs/Item12/Press", "frames 3");
