@@ -140,7 +140,7 @@ public static class ModelBuilder
 
         parts.VolantStandard = SceneBuilder.Child(frontBar.gameObject, "Volant").transform;
         parts.StandardRenderer = SceneBuilder.Part(parts.VolantStandard.gameObject, "VolantFabric", materials.VolantMaskMaterials[0]).GetComponent<Renderer>();
-        parts.VolantPlusSetters = new[] { PlusVolant(frontBar.gameObject) };
+        parts.VolantPlusSetters = new[] { PlusVolant(plusBar.gameObject) };
 
         parts.LedParent = Distributor(frontBar.gameObject, "Leds", 1).transform;
         parts.LedBars = new[] { SceneBuilder.Child(front, "LedBar") };
