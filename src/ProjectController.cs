@@ -201,7 +201,6 @@ public class ProjectController : MonoBehaviour
             }
             ColorFabricController.Instance.LoadOnProjectStart(terrazza);
             MetalMaterial.color = MetalAtticaMaterial.color = ColorFabricController.Instance.GetColor(terrazza.color);
-            MetalExtraMaterial.color = ColorFabricController.Instance.GetColor(terrazza.shadowing.roof.color ?? terrazza.color);
             SetDecor(terrazza);
             if (terrazza.ube != null)
             {
@@ -242,9 +241,13 @@ public class ProjectController : MonoBehaviour
         UbeInspectorScript.Set(terrazza);
     }
 
-    /// <summary>The decor parts take the decor colour, or the frame colour without decor.</summary>
+    /// <summary>
+    /// The blades and bars take the roof colour while the other colour is chosen, else the frame
+    /// colour; the decor parts take the decor colour, or the frame colour without decor.
+    /// </summary>
     private void SetDecor(Terrazza terrazza)
     {
+        MetalExtraMaterial.color = ColorFabricController.Instance.GetColor(terrazza.shadowing.roof.extraColor != null && terrazza.shadowing.roof.extraColor.selected ? terrazza.shadowing.roof.color : terrazza.color);
         if (terrazza.addOns.decor != null)
         {
             ColorFabricController.Instance.SetDecorTerrazza(terrazza.addOns.decor);

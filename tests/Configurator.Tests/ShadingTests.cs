@@ -132,6 +132,11 @@ public class ShadingTests
             Assert.Equal(45, terrazza.shadowing.roof.angle[0].vector.z);
             Assert.Equal(45f, TerrazzaController.Instance.actualTerrazzas.BladeRoofScript.Blades[0].localEulerAngles.x, 3);
 
+            // With the other blade colour off again, the blades take the frame colour.
+            session.Run("toggle Canvas/Menus/Product/BladeRoof/Item0/Check on", "click Canvas/Menus/Product/BladeRoof/Item1/Press", "frames 3",
+                "click Canvas/ColorUI/Scroller/Groups/roofColors/Items/RAL 9007", "toggle Canvas/Menus/Product/BladeRoof/Item0/Check off");
+            Assert.Equal(ProjectController.Instance.MetalMaterial.color, ProjectController.Instance.MetalExtraMaterial.color);
+
             session.Run("click Canvas/Menus/Tabs/Shading", "click " + Shading + "Sides/Side1/Item0/Check", "slide " + Shading + "Sides/Side1/Item1/Slide 1200");
             Verticaller side = TerrazzaController.Instance.actualTerrazzas.Verticals[1];
             Assert.True(terrazza.shadowing.verticals[1].selected);
