@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -133,6 +134,11 @@ public class Terrazzas : MonoBehaviour
         if (RoofLedStripe != null)
         {
             RoofLedStripe.SetActive(addOns.ledStripe != null && addOns.ledStripe.roofSelected);
+            // The roof stripe and the pillar LEDs shine in the colour of the LED colour slider.
+            foreach (Renderer led in PillarSystems.SelectMany(p => p.PillarSetters).SelectMany(p => p.LedCombis).SelectMany(c => c.objects).Append(RoofLedStripe).SelectMany(o => o.GetComponentsInChildren<Renderer>(true)))
+            {
+                led.material.color = Color.HSVToRGB(addOns.ledStripe.colorValue, 1, 1);
+            }
         }
         if (FabricBarTop != null)
         {

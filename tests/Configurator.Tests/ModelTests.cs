@@ -122,6 +122,9 @@ public class ModelTests
 
             Assert.True(model.PillarSystems[0].PillarSetters[1].LedCombis[0].objects[0].activeSelf);
             Assert.False(model.PillarSystems[0].PillarSetters[1].LedCombis[1].objects[0].activeSelf);
+
+            session.Run("click Canvas/Menus/Product/Headers/AddOns", "slide Canvas/Menus/Product/AddOns/Item27/Slide 0.5");
+            Assert.Equal(Color.HSVToRGB(0.5f, 1, 1), model.PillarSystems[0].PillarSetters[1].LedCombis[0].objects[0].GetComponent<Renderer>().sharedMaterial.color);
         }
     }
 
