@@ -64,7 +64,7 @@ public static class ModelBuilder
         if (pure)
         {
             terrazzas.Leds = new Distributor[0];
-            terrazzas.RoofLedStripe = SceneBuilder.Child(model, "RoofLedStripe");
+            terrazzas.RoofLedStripe = SceneBuilder.Part(model, "RoofLedStripe", new Material(new Shader("Standard")) { name = "Led" }).gameObject;
             Coupling coupling = SceneBuilder.Child(terrazzas.PillarSystems[0].gameObject, "Coupling").AddComponent<Coupling>();
             coupling.Main = SceneBuilder.Child(coupling.gameObject, "Main");
             coupling.FrontCouplings = new[] { SceneBuilder.Child(coupling.gameObject, "FrontCoupling0").transform, SceneBuilder.Child(coupling.gameObject, "FrontCoupling1").transform };
@@ -375,7 +375,7 @@ public static class ModelBuilder
                     noDischarges = t == "Round" ? new Combination[0] : new[] { new Combination { objects = meshes.Select(m => SceneBuilder.Child(m, "NoDischarge")).ToArray() } }
                 };
             }).ToArray();
-            setter.LedCombis = new[] { Combination(pillar, "Led400"), Combination(pillar, "Led1600") };
+            setter.LedCombis = new[] { "Led400", "Led1600" }.Select(n => new Combination { objects = new[] { SceneBuilder.Part(pillar, n, new Material(new Shader("Standard")) { name = "Led" }).gameObject } }).ToArray();
             setter.HighlightUI = SceneBuilder.Child(pillar, "Highlight");
             // The click target runs up the post.
             GameObject target = SceneBuilder.Child(post, "ClickTarget");
