@@ -106,8 +106,8 @@ public class MyHomeController : MonoBehaviour
         isMyHome = true;
         MyHomeObjects.SetActive(isMyHome);
         DeactivateHandlers();
-        // Decorations from the saved project are built only on the first activation after Reset;
-        // wasActive blocks duplicates on later calls.
+        // Decorations from the saved project are built only once after Reset, on the first
+        // activation or the first added decoration; wasActive blocks duplicates on later calls.
         CheckDecos();
         // false keeps the current myHome data and only reapplies its visuals.
         Set(false);
@@ -154,8 +154,8 @@ public class MyHomeController : MonoBehaviour
                 actualDecos.Add(deco);
                 InstantiateDeco(deco);
             }
-            wasActive = true;
         }
+        wasActive = true;
     }
 
     // Set Sun --------------------------------------------------
@@ -250,6 +250,7 @@ public class MyHomeController : MonoBehaviour
     public void AddDeco(int index)
     {
         DecoUI.SetActive(false);
+        CheckDecos();
         DeactivateHandlers();
         // Positions are stored in thousandths, so (4000,0,0) places the new decoration 4 units
         // along x at scale 1.

@@ -93,6 +93,10 @@ public class MyHomeTests
             session.Run("click " + House + "Item4/Press", "click Canvas/DecoUI/Decorations/Plant", "click " + Handles.Replace("(Clone)", "(Clone)#2") + "Delete", "frames 1");
             Assert.Equal(new[] { 1 }, myHome.decos.Select(d => d.type));
             Assert.Equal(1, Player.Find("MyHomeController/MyHome/Decorations").transform.childCount);
+
+            // Hiding and showing the house keeps each decoration once.
+            session.Run("click Canvas/Menus/Tabs/ShowMyHome", "click Canvas/Menus/Tabs/ShowMyHome");
+            Assert.Equal(1, Player.Find("MyHomeController/MyHome/Decorations").transform.childCount);
         }
     }
 
