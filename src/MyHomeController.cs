@@ -143,6 +143,7 @@ public class MyHomeController : MonoBehaviour
         TerrazzaController.Instance.CheckWallsAtWall(ProjectController.Instance.actualProject.terrazza);
         TerrazzaController.Instance.ResetPillars(true);
         ProjectController.Instance.RefreshTerrazza(true);
+        ProjectController.Instance.RefreshMyHome(true);
     }
 
     private void CheckDecos()

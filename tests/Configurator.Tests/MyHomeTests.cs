@@ -119,6 +119,7 @@ public class MyHomeTests
             Assert.Equal(new[] { true, true }, TerrazzaController.Instance.actualTerrazzas.hiddenPillars[2]);
             Assert.True(MyHomeController.Instance.BuildingSystems[1].Building.gameObject.activeSelf);
             Assert.True(TerrazzaController.Instance.actualTerrazzas.BladeRoofScript.TopCovers[2].activeSelf);
+            Assert.True(Player.Find(House + "Item0").activeSelf);
         }
     }
 }
