@@ -186,6 +186,7 @@ public class ProjectController : MonoBehaviour
         MyHomeInspectorScript.Set(actualProject.myHome);
         TerrazzaController.Instance.ClearTerrazzas();
         AwningsController.Instance.ClearAwnings();
+        VolantController.Instance.Set();
         if (isTerrazza)
         {
             Terrazza terrazza = actualProject.terrazza;
@@ -210,7 +211,6 @@ public class ProjectController : MonoBehaviour
         }
         else
         {
-            VolantController.Instance.Set();
             AwningsController.Instance.AwningSetup(actualProject.awning, true);
             AwningInspectorScript.Set(actualProject.awning);
         }

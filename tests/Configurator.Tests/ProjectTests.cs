@@ -28,7 +28,8 @@ public class ProjectTests
         }
         using (Session session = new Session())
         {
-            session.Choose("Terrazza", 3);
+            // A terrace volant as the catalogue builds an awning's.
+            session.Choose("Terrazza", 3).addOns.volant = new AwningVolant { available = true, plus = true, allowedTypes = new[] { 0, 1, 2, 3, 4, 5 }, inOut = 200, possibleExt = new[] { 200, 300, 1500 }, fabric = "301 white", tiling = 50 };
             session.Run("type Canvas/Menus/Product/Basic/Item0/Field 3500", "click Canvas/Menus/Tabs/MyHome", "click Canvas/Menus/MyHome/House/Item4/Press", "click Canvas/DecoUI/Decorations/Plant");
             Save("a.json", "Garden", "2026-12-14_10-30");
         }
@@ -59,6 +60,8 @@ public class ProjectTests
             Assert.Equal(3500, terrazza.widths[0].vector.z);
             Assert.Equal(3.5f, TerrazzaController.Instance.actualTerrazzas.Systems[1].transform.localPosition.z, 3);
             Assert.Equal(terrazza.shadowing.verticalFabric.fabric, ProjectController.Instance.VerticalMaterials[0].mainTexture.name);
+            session.Run("click Canvas/Menus/Product/Headers/AddOns", "click Canvas/Menus/Product/AddOns/Item18/Press");
+            Assert.True(Player.Find("Canvas/VolantUI/Volants/VolantButton(Clone)#6").activeSelf);
 
             // The saved decoration comes back with the house; picked in the view (ClickObject sends
             // it "Switch"), it can be deleted again.
