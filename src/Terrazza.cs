@@ -32,13 +32,12 @@ public class Terrazza : ICloneable
     public int rotation;
 
     /// <summary>
-    /// An independent deep copy: parts shared between products are copied too, and parts that
-    /// one terrace shares between two places stay shared in the copy.
+    /// An independent deep copy, as a saved project holds it: parts shared between products, or
+    /// between two places of one terrace, are copied apart.
     /// </summary>
     public object Clone()
     {
-        JsonSerializerSettings settings = new JsonSerializerSettings { PreserveReferencesHandling = PreserveReferencesHandling.Objects };
-        return JsonConvert.DeserializeObject<Terrazza>(JsonConvert.SerializeObject(this, settings), settings);
+        return JsonConvert.DeserializeObject<Terrazza>(JsonConvert.SerializeObject(this));
     }
 }
 

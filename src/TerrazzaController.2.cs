@@ -294,7 +294,8 @@ public partial class TerrazzaController : MonoBehaviour
 
 		// The eight WFifty entries are built in a loop so that each index gets its own instance.
 		// The finished array is then handed to both the third single-front under system and the
-		// last double-front one, so those two share this one array and every WFifty in it.
+		// last double-front one, so those two share this one array and every WFifty in it until a
+		// chosen product is copied apart.
 		WFifty[] fifty = new WFifty[8];
 		for (int i = 0; i < fifty.Length; ++i)
 		{
@@ -1294,7 +1295,7 @@ public partial class TerrazzaController : MonoBehaviour
 			}
 		};
 		// The first three under systems are the same objects as in singleFrontUBE, not copies. A
-		// selection made through either set therefore shows up in the other. If singleFrontUBE
+		// chosen product is copied apart, so a selection never shows up in the other. If singleFrontUBE
 		// were still null here, reading its underSystems would throw a NullReferenceException.
 		// frontPos has two entries, one per front, against one in the single-front set.
 		doubleFrontUBE = new UBE

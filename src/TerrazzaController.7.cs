@@ -69,7 +69,7 @@ using UnityEngine.UI;
             // The awning is cleared so the project holds only this roof.
             ProjectController.Instance.isTerrazza = true;
             ProjectController.Instance.actualProject.awning = null;
-            ProjectController.Instance.actualProject.terrazza = Terrazzas[index];
+            ProjectController.Instance.actualProject.terrazza = (Terrazza)Terrazzas[index].Clone();
             ProjectController.Instance.StartConfiguration();
         }
         

@@ -88,6 +88,13 @@ public class ShadingTests
             Assert.Equal(new[] { 0, 1 }, terrazza.ube.underSystems[2].frontTypes.Take(2));
             Assert.Equal(5, terrazza.ube.underSystems[2].sevenTeens[1].count.vector.z);
         }
+        using (Session session = new Session())
+        {
+            // Two fronts keep their own W50 glazings.
+            Terrazza terrazza = session.Choose("Sempra", 2);
+            session.Run("click Canvas/Menus/Tabs/Ube", "click " + Ube + "Headers/FrontOne", "choose " + Ube + "FrontOne/Item1/Choice 2", "type " + Ube + "FrontOne/Item2/Field 2");
+            Assert.Equal(3, terrazza.ube.underSystems[2].fiftys[0].count.vector.z);
+        }
     }
 
     [Fact]
