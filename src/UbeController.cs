@@ -115,10 +115,10 @@ public class UbeController : MonoBehaviour
         });
     }
 
-    /// <summary>{system, 0, text}</summary>
+    /// <summary>{system, 0, text}: the clamped mark is recorded by system, each side having one count.</summary>
     public void ClassicCount(object[] message)
     {
-        Count(message, system => system.classics[0].count, ProjectController.Instance.ubeClassicCountClamped);
+        Count(new object[] { message[0], message[0], message[2] }, system => system.classics[0].count, ProjectController.Instance.ubeClassicCountClamped);
     }
 
     /// <summary>{system, 0, option}: the option's position among the system's possible lower types.</summary>

@@ -762,7 +762,7 @@ public class UbeInspector : MonoBehaviour
                                     "ClassicCount",
                                     indxs,
                                     false,
-                                    IsClamped(ProjectController.Instance.ubeClassicCountClamped, 0),
+                                    IsClamped(ProjectController.Instance.ubeClassicCountClamped, 1),
                                     terrazza.ube.underSystems[1].classics[0].count.key,
                                     null,
                                     terrazza.ube.underSystems[1].classics[0].count.vector.z.ToString()

@@ -87,6 +87,10 @@ public class ShadingTests
                 "type " + Ube + "FrontZero/Item6/Field 5");
             Assert.Equal(new[] { 0, 1 }, terrazza.ube.underSystems[2].frontTypes.Take(2));
             Assert.Equal(5, terrazza.ube.underSystems[2].sevenTeens[1].count.vector.z);
+
+            // The right classic count, clamped, is marked on the right.
+            session.Run("click " + Ube + "Headers/Right", "choose " + Ube + "Right/Item0/Choice 1", "type " + Ube + "Right/Item1/Field 9");
+            Assert.True(Player.Find(Ube + "Right/Item1/Clamped").activeSelf);
         }
         using (Session session = new Session())
         {
