@@ -100,6 +100,10 @@ public class MyHomeTests
             session.Run("click " + House + "Item4/Press", "click Canvas/DecoUI/Decorations/Plant", "click " + Handles.Replace("(Clone)", "(Clone)#2") + "Delete", "frames 1");
             Assert.Equal(new[] { 1 }, myHome.decos.Select(d => d.type));
             Assert.Equal(1, Player.Find("MyHomeController/MyHome/Decorations").transform.childCount);
+
+            // Hiding and showing the house keeps each decoration once.
+            session.Run("click Canvas/Menus/Tabs/ShowMyHome", "click Canvas/Menus/Tabs/ShowMyHome");
+            Assert.Equal(1, Player.Find("MyHomeController/MyHome/Decorations").transform.childCount);
         }
     }
 
@@ -122,6 +126,7 @@ public class MyHomeTests
             Assert.Equal(new[] { true, true }, TerrazzaController.Instance.actualTerrazzas.hiddenPillars[2]);
             Assert.True(MyHomeController.Instance.BuildingSystems[1].Building.gameObject.activeSelf);
             Assert.True(TerrazzaController.Instance.actualTerrazzas.BladeRoofScript.TopCovers[2].activeSelf);
+            Assert.True(Player.Find(House + "Item0").activeSelf);
         }
     }
 }

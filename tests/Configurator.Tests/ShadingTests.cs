@@ -87,6 +87,17 @@ public class ShadingTests
                 "type " + Ube + "FrontZero/Item6/Field 5");
             Assert.Equal(new[] { 0, 1 }, terrazza.ube.underSystems[2].frontTypes.Take(2));
             Assert.Equal(5, terrazza.ube.underSystems[2].sevenTeens[1].count.vector.z);
+
+            // The right classic count, clamped, is marked on the right.
+            session.Run("click " + Ube + "Headers/Right", "choose " + Ube + "Right/Item0/Choice 1", "type " + Ube + "Right/Item1/Field 9");
+            Assert.True(Player.Find(Ube + "Right/Item1/Clamped").activeSelf);
+        }
+        using (Session session = new Session())
+        {
+            // Two fronts keep their own W50 glazings.
+            Terrazza terrazza = session.Choose("Sempra", 2);
+            session.Run("click Canvas/Menus/Tabs/Ube", "click " + Ube + "Headers/FrontOne", "choose " + Ube + "FrontOne/Item1/Choice 2", "type " + Ube + "FrontOne/Item2/Field 2");
+            Assert.Equal(3, terrazza.ube.underSystems[2].fiftys[0].count.vector.z);
         }
     }
 
@@ -131,6 +142,11 @@ public class ShadingTests
             session.Run("click Canvas/Menus/Product/Headers/BladeRoof", "slide Canvas/Menus/Product/BladeRoof/Item2/Slide 45");
             Assert.Equal(45, terrazza.shadowing.roof.angle[0].vector.z);
             Assert.Equal(45f, TerrazzaController.Instance.actualTerrazzas.BladeRoofScript.Blades[0].localEulerAngles.x, 3);
+
+            // With the other blade colour off again, the blades take the frame colour.
+            session.Run("toggle Canvas/Menus/Product/BladeRoof/Item0/Check on", "click Canvas/Menus/Product/BladeRoof/Item1/Press", "frames 3",
+                "click Canvas/ColorUI/Scroller/Groups/roofColors/Items/RAL 9007", "toggle Canvas/Menus/Product/BladeRoof/Item0/Check off");
+            Assert.Equal(ProjectController.Instance.MetalMaterial.color, ProjectController.Instance.MetalExtraMaterial.color);
 
             session.Run("click Canvas/Menus/Tabs/Shading", "click " + Shading + "Sides/Side1/Item0/Check", "slide " + Shading + "Sides/Side1/Item1/Slide 1200");
             Verticaller side = TerrazzaController.Instance.actualTerrazzas.Verticals[1];
