@@ -93,7 +93,7 @@ public static class Filler
     {
         if (type == typeof(Material))
         {
-            return new Material(new Shader("Standard")) { name = name };
+            return SceneBuilder.Material(name);
         }
         if (type == typeof(Sprite))
         {

@@ -19,8 +19,8 @@ public static class HomeBuilder
         GameObject objects = SceneBuilder.Child(root, "MyHome");
         home.MyHomeObjects = objects;
         home.DecoObjectsParent = SceneBuilder.Child(objects, "Decorations").transform;
-        home.BuildingWallMaterial = new Material(new Shader("Standard")) { name = "BuildingWall" };
-        home.WindowMaterial = new Material(new Shader("Standard")) { name = "Window" };
+        home.BuildingWallMaterial = SceneBuilder.Material("BuildingWall");
+        home.WindowMaterial = SceneBuilder.Material("Window");
         home.GroundMaterial = ground;
         home.WallTextures = wallGroups.Select(g => Textures(g)).ToArray();
         home.GroundTextures = groundGroups.Select(g => Textures(g)).ToArray();

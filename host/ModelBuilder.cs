@@ -64,7 +64,7 @@ public static class ModelBuilder
         if (pure)
         {
             terrazzas.Leds = new Distributor[0];
-            terrazzas.RoofLedStripe = SceneBuilder.Part(model, "RoofLedStripe", new Material(new Shader("Standard")) { name = "Led" }).gameObject;
+            terrazzas.RoofLedStripe = SceneBuilder.Part(model, "RoofLedStripe", SceneBuilder.Material("Led")).gameObject;
             Coupling coupling = SceneBuilder.Child(terrazzas.PillarSystems[0].gameObject, "Coupling").AddComponent<Coupling>();
             coupling.Main = SceneBuilder.Child(coupling.gameObject, "Main");
             coupling.FrontCouplings = new[] { SceneBuilder.Child(coupling.Main, "FrontCoupling0").transform, SceneBuilder.Child(coupling.Main, "FrontCoupling1").transform };
@@ -387,7 +387,7 @@ public static class ModelBuilder
                     noDischarges = t == "Round" ? new Combination[0] : new[] { new Combination { objects = meshes.Select(m => SceneBuilder.Child(m, "NoDischarge")).ToArray() } }
                 };
             }).ToArray();
-            setter.LedCombis = new[] { "Led400", "Led1600" }.Select(n => new Combination { objects = new[] { SceneBuilder.Part(pillar, n, new Material(new Shader("Standard")) { name = "Led" }).gameObject } }).ToArray();
+            setter.LedCombis = new[] { "Led400", "Led1600" }.Select(n => new Combination { objects = new[] { SceneBuilder.Part(pillar, n, SceneBuilder.Material("Led")).gameObject } }).ToArray();
             setter.HighlightUI = SceneBuilder.Child(pillar, "Highlight");
             // The click target runs up the post.
             GameObject target = SceneBuilder.Child(post, "ClickTarget");
@@ -488,8 +488,8 @@ public static class ModelBuilder
         GameObject go = SceneBuilder.Child(parent, name);
         AddOnSwitcher switcher = go.AddComponent<AddOnSwitcher>();
         switcher.AddOnRenderer = SceneBuilder.Child(go, "Lamp").AddComponent<MeshRenderer>();
-        switcher.OnMaterial = new Material(new Shader("Standard")) { name = "On" };
-        switcher.OffMaterial = new Material(new Shader("Standard")) { name = "Off" };
+        switcher.OnMaterial = SceneBuilder.Material("On");
+        switcher.OffMaterial = SceneBuilder.Material("Off");
         switcher.Spot = SceneBuilder.Child(go, "Spot").AddComponent<Light>();
         return switcher;
     }

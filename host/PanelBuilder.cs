@@ -210,7 +210,7 @@ public static class PanelBuilder
         go.transform.SetParent(root.transform, false);
         go.AddComponent<MeshFilter>();
         MeshRenderer renderer = go.AddComponent<MeshRenderer>();
-        renderer.sharedMaterial = new Material(new Shader("Standard")) { name = name };
+        renderer.sharedMaterial = SceneBuilder.Material(name);
         return renderer;
     }
 

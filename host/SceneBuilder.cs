@@ -268,7 +268,8 @@ public static class SceneBuilder
         project.TopMaterials = new[] { Material("Top") };
     }
 
-    private static Material Material(string name)
+    /// <summary>A blank material of that name.</summary>
+    internal static Material Material(string name)
     {
         return new Material(new Shader("Standard")) { name = name };
     }
@@ -327,7 +328,6 @@ public static class SceneBuilder
         return go;
     }
 
-    /// <summary>A UI item with a translated text.</summary>
     /// <summary>A part that shows a material.</summary>
     internal static Transform Part(GameObject parent, string name, Material material)
     {
@@ -336,6 +336,7 @@ public static class SceneBuilder
         return go.transform;
     }
 
+    /// <summary>A UI item with a translated text.</summary>
     internal static GameObject Label(GameObject parent, string name, string key)
     {
         GameObject go = UI(parent, name);

@@ -118,7 +118,7 @@ public class UbeController : MonoBehaviour
     /// <summary>{system, 0, text}: the clamped mark is recorded by system, each side having one count.</summary>
     public void ClassicCount(object[] message)
     {
-        Count(new object[] { message[0], message[0], message[2] }, system => system.classics[0].count, ProjectController.Instance.ubeClassicCountClamped);
+        Count(message, (int)message[0], system => system.classics[0].count, ProjectController.Instance.ubeClassicCountClamped);
     }
 
     /// <summary>{system, 0, option}: the option's position among the system's possible lower types.</summary>
@@ -134,7 +134,7 @@ public class UbeController : MonoBehaviour
     /// <summary>{system, field, text}</summary>
     public void WSevenTeenCount(object[] message)
     {
-        Count(message, system => system.sevenTeens[(int)message[1]].count, ProjectController.Instance.ubeCountClamped[(int)message[0]]);
+        Count(message, (int)message[1], system => system.sevenTeens[(int)message[1]].count, ProjectController.Instance.ubeCountClamped[(int)message[0]]);
     }
 
     /// <summary>{system, field, isOn}</summary>
@@ -146,7 +146,7 @@ public class UbeController : MonoBehaviour
     /// <summary>{system, field, text}</summary>
     public void WFiftyCount(object[] message)
     {
-        Count(message, system => system.fiftys[(int)message[1]].count, ProjectController.Instance.ubeCountClamped[(int)message[0]]);
+        Count(message, (int)message[1], system => system.fiftys[(int)message[1]].count, ProjectController.Instance.ubeCountClamped[(int)message[0]]);
     }
 
     /// <summary>
@@ -194,8 +194,8 @@ public class UbeController : MonoBehaviour
         return terrazza.ube.underSystems[(int)message[0]].fiftys[(int)message[1]].elements[(int)message[2]];
     }
 
-    /// <summary>A count clamped into its range; the clamp is flagged by the field.</summary>
-    private void Count(object[] message, System.Func<UnderSystem, ConditionsVector> count, List<int> clamped)
+    /// <summary>A count clamped into its range; the clamp is flagged under clampedIndex.</summary>
+    private void Count(object[] message, int clampedIndex, System.Func<UnderSystem, ConditionsVector> count, List<int> clamped)
     {
         string text = (string)message[2];
         if (!string.IsNullOrEmpty(text))
@@ -203,7 +203,7 @@ public class UbeController : MonoBehaviour
             Change(terrazza =>
             {
                 ConditionsVector vector = count(terrazza.ube.underSystems[(int)message[0]]);
-                vector.vector.z = TerrazzaController.Instance.ProcessAndClampStringValue(vector.vector, text, (int)message[1], clamped);
+                vector.vector.z = TerrazzaController.Instance.ProcessAndClampStringValue(vector.vector, text, clampedIndex, clamped);
             });
         }
     }

@@ -19,13 +19,18 @@ public class ProjectTests
         File.WriteAllText(Path.Combine(folder, file), JsonConvert.SerializeObject(project, Formatting.Indented));
     }
 
-    [Fact]
-    public void SavedProjectsAreListedAndReopened()
+    private static void Clear()
     {
         if (Directory.Exists(folder))
         {
             Directory.Delete(folder, true);
         }
+    }
+
+    [Fact]
+    public void SavedProjectsAreListedAndReopened()
+    {
+        Clear();
         using (Session session = new Session())
         {
             // A terrace volant as the catalogue builds an awning's.
@@ -71,16 +76,13 @@ public class ProjectTests
             session.Run("click MyHomeController/MyHome/Decorations/DecoHandler(Clone)/Handles/Delete");
             Assert.Null(ProjectController.Instance.actualProject.myHome.decos);
         }
-        Directory.Delete(folder, true);
+        Clear();
     }
 
     [Fact]
     public void StartTabClosesTheProductAndListsTheProjectsAnew()
     {
-        if (Directory.Exists(folder))
-        {
-            Directory.Delete(folder, true);
-        }
+        Clear();
         using (Session session = new Session())
         {
             session.Choose("Terrazza", 1);
@@ -100,7 +102,7 @@ public class ProjectTests
             Assert.Equal(0, ProjectController.Instance.actualProject.terrazza.cat);
             Assert.Equal(1, TerrazzaController.Instance.transform.childCount);
         }
-        Directory.Delete(folder, true);
+        Clear();
     }
 
     [Fact]
