@@ -98,9 +98,10 @@ public static class ModelBuilder
     /// <summary>
     /// An awning: arms from the wall to the front bar, which swings out on the rotary part with
     /// the fabric's corners, the volant parts and the LEDs; the fabric roll, the consoles, the
-    /// heaters and the variants at the wall. dimensions shows its measures, armBar is the arms' bar.
+    /// heaters and the variants at the wall. dimensions shows its measures, armBar is the arms' bar;
+    /// an awning whose volant is plus carries a plus volant.
     /// </summary>
-    public static void Awning(GameObject model, ProjectController project, Dimensioning dimensions, Transform armBar)
+    public static void Awning(GameObject model, ProjectController project, Dimensioning dimensions, Transform armBar, bool plus)
     {
         materials = project;
         Awnings awnings = model.AddComponent<Awnings>();
@@ -148,8 +149,8 @@ public static class ModelBuilder
         parts.ScaleWithParts.Add(volants);
         parts.VolantStandard = SceneBuilder.Child(volants.gameObject, "Volant").transform;
         parts.StandardRenderer = SceneBuilder.Part(parts.VolantStandard.gameObject, "VolantFabric", materials.VolantMaskMaterials[0]).GetComponent<Renderer>();
-        parts.VolantPlusSetters = new[] { PlusVolant(front) };
-        parts.ScaleWithParts.Add(parts.VolantPlusSetters[0].transform);
+        parts.VolantPlusSetters = plus ? new[] { PlusVolant(front) } : new VolantPlusSetter[0];
+        parts.ScaleWithParts.AddRange(parts.VolantPlusSetters.Select(p => p.transform));
 
         parts.LedParent = Distributor(front, "Leds", 1).transform;
         parts.LedBars = new[] { SceneBuilder.Child(front, "LedBar") };

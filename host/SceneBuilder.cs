@@ -132,7 +132,8 @@ public static class SceneBuilder
         for (int i = 0; i < awningModels; i++)
         {
             GameObject model = Child(models, "Awning" + i);
-            ModelBuilder.Awning(model, project, dimensions, armBar);
+            // Only the Cassette awning's volant is plus, as the catalogue has it.
+            ModelBuilder.Awning(model, project, dimensions, armBar, i == 0);
             awnings.Prefabs[i] = model.transform;
         }
         Filler.Sizes["AwningsController.AwningIcons"] = awningModels;
@@ -143,7 +144,7 @@ public static class SceneBuilder
         MyHomeController myHome = HomeBuilder.MyHome(Root("MyHomeController"), canvas, prefabs, eye, ground);
         showMyHome.onClick.AddPersistentListener(myHome, nameof(MyHomeController.Switch));
         Add<PictureComposer>(Root("PictureComposer"));
-        Pictures(canvas, eye, pictureTab);
+        Pictures(canvas, eye, pictureTab, start);
 
         GameObject productsUI = Panel(canvas, "ProductsUI", Screen.width, Screen.height);
         productsUI.SetActive(false);
@@ -217,8 +218,11 @@ public static class SceneBuilder
         return (RectTransform)row.transform;
     }
 
-    /// <summary>Picture mode: the camera's drag modes, stop and reset, and a Picture tab that opens it.</summary>
-    private static void Pictures(GameObject canvas, Camera eye, Button tab)
+    /// <summary>
+    /// Picture mode: the camera's drag modes, stop and reset, a Picture tab that opens it, and the
+    /// Start tab that closes it and resets the rig.
+    /// </summary>
+    private static void Pictures(GameObject canvas, Camera eye, Button tab, Button start)
     {
         PictureCam cam = Add<PictureCam>(eye.transform.parent.gameObject);
         GameObject panel = UI(canvas, "PictureUI");
@@ -232,8 +236,12 @@ public static class SceneBuilder
         Add<Button>(UI(panel, "Stop")).onClick.AddPersistentListener(cam, nameof(PictureCam.Stop));
         Add<Button>(UI(panel, "Reset")).onClick.AddPersistentListener(cam, nameof(PictureCam.Reset));
         Button close = Add<Button>(UI(panel, "Close"));
-        close.onClick.AddPersistentListener(cam, nameof(PictureCam.Stop));
-        close.onClick.AddPersistentListener(panel, nameof(GameObject.SetActive), false);
+        foreach (Button closing in new[] { close, start })
+        {
+            closing.onClick.AddPersistentListener(cam, nameof(PictureCam.Stop));
+            closing.onClick.AddPersistentListener(panel, nameof(GameObject.SetActive), false);
+        }
+        start.onClick.AddPersistentListener(cam, nameof(PictureCam.Reset));
     }
 
     /// <summary>An awning's measures: the lines and a text each for width, depth, height and front height.</summary>
@@ -242,7 +250,9 @@ public static class SceneBuilder
         GameObject go = UI(canvas, "Dimensions");
         go.transform.localPosition = new Vector3(-760, -400, 0);
         Dimensioning dimensioning = Add<Dimensioning>(go);
+        // No lines until an awning shows its measures.
         dimensioning.Lines = Child(go, "Lines");
+        dimensioning.Lines.SetActive(false);
         dimensioning.Width = Add<Text>(UI(go, "Width"));
         dimensioning.Depth = Add<Text>(UI(go, "Depth"));
         dimensioning.Height = Add<Text>(UI(go, "Height"));

@@ -90,6 +90,11 @@ public class AwningsController : MonoBehaviour
     {
         if (awningModel != null)
         {
+            // Its measures go with it.
+            for (int i = 0; i < actualAwnings.Dimensions.Length; i++)
+            {
+                actualAwnings.Dimensions[i].Clear();
+            }
             Destroy(awningModel.gameObject);
         }
     }
@@ -105,7 +110,7 @@ public class AwningsController : MonoBehaviour
         AwningProducts = new Awning[names.Length];
         for (int i = 0; i < names.Length; i++)
         {
-            bool plus = i == 0 || i == 3;
+            bool plus = i == 0;
             AwningProducts[i] = new Awning
             {
                 name = names[i],

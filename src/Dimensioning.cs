@@ -19,6 +19,13 @@ public class Dimensioning : MonoBehaviour
         Lines.SetActive(visible);
     }
 
+    /// <summary>Empties the measures and hides the lines, as before any awning.</summary>
+    public void Clear()
+    {
+        Width.text = Depth.text = Height.text = HeightFront.text = "";
+        Lines.SetActive(false);
+    }
+
     /// <summary>Hides the lines while a slider is dragged; the next Set shows them again.</summary>
     public void Pause()
     {

@@ -93,6 +93,9 @@ public class ProjectController : MonoBehaviour
     private readonly Stack<Project> undos = new Stack<Project>();
     private string[] projectFiles = new string[0];
     private int tasks;
+    // The camera's pose as the scene puts it, which the start menu brings back.
+    private Vector3 eyePosition;
+    private Quaternion eyeRotation;
 
     public static ProjectController Instance;
     private void Awake()
@@ -109,6 +112,8 @@ public class ProjectController : MonoBehaviour
 
     private void Start()
     {
+        eyePosition = MainEye.transform.localPosition;
+        eyeRotation = MainEye.transform.localRotation;
         ListProjects();
     }
 
@@ -178,11 +183,19 @@ public class ProjectController : MonoBehaviour
     }
 
     /// <summary>
-    /// Closes the open product, its models, menus, panels and decorations, and goes back to the
-    /// start menu with the saved projects listed anew.
+    /// Closes the open product, its models, menus, panels and decorations, puts the camera back,
+    /// and goes back to the start menu with the saved projects listed anew.
     /// </summary>
     public void ResetConfigurator()
     {
+        ColorFabricController.Instance.ColorUI.SetActive(false);
+        ColorFabricController.Instance.FabricUI.SetActive(false);
+        ColorFabricController.Instance.DecorUI.SetActive(false);
+        MyHomeController.Instance.WallGroundUI.gameObject.SetActive(false);
+        MyHomeController.Instance.DecoUI.SetActive(false);
+        VolantController.Instance.VolantMenu.SetActive(false);
+        MainEye.transform.localPosition = eyePosition;
+        MainEye.transform.localRotation = eyeRotation;
         TerrazzaController.Instance.ClearTerrazzas();
         AwningsController.Instance.ClearAwnings();
         MyHomeController.Instance.Reset();

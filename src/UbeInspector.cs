@@ -900,6 +900,13 @@ public class UbeInspector : MonoBehaviour
                 Contents[j].gameObject.SetActive(true);
                 visiblilities[j] = true;
 
+                // The rows of every side are built with the first side header, once, so that a
+                // clamped mark is read once.
+                if (j > 5)
+                {
+                    continue;
+                }
+
                 //all inactive
                 for (int i = 0; i < SideItems.Length; i++)
                 {
@@ -964,7 +971,7 @@ public class UbeInspector : MonoBehaviour
                                         "WSevenTeenCount",
                                         indxs,
                                         false,
-                                        IsClamped(ProjectController.Instance.ubeCountClamped[i], 0),
+                                        IsClamped(ProjectController.Instance.ubeCountClamped[i], pillarIndex),
                                         terrazza.ube.underSystems[i].sevenTeens[pillarIndex].count.key,
                                         null,
                                         terrazza.ube.underSystems[i].sevenTeens[pillarIndex].count.vector.z.ToString()

@@ -46,6 +46,13 @@ public class AwningTests
             AwningsArm arm = AwningsController.Instance.actualAwnings.LeftArms[0];
             Assert.Equal(Mathf.Sqrt(1.53f * 1.53f - 1.5f * 1.5f), arm.CenterConnectorBack.localPosition.z, 2);
         }
+        using (Session session = new Session())
+        {
+            // The awning with variants shows the variant of its type: type 2 the wall profile alone.
+            Choose(session, 4).type = 2;
+            ProjectController.Instance.RefreshAwning(true);
+            Assert.Equal(new[] { false, false, true }, Parts().Variants.Select(v => v.Parts[0].activeInHierarchy));
+        }
     }
 
     [Fact]
@@ -100,9 +107,17 @@ public class AwningTests
             Assert.Equal(0.9f, plus.VolantPlus.localScale.y, 3);
             Assert.Equal(-0.9f, plus.PlusBar.localPosition.y, 3);
 
-            // An awning without the plus volant is not offered it.
             session.Run("click " + Panel + "Item3/Press");
             Assert.True(Player.Find("Canvas/VolantUI/Volants/VolantButton(Clone)#6").activeSelf);
+        }
+        using (Session session = new Session())
+        {
+            // An awning without the plus volant is not offered it, and its model carries none.
+            Choose(session, 3);
+            session.Run("click " + Panel + "Item3/Press");
+            Assert.False(Player.Find("Canvas/VolantUI/Volants/VolantButton(Clone)#6").activeSelf);
+            session.Run("click Canvas/VolantUI/Volants/VolantButton(Clone)#3");
+            Assert.Empty(AwningsController.Instance.actualAwnings.GetComponentsInChildren<VolantPlusSetter>());
         }
     }
 

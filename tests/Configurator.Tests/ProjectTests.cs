@@ -87,20 +87,28 @@ public class ProjectTests
         {
             session.Choose("Terrazza", 1);
             Save("c.json", "Terrace", "2026-12-14_12-00");
-            session.Run("click Canvas/Menus/Tabs/ShowMyHome", "click Canvas/Menus/Tabs/MyHome", "click Canvas/Menus/MyHome/House/Item4/Press", "click Canvas/DecoUI/Decorations/Plant",
-                "click Canvas/Menus/Tabs/Start");
+            // The pillar panel turns the camera, the picture mode moves its rig; a menu is left open.
+            session.Run("click Canvas/Menus/Product/Headers/Pillars", "click Canvas/Menus/Product/Pillars/Item6/Press", "click Canvas/PillarUI/Close",
+                "click Canvas/Menus/Tabs/Picture", "click Canvas/PictureUI/Near", "pointer 960 500", "press", "pointer 960 580", "release",
+                "click Canvas/Menus/Tabs/ShowMyHome", "click Canvas/Menus/Tabs/MyHome", "click Canvas/Menus/MyHome/House/Item4/Press", "click Canvas/DecoUI/Decorations/Plant",
+                "click Canvas/Menus/MyHome/House/Item2/Press", "frames 3", "click Canvas/Menus/Tabs/Start");
 
             Assert.True(Player.Find("Canvas/StartMenu").activeSelf);
-            Assert.False(Player.Find("Canvas/Menus/Tabs").activeSelf || Player.Find("Canvas/Menus/MyHome").activeSelf || Player.Find("MyHomeController/MyHome").activeSelf);
+            Assert.False(Player.Find("Canvas/Menus/Tabs").activeSelf || Player.Find("Canvas/Menus/MyHome").activeSelf || Player.Find("MyHomeController/MyHome").activeSelf
+                || Player.Find("Canvas/ColorUI").activeSelf || Player.Find("Canvas/PictureUI").activeSelf);
+            Assert.Equal(new Vector3(12, 5, 0), Player.Find("PictureCam/MainEye").transform.position);
             Assert.Equal(0, TerrazzaController.Instance.transform.childCount + Player.Find("MyHomeController/MyHome/Decorations").transform.childCount);
             Assert.Equal("Terrace\n2026-12-14", session.Get<Text>("Canvas/StartMenu/Projects/UIProject(Clone)/Name").text);
 
             // Another product opens from there, and after it the saved project.
             Assert.Equal(1, session.Choose("Sempra", 2).cat);
             Assert.Equal(1, TerrazzaController.Instance.transform.childCount);
-            session.Run("click Canvas/Menus/Tabs/Start", "click Canvas/StartMenu/Projects/UIProject(Clone)");
+            // An awning's measures go with it.
+            session.Run("click Canvas/Menus/Tabs/Start", "click Canvas/StartMenu/Awnings", "click Canvas/ProductsUI/ProductScroller/Groups/UIGroup(Clone)/Products/UIProduct(Clone)#1",
+                "click Canvas/Menus/Tabs/Start", "click Canvas/StartMenu/Projects/UIProject(Clone)");
             Assert.Equal(0, ProjectController.Instance.actualProject.terrazza.cat);
             Assert.Equal(1, TerrazzaController.Instance.transform.childCount);
+            Assert.Equal("", session.Get<Text>("Canvas/Dimensions/Width").text);
         }
         Clear();
     }

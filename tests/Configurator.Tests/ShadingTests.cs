@@ -153,6 +153,13 @@ public class ShadingTests
             Assert.True(terrazza.shadowing.verticals[1].selected);
             Assert.Equal(1.2f, side.Extenders[0].Fabric.localScale.y, 3);
             Assert.Equal(4f, side.WidthScalers[0].Scalers[0].localScale.z, 3);
+
+            // Three pillars on side 1 leave two fields: the second one's W17 count is clamped and marked there only.
+            session.Run("click Canvas/Menus/Tabs/Product", "click Canvas/Menus/Product/Headers/Pillars", "click Canvas/Menus/Product/Pillars/Item6/Press",
+                "type Canvas/PillarUI/Side/Count/Field 3", "click Canvas/PillarUI/Close", "click Canvas/Menus/Tabs/Ube", "click " + Ube + "Headers/Side1",
+                "choose " + Ube + "Side1/Item0/Choice 1", "choose " + Ube + "Side1/Item3/Choice 1", "type " + Ube + "Side1/Item4/Field 99");
+            Assert.Equal(7, terrazza.ube.underSystems[0].sevenTeens[1].count.vector.z);
+            Assert.Equal(new[] { false, true }, new[] { "Item1", "Item4" }.Select(i => Player.Find(Ube + "Side1/" + i + "/Clamped").activeSelf));
         }
     }
 }
