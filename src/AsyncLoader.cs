@@ -15,8 +15,8 @@ public class AsyncLoader : MonoBehaviour
         var request = (FileWebRequest)WebRequest.CreateDefault(new Uri(url));
         request.Method = method;
 
-        // AddTask and RemoveTask stay paired, because only WebException is caught; any other
-        // exception skips RemoveTask.
+        // AddTask and RemoveTask stay paired: RemoveTask runs whatever the read or the callback
+        // throws.
         ProjectController.Instance.AddTask();
 
         try
@@ -37,8 +37,10 @@ public class AsyncLoader : MonoBehaviour
         {
             Debug.Log(e.Status.ToString() + "\n" + e.Message);
         }
-
-        ProjectController.Instance.RemoveTask();
+        finally
+        {
+            ProjectController.Instance.RemoveTask();
+        }
     }
 
 }

@@ -90,7 +90,9 @@ public class ColorFabricController : MonoBehaviour
         {
             Material originalMaterial = originalMeshRenderer.materials[0];
             Material clonedMaterial = new Material(originalMaterial);
-            targetFabric.materials[0] = clonedMaterial;
+            Material[] materials = targetFabric.materials;
+            materials[0] = clonedMaterial;
+            targetFabric.materials = materials;
         }
     }
 
@@ -698,8 +700,7 @@ public class ColorFabricController : MonoBehaviour
 
     public Color GetColor(FenveroColor fenveroColor)
     {
-        // Dividing by 256 instead of 255 makes 255 come out as about 0.996, never a full 1.
-        return new Color(fenveroColor.r / 256f, fenveroColor.g / 256f, fenveroColor.b / 256f);
+        return new Color(fenveroColor.r / 255f, fenveroColor.g / 255f, fenveroColor.b / 255f);
     }
 
     /// <summary>
@@ -875,8 +876,7 @@ public class ColorFabricController : MonoBehaviour
     }
 
     /// <summary>
-    /// The default fabric name is also passed in as the default path, so an unknown fabric gets its
-    /// path from the fabric name.
+    /// An unknown fabric takes the default fabric and that fabric's group path.
     /// </summary>
     private string CheckPathAndFabric(string fabricName, string defaultFabricName, out string path)
     {
@@ -891,6 +891,7 @@ public class ColorFabricController : MonoBehaviour
         else
         {
             file = defaultFabricName;
+            path = GetFabricGroupPath(defaultFabricName, path);
         }
         return file;
     }

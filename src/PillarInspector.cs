@@ -106,7 +106,6 @@ public class PillarInspector : MonoBehaviour
             TopMenus[i].SetActive(false);
         }
 
-        ResetToFirst();
         actualCount = 0;
 
         actualSideIndex = 0;
@@ -127,6 +126,7 @@ public class PillarInspector : MonoBehaviour
             ProjectController.Instance.BeautyShot(ProjectController.Instance.actualProject.terrazza, 1);
         }
 
+        ResetToFirst();
         Build();
     }
 
@@ -229,7 +229,7 @@ public class PillarInspector : MonoBehaviour
                 // removed: 3 active pillars and index 4 give pillar 1 on system 1.
                 if (actualIndex >= TerrazzaController.Instance.actualTerrazzas.PillarSystems[0].activeCount)
                 {
-                    int index = actualIndex - TerrazzaController.Instance.actualTerrazzas.PillarSystems[actualSideIndex].activeCount;
+                    int index = actualIndex - TerrazzaController.Instance.actualTerrazzas.PillarSystems[0].activeCount;
                     TerrazzaController.Instance.actualTerrazzas.PillarSystems[1].Highlight(index);
                 }
                 else
@@ -431,6 +431,8 @@ public class PillarInspector : MonoBehaviour
             {
                 for (int i = 0; i < TerrazzaController.Instance.actualTerrazzas.ube.UbeSystems.Length; i++)
                 {
+                    TerrazzaController.Instance.actualTerrazzas.ube.UbeSystems[i].ClickMe(false);
+
                     for (int j = 0; j < TerrazzaController.Instance.actualTerrazzas.ube.UbeSystems[i].Fifties.Length; j++)
                     {
                         TerrazzaController.Instance.actualTerrazzas.ube.UbeSystems[i].Fifties[j].Highlight(false, true);

@@ -188,8 +188,8 @@ public class PillarSystem : MonoBehaviour
                 distances = noSteelPlus[cat];
         }
 
-        // A depth above 6000 matches no bound, so space stays 0 and IntCeil divides by zero.
-        int space = 0;
+        // A depth above 6000 matches no bound and takes the deepest bound's spacing.
+        int space = distances[distances.Length - 1];
         for (int i = 0; i < depths.Length; i++)
         {
             if (depth <= depths[i])

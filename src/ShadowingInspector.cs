@@ -810,9 +810,7 @@ public class ShadowingInspector : MonoBehaviour
                         case 9:
                             if (s.roof.segments.vector.z > 1)
                             {
-                                // Unlike the other rows, this branch configures the slider without
-                                // activating it. It only becomes visible if the item was already
-                                // active.
+                                RoofItems[i].gameObject.SetActive(true);
                                 RoofItems[i].SetSlider(
                                      RR,
                                      nameof(ShadowingController.RoofsInOut),
@@ -901,9 +899,9 @@ public class ShadowingInspector : MonoBehaviour
                             // Verticals side x
                             if (s.verticals[i].available)
                             {
-                                // The limit test always uses the first depth and slot 0's
-                                // selection, whatever the side i is.
-                                clampedLimit = terrazza.depths[0].vector.z > 6000 && s.verticals[0].selected;
+                                // The limit test uses side i's length and selection: sides 0
+                                // and 2 run along the depth.
+                                clampedLimit = (i % 2 == 0 ? terrazza.depths[0].vector.z : terrazza.widths[0].vector.z) > 6000 && s.verticals[i].selected;
 
                                 SideItems[i].sideItems[j].gameObject.SetActive(true);
                                 SideItems[i].sideItems[j].SetToggle(

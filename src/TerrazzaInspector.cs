@@ -631,8 +631,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 35:    //backHeatingHeight0
-                    // This case reads heating without a null check, unlike cases 11 to 14.
-                    if (terrazza.cat != 5 && terrazza.addOns.heating.type > 0) {
+                    if (terrazza.cat != 5 && terrazza.addOns.heating != null && terrazza.addOns.heating.type > 0) {
                         bool clamped = IsClamped(ProjectController.Instance.backHeatingsClamped, 0);
                         AddOnItems[i].gameObject.SetActive(true);
                         AddOnItems[i].ConfigureInputField(TerrazzaControllerScript.BackHeatingHeight, false, clamped, "montageWallHeightKey", overallText: terrazza.addOns.heating.backHeight.vector.z.ToString());

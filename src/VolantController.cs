@@ -239,12 +239,20 @@ public class VolantController : MonoBehaviour
     }
 
     /// <summary>
+    /// The volant of the open terrazza or awning
+    /// </summary>
+    AwningVolant Volant()
+    {
+        return ProjectController.Instance.isTerrazza ? ProjectController.Instance.actualProject.terrazza.addOns.volant : ProjectController.Instance.actualProject.awning.volant;
+    }
+
+    /// <summary>
     /// Sets the opacity mask of the standard part
     /// </summary>
     public void SetMask()
     {
-        // Reads the awning data even on terrazzas; type 0 hides the standard part.
-        int wallConfig = ProjectController.Instance.actualProject.awning.volant.type;
+        // Type 0 hides the standard part.
+        int wallConfig = Volant().type;
         if (wallConfig == 0)
         {
             // If the awning hang, don't show the standard volant
@@ -273,7 +281,7 @@ public class VolantController : MonoBehaviour
 
     public void SetPlus(int index)
     {
-        if (ProjectController.Instance.actualProject.awning.volant.type == 0)
+        if (Volant().type == 0)
         {
             // If the awning hang, don't show the plus volant
             ShowPlus(index, false, false);
@@ -281,7 +289,7 @@ public class VolantController : MonoBehaviour
         else
         {
             // If the extend > 0, then show plus volant
-            ShowPlus(index, true, ProjectController.Instance.actualProject.awning.volant.ext > 0);
+            ShowPlus(index, true, Volant().ext > 0);
             PlusSetters[index].SetTiling();
         }
     }

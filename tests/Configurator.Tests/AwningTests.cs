@@ -132,7 +132,7 @@ public class AwningTests
                 "click " + Panel + "Item2/Press", "click Canvas/DecorUI/aluBrass");
 
             Assert.Equal("RAL 7016", awning.color.name);
-            Assert.Equal(new Color(56 / 256f, 62 / 256f, 66 / 256f), ProjectController.Instance.MetalMaterial.color);
+            Assert.Equal(new Color(56 / 255f, 62 / 255f, 66 / 255f), ProjectController.Instance.MetalMaterial.color);
             Assert.Equal("pergotex white", awning.fabric);
             Assert.Equal("pergotex white", ColorFabricController.Instance.FrontFabric.sharedMaterial.mainTexture.name);
             Assert.Equal("pergotex white", Parts().FabricRoll.GetComponent<Renderer>().sharedMaterial.mainTexture.name);

@@ -24,7 +24,7 @@ public class ColourTests
 
             session.Run("click Canvas/ColorUI/Scroller/Groups/frameColors/Items/RAL 7016");
             Assert.Equal("RAL 7016", terrazza.color.name);
-            Assert.Equal(new Color(56 / 256f, 62 / 256f, 66 / 256f), ProjectController.Instance.MetalMaterial.color);
+            Assert.Equal(new Color(56 / 255f, 62 / 255f, 66 / 255f), ProjectController.Instance.MetalMaterial.color);
             Assert.False(Player.Find("Canvas/ColorUI").activeSelf);
 
             // A second opening shows the built menu at once, and the busy counter stays balanced.
@@ -85,7 +85,7 @@ public class ColourTests
         using (Session session = new Session())
         {
             ColorFabricController colors = ColorFabricController.Instance;
-            Assert.Equal(new Color(255 / 256f, 0, 128 / 256f), colors.GetColor(new FenveroColor { r = 255, g = 0, b = 128 }));
+            Assert.Equal(new Color(1, 0, 128 / 255f), colors.GetColor(new FenveroColor { r = 255, g = 0, b = 128 }));
             Assert.Equal(new Color(131 / 255f, 67 / 255f, 43 / 255f, 1), colors.HexToColor("#83432b"));
             Assert.Equal(new Color(1, 1, 1, 128 / 255f), colors.HexToColor("0xFFFFFF80"));
         }

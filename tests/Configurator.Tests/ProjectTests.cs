@@ -56,8 +56,10 @@ public class ProjectTests
             session.Run("click Canvas/StartMenu/Projects/UIProject(Clone)#2");
             Assert.False(Player.Find("Canvas/StartMenu").activeSelf);
             Assert.False(ProjectController.Instance.isTerrazza);
-            Assert.Equal(new Color(56 / 256f, 62 / 256f, 66 / 256f), ProjectController.Instance.MetalMaterial.color);
+            Assert.Equal(new Color(56 / 255f, 62 / 255f, 66 / 255f), ProjectController.Instance.MetalMaterial.color);
             Assert.NotNull(AwningsController.Instance.actualAwnings);
+            // Its volant is not plus: the fabric loads all the same.
+            Assert.Equal(ProjectController.Instance.actualProject.awning.fabric, ColorFabricController.Instance.FrontFabric.sharedMaterial.mainTexture.name);
         }
         using (Session session = new Session())
         {

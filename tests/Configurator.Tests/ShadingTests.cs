@@ -160,6 +160,10 @@ public class ShadingTests
                 "choose " + Ube + "Side1/Item0/Choice 1", "choose " + Ube + "Side1/Item3/Choice 1", "type " + Ube + "Side1/Item4/Field 99");
             Assert.Equal(7, terrazza.ube.underSystems[0].sevenTeens[1].count.vector.z);
             Assert.Equal(new[] { false, true }, new[] { "Item1", "Item4" }.Select(i => Player.Find(Ube + "Side1/" + i + "/Clamped").activeSelf));
+
+            // Side 1 runs along the width: at 7000 its chosen vertical is marked, and no other side.
+            session.Run("click Canvas/Menus/Tabs/Product", "click Canvas/Menus/Product/Headers/Basic", "type Canvas/Menus/Product/Basic/Item0/Field 7000", "click Canvas/Menus/Tabs/Shading");
+            Assert.Equal(new[] { false, true, false, false }, Enumerable.Range(0, 4).Select(i => Player.Find(Shading + "Sides/Side" + i + "/Item0/Clamped").activeSelf));
         }
     }
 }

@@ -53,16 +53,26 @@ public class StartTests
             session.Run("frames 3");
             float fill = loading.GetComponent<Image>().fillAmount;
             ProjectController.Instance.RemoveTask();
-            for (int i = 0; i < 500 && !task.IsCompleted; i++)
+            void RunToEnd()
             {
-                Thread.Sleep(2);
+                for (int i = 0; i < 500 && !task.IsCompleted; i++)
+                {
+                    Thread.Sleep(2);
+                    session.Run("frames 1");
+                }
                 session.Run("frames 1");
             }
-            session.Run("frames 1");
+            RunToEnd();
 
             Assert.True(task.IsCompleted);
             Assert.True(fill > 0 && fill < 1);
             Assert.Equal(File.ReadAllBytes(file), read);
+            Assert.False(loading.activeSelf);
+
+            // A callback that throws still ends its task.
+            task = AsyncLoader.GetBytesAsync(new Uri(file).AbsoluteUri, "GET", bytes => throw new InvalidDataException());
+            RunToEnd();
+            Assert.True(task.IsFaulted);
             Assert.False(loading.activeSelf);
         }
     }
