@@ -793,6 +793,9 @@ public class ColorFabricController : MonoBehaviour
         {
             fileName = AwningsControllerScript.defaultFabricName;
         }
+        // The back takes the fabric's back texture, or none, as when the fabric is chosen.
+        BackFabric.materials[0].mainTexture = null;
+        GetTexture(fabricPath, fenveroFabric != null ? fenveroFabric.back : null, BackFabric.materials[0]);
 
         string volantPath = null;
         string volantFile = "";

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
@@ -58,8 +59,9 @@ public class ProjectTests
             Assert.False(ProjectController.Instance.isTerrazza);
             Assert.Equal(new Color(56 / 255f, 62 / 255f, 66 / 255f), ProjectController.Instance.MetalMaterial.color);
             Assert.NotNull(AwningsController.Instance.actualAwnings);
-            // Its volant is not plus: the fabric loads all the same.
-            Assert.Equal(ProjectController.Instance.actualProject.awning.fabric, ColorFabricController.Instance.FrontFabric.sharedMaterial.mainTexture.name);
+            // Its volant is not plus: the fabric loads all the same, front and back.
+            Renderer[] fabric = { ColorFabricController.Instance.FrontFabric, ColorFabricController.Instance.BackFabric };
+            Assert.Equal(new[] { "301 white", "301 white back" }, fabric.Select(r => r.sharedMaterial.mainTexture?.name));
         }
         using (Session session = new Session())
         {
