@@ -471,6 +471,18 @@ public class TerrazzaInspector : MonoBehaviour {
                         }
                     }
                     break;
+                case 15:    //heatingCountFront0
+                case 16:    //heatingCountFront1
+                case 17:    //heatingCountFront2
+                    if (terrazza.cat != 5 && terrazza.addOns.heating != null) {
+                        bool clamped = IsClamped(ProjectController.Instance.heatingsFrontClamped, i - 15);
+                        if (terrazza.addOns.heating.type > 0 && i - 15 < terrazza.addOns.heating.frontCounts.Length) {
+                            AddOnItems[i].gameObject.SetActive(true);
+                            AddOnItems[i].ConfigureInputField(TerrazzaControllerScript, "HeatingsCountFront", new object[] { i - 15 }, false, clamped, terrazza.addOns.heating.frontCounts[i - 15].key, overallText: terrazza.addOns.heating.frontCounts[i - 15].vector.z.ToString());
+                            nextSelectables.Add(AddOnItems[i]);
+                        }
+                    }
+                    break;
                 case 18:    //volantType
                     if (terrazza.addOns.volant != null) {
                         if (terrazza.addOns.volant.available) {

@@ -103,6 +103,9 @@ public class InspectorTests
             session.Run("choose " + Inspector + "AddOns/Item11/Choice 1", "type " + Inspector + "AddOns/Item12/Field 3");
             Assert.Equal(1, terrazza.addOns.heating.type);
             Assert.Equal(3, model.Systems[0].HeatingsBack.AddOnObjects.Count(h => h.gameObject.activeSelf));
+            session.Run("type " + Inspector + "AddOns/Item15/Field 9");
+            Assert.Equal(5, model.Systems[0].HeatingsFront.AddOnObjects.Count(h => h.gameObject.activeSelf));
+            Assert.True(Player.Find(Inspector + "AddOns/Item15/Clamped").activeSelf);
 
             session.Run("click " + Inspector + "AddOns/Item24/Press");
             Assert.True(model.Systems[0].roof.Toggles[0].activeSelf);
