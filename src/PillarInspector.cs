@@ -46,6 +46,8 @@ public class PillarInspector : MonoBehaviour
     int actualSideIndex;
     int actualIndex;
     int actualCount;
+    // The first item's index: on a side next to the building the first pillar may be hidden.
+    int firstIndex;
     int sideAtBuilding;
     const float sideUIsize = 222f;
     const float sideUIextra = 100f;
@@ -185,8 +187,9 @@ public class PillarInspector : MonoBehaviour
                 }
             }
 
+            firstIndex = terr.cat == 5 ? TerrazzaController.Instance.FirstVisiblePillar(actualSideIndex) : 0;
             // A stale index from an earlier side or part snaps back to the first item.
-            if (actualIndex >= actualCount)
+            if (actualIndex < firstIndex || actualIndex >= firstIndex + actualCount)
             {
                 ResetToFirst();
             }
@@ -213,6 +216,12 @@ public class PillarInspector : MonoBehaviour
             TerrazzaController.Instance.actualTerrazzas.ube.UbeSystems[actualIndices[0]].ClickMe(true);
             // The element count comes from the z value of the part's count.
             actualCount = ProjectController.Instance.actualProject.terrazza.ube.underSystems[actualIndices[0]].fiftys[actualIndices[1]].count.vector.z;
+            firstIndex = 0;
+            // An element past a lowered count snaps back to the first one.
+            if (actualIndex >= actualCount)
+            {
+                actualIndex = actualIndices[2] = 0;
+            }
         }
 
         if (type == 0)
@@ -387,8 +396,8 @@ public class PillarInspector : MonoBehaviour
             if (actualSideIndex == sideAtBuilding)
                 actualSideIndex--;
 
-            if (actualIndex < 0)
-                actualIndex = actualCount - 1; //go to last
+            if (actualIndex < firstIndex)
+                actualIndex = firstIndex + actualCount - 1; //go to last
             Build();
         }
     }
@@ -399,8 +408,8 @@ public class PillarInspector : MonoBehaviour
         {
             actualIndex++;
 
-            if (actualIndex >= actualCount)
-                actualIndex = 0; //reset to first
+            if (actualIndex >= firstIndex + actualCount)
+                actualIndex = firstIndex; //reset to first
 
             Build();
         }
@@ -527,8 +536,8 @@ public class PillarInspector : MonoBehaviour
             SideUI.gameObject.SetActive(false);
         }
 
-        // Shown as one-based, capped at the count: index 0 of 5 shows 1.
-        index = Mathf.Min(actualIndex + 1, actualCount);
+        // Shown as one-based from the first item, capped at the count: index 0 of 5 shows 1.
+        index = Mathf.Min(actualIndex - firstIndex + 1, actualCount);
         CycleText.text = lngObjects[type][LanguageController.Instance.actualLng] + "<size=36> " + index.ToString() + " </size>" + lngOf[LanguageController.Instance.actualLng] + "<size=36> " + actualCount.ToString() + "</size>";
 
         //action:

@@ -162,6 +162,11 @@ public class InspectorTests
             Assert.Equal("Side<size=36> S3</size>", Text("Canvas/PillarUI/Side/Cycle"));
             Assert.True(TerrazzaController.Instance.actualTerrazzas.PillarSystems[2].PillarSetters[0].ClickTarget.activeSelf);
             Assert.False(TerrazzaController.Instance.actualTerrazzas.PillarSystems[0].PillarSetters[0].ClickTarget.activeSelf);
+
+            // Next to the building side 3's first pillar is hidden: the panel steps over the other three.
+            session.Run("type Canvas/PillarUI/Side/Count/Field 4", "click Canvas/PillarUI/Last");
+            Assert.Equal("Pillar<size=36> 3 </size>of<size=36> 3</size>", Text("Canvas/PillarUI/Cycle"));
+            Assert.Equal(new[] { 2, 3 }, PillarInspector.Instance.actualIndices);
         }
     }
 

@@ -82,6 +82,10 @@ public class ShadingTests
             Assert.Equal(3000, element.width.vector.z);
             Assert.Equal(1200, element.height.vector.z);
 
+            // With the last element shown, a lower count brings the panel back to the first one.
+            session.Run("click Canvas/PillarUI/Last", "type " + Ube + "Left/Item5/Field 2", "choose Canvas/PillarUI/Element/Item0/Choice 0");
+            Assert.Equal(new[] { W50ElementType.Empty, 1 }, left.fiftys[0].elements.Take(2).Select(e => e.type));
+
             // The front between the pillars has a field a gap: its second one takes a W17.
             session.Run("click Canvas/PillarUI/Close", "click " + Ube + "Headers/FrontZero", "choose " + Ube + "FrontZero/Item5/Choice 1",
                 "type " + Ube + "FrontZero/Item6/Field 5");
