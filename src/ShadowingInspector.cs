@@ -899,9 +899,8 @@ public class ShadowingInspector : MonoBehaviour
                             // Verticals side x
                             if (s.verticals[i].available)
                             {
-                                // The limit test uses side i's length and selection: sides 0
-                                // and 2 run along the depth.
-                                clampedLimit = (i % 2 == 0 ? terrazza.depths[0].vector.z : terrazza.widths[0].vector.z) > 6000 && s.verticals[i].selected;
+                                // The limit test uses side i's length and selection.
+                                clampedLimit = TerrazzaController.Instance.actualTerrazzas.SideLength(terrazza, i) > 6000 && s.verticals[i].selected;
 
                                 SideItems[i].sideItems[j].gameObject.SetActive(true);
                                 SideItems[i].sideItems[j].SetToggle(

@@ -339,7 +339,7 @@ public class Terrazzas : MonoBehaviour
     }
 
     /// <summary>The length of an Artares side: sides 0 and 2 run along the depth.</summary>
-    private int SideLength(Terrazza terrazza, int side)
+    public int SideLength(Terrazza terrazza, int side)
     {
         return side % 2 == 0 ? terrazza.depths[0].vector.z : terrazza.widths[0].vector.z;
     }
