@@ -48,14 +48,14 @@ using UnityEngine.UI;
                 rect.localScale = Vector3.one;
                 // Products sit two per row, 180 units each. Five products give ceil(2.5) * 180 =
                 // 540. The group receives this content height before 200 is added for its header.
-                float tempH = Mathf.Ceil(productGroups[i].Length * 0.5f) * 180.0f;
+                float groupHeight = Mathf.Ceil(productGroups[i].Length * 0.5f) * 180.0f;
                 UIGroup UIGroupInstance = rect.GetComponent<UIGroup>();
                 UIGroupInstance.ProductSprites = productIcons;
-                UIGroupInstance.Set(productGroups[i], groupKeys[i], groupIcons[i], tempH, this, index);
-                tempH += 200;
-                rect.sizeDelta = new Vector2(rect.sizeDelta.x, tempH);
+                UIGroupInstance.Set(productGroups[i], groupKeys[i], groupIcons[i], groupHeight, this, index);
+                groupHeight += 200;
+                rect.sizeDelta = new Vector2(rect.sizeDelta.x, groupHeight);
             
-                height += tempH;
+                height += groupHeight;
             }
 
             GroupParent.sizeDelta = new Vector2(GroupParent.sizeDelta.x, height);
@@ -90,15 +90,14 @@ using UnityEngine.UI;
         }
         
 
-        private void InstantiatePrefab(int catefory, int index) {
+        private void InstantiatePrefab(int category, int index) {
             // The parent is reset first so the new model sits at the origin at unit scale.
             transform.position = Vector3.zero;
             transform.localScale = Vector3.one;
-            terrazzaModel =  Instantiate(Prefabs[catefory].prefabs[index], transform);
+            terrazzaModel =  Instantiate(Prefabs[category].prefabs[index], transform);
             terrazzaModel.transform.localScale = Vector3.one;
             terrazzaModel.transform.position = Vector3.zero;
-            Terrazzas terrazzaScript = terrazzaModel.GetComponent<Terrazzas>();
-            actualTerrazzas = terrazzaScript;
+            actualTerrazzas = terrazzaModel.GetComponent<Terrazzas>();
         }
 
         public void ClearTerrazzas() {
@@ -490,7 +489,7 @@ using UnityEngine.UI;
         /// Sums every count in the group. The edited entry is included, so the total checked above
         /// is the post-edit one.
         /// </summary>
-        private int HeatingCount(ConditionsVector[] conditionsVectors, int side) {
+        private int HeatingCount(ConditionsVector[] conditionsVectors, int editedIndex) {
             int count = 0;
             for (int i = 0; i < conditionsVectors.Length; i++) {
                 count += conditionsVectors[i].vector.z;
@@ -775,13 +774,13 @@ using UnityEngine.UI;
         /// verticals are kept regardless.
         /// </summary>
         private void CheckSideVerticals(Terrazza actualTerrazza, int[] indices) {
-            int lastPillar = actualTerrazza.terrazzaPillars.pillarSets.Length - 1;
+            int lastSet = actualTerrazza.terrazzaPillars.pillarSets.Length - 1;
             if (indices[0] == 0 && indices[1] == 0) {
                 if (actualTerrazza.shadowing.verticals[0].type != 2) {
                     actualTerrazza.shadowing.verticals[0].selected = false;
                 }
             }
-            else if (indices[0] == lastPillar && indices[1] == actualTerrazza.terrazzaPillars.pillarSets[lastPillar].count.vector.z - 1) {
+            else if (indices[0] == lastSet && indices[1] == actualTerrazza.terrazzaPillars.pillarSets[lastSet].count.vector.z - 1) {
                 if (actualTerrazza.shadowing.verticals[1].type != 2) {
                     actualTerrazza.shadowing.verticals[1].selected = false;
                 }
