@@ -510,7 +510,7 @@ public class TerrazzaInspector : MonoBehaviour {
                             for (int j = 0; j < dropdownTypes.Length; j++) {
                                 // Extents are in millimetres and shown in metres. For example,
                                 // 2500 becomes "2.5m".
-                                dropdownTypes[j] = ((float)(terrazza.addOns.volant.possibleExt[j] * 0.001f)).ToString() + "m";
+                                dropdownTypes[j] = (terrazza.addOns.volant.possibleExt[j] * 0.001f).ToString() + "m";
                             }
                             AddOnItems[i].SetDropdown(VolantController.Instance.SwitchExtend, dropdownTypes, terrazza.addOns.volant.ext, "volantHeight");
                         }
@@ -565,13 +565,13 @@ public class TerrazzaInspector : MonoBehaviour {
                 case 25:    //ledStripeRoof
                     if (terrazza.addOns.ledStripe != null) {
                         if (terrazza.addOns.ledStripe.roofAvailable) {
-                            string json = "ledStripColor";
+                            string labelKey = "ledStripColor";
                             // The same roof LED toggle uses a different label key for category 5.
                             if (terrazza.cat == 5) {
-                                json = "ledLouvre";
+                                labelKey = "ledLouvre";
                             }
                             AddOnItems[i].gameObject.SetActive(true);
-                            AddOnItems[i].SetToggle(TerrazzaControllerScript.LedStripeRoof, terrazza.addOns.ledStripe.roofSelected, json);
+                            AddOnItems[i].SetToggle(TerrazzaControllerScript.LedStripeRoof, terrazza.addOns.ledStripe.roofSelected, labelKey);
                         }
                     }
                     break;
