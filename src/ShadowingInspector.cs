@@ -329,8 +329,8 @@ public class ShadowingInspector : MonoBehaviour
         // PlazaViva
         if (terrazza.cat == 3 && terrazza.index == 0)
         {
-            var PV = ShadowingController.Instance;
-            var PG = TerrazzaController.Instance;
+            var shadowingController = ShadowingController.Instance;
+            var terrazzaController = TerrazzaController.Instance;
             var pv = s.pvCombi;
 
             // A negative combi means no combination has been chosen, so the whole group is hidden.
@@ -366,11 +366,11 @@ public class ShadowingInspector : MonoBehaviour
                         case 0:
                             // Combi
                             PlazaVivaItems[i].SetVoidButton(
-                                PV.ShowCombiMenu,
-                                PV.PlazaVivaCombis[pv.combi],
+                                shadowingController.ShowCombiMenu,
+                                shadowingController.PlazaVivaCombis[pv.combi],
                                 null,
                                 "plazaVivaCombis",
-                                PV.combiKeys[pv.combi],
+                                shadowingController.combiKeys[pv.combi],
                                 null
                             );
                             break;
@@ -384,7 +384,7 @@ public class ShadowingInspector : MonoBehaviour
                             // Verticals left type
                             PlazaVivaItems[i].gameObject.SetActive(true);
                             PlazaVivaItems[i].SetDropdown(
-                                PG.VerticalsFormPV,
+                                terrazzaController.VerticalsFormPV,
                                 TerrazzaController.Instance.vertitexFormOptions[LanguageController.Instance.actualLng],
                                 pv.form,
                                 "cassette",
@@ -418,8 +418,8 @@ public class ShadowingInspector : MonoBehaviour
                             // Verticals front height
                             PlazaVivaItems[i].gameObject.SetActive(true);
                             PlazaVivaItems[i].SetSlider(
-                                PV,
-                                nameof(PV.VerticalsInOut),
+                                shadowingController,
+                                nameof(shadowingController.VerticalsInOut),
                                 heightStart,
                                 heightLimit,
                                 2,
@@ -436,8 +436,8 @@ public class ShadowingInspector : MonoBehaviour
                             // Verticals left height
                             PlazaVivaItems[i].gameObject.SetActive(true);
                             PlazaVivaItems[i].SetSlider(
-                                PV,
-                                nameof(PV.VerticalsInOut),
+                                shadowingController,
+                                nameof(shadowingController.VerticalsInOut),
                                 heightStart,
                                 heightLimit,
                                 0,
@@ -454,8 +454,8 @@ public class ShadowingInspector : MonoBehaviour
                             // Verticals right height
                             PlazaVivaItems[i].gameObject.SetActive(true);
                             PlazaVivaItems[i].SetSlider(
-                                PV,
-                                nameof(PV.VerticalsInOut),
+                                shadowingController,
+                                nameof(shadowingController.VerticalsInOut),
                                 heightStart,
                                 heightLimit,
                                 1,
@@ -678,8 +678,8 @@ public class ShadowingInspector : MonoBehaviour
                 Contents[4].gameObject.SetActive(true);
                 available[4] = true;
 
-                var RG = ColorFabricController.Instance;
-                var RR = ShadowingController.Instance;
+                var colorFabric = ColorFabricController.Instance;
+                var shadowingController = ShadowingController.Instance;
                 var TC = TerrazzaController.Instance;
 
                 for (int i = 0; i < RoofItems.Length; i++)
@@ -692,7 +692,7 @@ public class ShadowingInspector : MonoBehaviour
                                 0,
                                 -1,
                                 terrazza.shadowing.roof.fabric,
-                                RG.FrontFabric.materials[0].mainTexture,
+                                colorFabric.FrontFabric.materials[0].mainTexture,
                                 "fabricTexture",
                                 null
                             );
@@ -774,7 +774,7 @@ public class ShadowingInspector : MonoBehaviour
                         case 6:
                             RoofItems[i].gameObject.SetActive(true);
                             RoofItems[i].SetSlider(
-                                 RR,
+                                 shadowingController,
                                  nameof(ShadowingController.RoofsInOut),
                                  s.roof.inOuts[0].vector.y,
                                  s.roof.inOuts[0].vector.z,
@@ -812,7 +812,7 @@ public class ShadowingInspector : MonoBehaviour
                             {
                                 RoofItems[i].gameObject.SetActive(true);
                                 RoofItems[i].SetSlider(
-                                     RR,
+                                     shadowingController,
                                      nameof(ShadowingController.RoofsInOut),
                                      s.roof.inOuts[0].vector.y,
                                      s.roof.inOuts[0].vector.z,
