@@ -199,8 +199,7 @@ public class PillarSystem : MonoBehaviour
             }
         }
 
-        int pillarCount = IntCeil(width, space) + 1;
-        return pillarCount;
+        return IntCeil(width, space) + 1;
     }
 
     /// <summary>

@@ -77,8 +77,7 @@ public class VolantController : MonoBehaviour
             VolantParent.GetChild(i).GetComponent<VolantButton>().Remove();
         }
 
-        int volants = VolantSprites.Length;
-        volantButtons = new GameObject[volants];
+        volantButtons = new GameObject[VolantSprites.Length];
         for (int i = 0; i < volantButtons.Length; i++)
         {
             Transform volant = Instantiate(VolantPrefab, VolantParent);
@@ -297,14 +296,14 @@ public class VolantController : MonoBehaviour
     public void IndexInOut(object[] message)
     {
         // Last index = 3 mt
-        float index = (float)message[1];
+        float inOut = (float)message[1];
 
         if (ProjectController.Instance.isTerrazza)
         {
             // The requested extension is clamped to the maximum of the currently chosen extension
             // option.
-            index = Mathf.Min(index, ProjectController.Instance.actualProject.terrazza.addOns.volant.possibleExt[ProjectController.Instance.actualProject.terrazza.addOns.volant.ext]);
-            ProjectController.Instance.actualProject.terrazza.addOns.volant.inOut = (int)index;
+            inOut = Mathf.Min(inOut, ProjectController.Instance.actualProject.terrazza.addOns.volant.possibleExt[ProjectController.Instance.actualProject.terrazza.addOns.volant.ext]);
+            ProjectController.Instance.actualProject.terrazza.addOns.volant.inOut = (int)inOut;
 
             ProjectController.Instance.RefreshTerrazza(true);
         }
@@ -318,8 +317,8 @@ public class VolantController : MonoBehaviour
                 AwningDimensions[i].Pause();
             }
 
-            index = Mathf.Min(index, ProjectController.Instance.actualProject.awning.volant.possibleExt[ProjectController.Instance.actualProject.awning.volant.ext]);
-            ProjectController.Instance.actualProject.awning.volant.inOut = (int)index;
+            inOut = Mathf.Min(inOut, ProjectController.Instance.actualProject.awning.volant.possibleExt[ProjectController.Instance.actualProject.awning.volant.ext]);
+            ProjectController.Instance.actualProject.awning.volant.inOut = (int)inOut;
 
             ProjectController.Instance.RefreshAwning(true);
         }
