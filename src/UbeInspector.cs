@@ -32,7 +32,7 @@ public class UbeInspector : MonoBehaviour
     public void Set(Terrazza terrazza)
     {
         // Per-section visibility handed to the switcher at the end; entries not set stay false.
-        bool[] visiblilities = new bool[Headers.Length];
+        bool[] visibilities = new bool[Headers.Length];
 
         // Without an ube there is nothing to configure, so the top menu entry is hidden and the
         // sections keep whatever state they had.
@@ -46,20 +46,20 @@ public class UbeInspector : MonoBehaviour
 
         //left
 
-        int iBase = 1;
+        int fieldCount = 1;
         
         // Category 5 uses the four-side panels instead of the left section.
         if (terrazza.cat == 5)
         {
             Headers[0].gameObject.SetActive(false);
             Contents[0].gameObject.SetActive(false);
-            visiblilities[0] = false;
+            visibilities[0] = false;
         }
         else
         {
             Headers[0].gameObject.SetActive(true);
             Contents[0].gameObject.SetActive(true);
-            visiblilities[0] = true;
+            visibilities[0] = true;
 
             //all inactive
             for (int i = 0; i < LeftItems.Length; i++)
@@ -253,13 +253,13 @@ public class UbeInspector : MonoBehaviour
         {
             Headers[1].gameObject.SetActive(false);
             Contents[1].gameObject.SetActive(false);
-            visiblilities[1] = false;
+            visibilities[1] = false;
         }
         else
         {
             Headers[1].gameObject.SetActive(true);
             Contents[1].gameObject.SetActive(true);
-            visiblilities[1] = true;
+            visibilities[1] = true;
 
             //clear
 
@@ -268,16 +268,16 @@ public class UbeInspector : MonoBehaviour
                 FrontZeroItems[i].gameObject.SetActive(false);
             }
 
-            // iBase is the number of fields shown on this front; a behind position has a single
+            // fieldCount is the number of fields shown on this front; a behind position has a single
             // field.
-            iBase = 1;
+            fieldCount = 1;
 
             // In the between position each gap between pillars is a field: pillar offsets minus
             // one, capped at 8 because FrontZeroItems holds 1 + 8 × 4 rows.
             if (terrazza.ube.frontPos[0] == 1)
             {
-                iBase = TerrazzaController.Instance.actualTerrazzas.pillarOffsets[0].Length - 1;
-                iBase = Mathf.Min(iBase, 8);
+                fieldCount = TerrazzaController.Instance.actualTerrazzas.pillarOffsets[0].Length - 1;
+                fieldCount = Mathf.Min(fieldCount, 8);
             }
 
             // Row 0 is the position type; then each field uses four rows in order: type, count,
@@ -305,9 +305,9 @@ public class UbeInspector : MonoBehaviour
                     case 25:
                     case 29: //field type
                         {
-                            // Field n's type row is 4n+1, so this admits fields 0 to iBase-1.
-                            // Example: iBase 2 shows rows 1 and 5.
-                            if (i <= iBase * 4 - 3)
+                            // Field n's type row is 4n+1, so this admits fields 0 to fieldCount-1.
+                            // Example: fieldCount 2 shows rows 1 and 5.
+                            if (i <= fieldCount * 4 - 3)
                             {
                                 FrontZeroItems[i].gameObject.SetActive(true);
                                 // Rows 1, 5, 9 give 1, 2, 3 minus one: field indices 0, 1, 2.
@@ -349,14 +349,14 @@ public class UbeInspector : MonoBehaviour
                     case 26:
                     case 30: //count
                         {
-                            if (i <= iBase * 4 - 2)
+                            if (i <= fieldCount * 4 - 2)
                             {
                                 // Rows 2, 6, 10 map to fields 0, 1, 2.
                                 int pillarIndex = (i + 2) / 4 - 1;
 
-                                int systemIndex = terrazza.ube.underSystems[2].frontTypes[pillarIndex];
+                                int frontType = terrazza.ube.underSystems[2].frontTypes[pillarIndex];
 
-                                if (systemIndex == 1) //seventeen
+                                if (frontType == 1) //seventeen
                                 {
                                     FrontZeroItems[i].gameObject.SetActive(true);
                                     FrontZeroItems[i].ConfigureInputField(
@@ -370,7 +370,7 @@ public class UbeInspector : MonoBehaviour
                                         terrazza.ube.underSystems[2].sevenTeens[pillarIndex].count.vector.z.ToString()
                                     );
                                 }
-                                else if (systemIndex == 2) //wfifty
+                                else if (frontType == 2) //wfifty
                                 {
                                     FrontZeroItems[i].gameObject.SetActive(true);
                                     FrontZeroItems[i].ConfigureInputField(
@@ -396,15 +396,15 @@ public class UbeInspector : MonoBehaviour
                     case 27:
                     case 31: //use stulp
                         {
-                            if (i <= iBase * 4 - 1)
+                            if (i <= fieldCount * 4 - 1)
                             {
                                 // Rows 3, 7, 11 map to fields 0, 1, 2.
                                 int pillarIndex = (i + 1) / 4 - 1;
 
-                                int systemIndex = terrazza.ube.underSystems[2].frontTypes[pillarIndex];
+                                int frontType = terrazza.ube.underSystems[2].frontTypes[pillarIndex];
 
                                 // Only the seventeen system has a mullion toggle.
-                                if (systemIndex == 1) //seventeen
+                                if (frontType == 1) //seventeen
                                 {
                                     FrontZeroItems[i].gameObject.SetActive(true);
                                     FrontZeroItems[i].SetToggle(
@@ -429,14 +429,14 @@ public class UbeInspector : MonoBehaviour
                     case 28:
                     case 32: //wfifty settings
                         {
-                            if (i <= iBase * 4)
+                            if (i <= fieldCount * 4)
                             {
                                 // Rows 4, 8, 12 map to fields 0, 1, 2.
                                 int pillarIndex = i / 4 - 1;
 
-                                int systemIndex = terrazza.ube.underSystems[2].frontTypes[pillarIndex];
+                                int frontType = terrazza.ube.underSystems[2].frontTypes[pillarIndex];
 
-                                if (systemIndex == 2) //wfifty
+                                if (frontType == 2) //wfifty
                                 {
                                     FrontZeroItems[i].gameObject.SetActive(true);
                                     FrontZeroItems[i].SetSystemPartButton(
@@ -464,7 +464,7 @@ public class UbeInspector : MonoBehaviour
         {
             Headers[2].gameObject.SetActive(false);
             Contents[2].gameObject.SetActive(false);
-            visiblilities[2] = false;
+            visibilities[2] = false;
         }
         else
         {
@@ -473,7 +473,7 @@ public class UbeInspector : MonoBehaviour
             {
                 Headers[2].SetActive(true);
                 Contents[2].SetActive(true);
-                visiblilities[2] = true;
+                visibilities[2] = true;
 
                 // This dropdown passes classicType as the index directly, unlike the side
                 // sections, which convert through ActualOption.
@@ -491,7 +491,7 @@ public class UbeInspector : MonoBehaviour
             {
                 Headers[2].SetActive(false);
                 Contents[2].SetActive(false);
-                visiblilities[2] = false;
+                visibilities[2] = false;
             }
         }
 
@@ -501,7 +501,7 @@ public class UbeInspector : MonoBehaviour
         {
             Headers[3].SetActive(false);
             Contents[3].SetActive(false);
-            visiblilities[3] = false;
+            visibilities[3] = false;
         }
         else
         {
@@ -511,7 +511,7 @@ public class UbeInspector : MonoBehaviour
             {
                 Headers[3].SetActive(true);
                 Contents[3].SetActive(true);
-                visiblilities[3] = true;
+                visibilities[3] = true;
 
                 //clear
 
@@ -520,11 +520,11 @@ public class UbeInspector : MonoBehaviour
                     FrontOneItems[i].gameObject.SetActive(false);
                 }
 
-                iBase = 1;
+                fieldCount = 1;
                 if (terrazza.ube.frontPos[1] == 1)
                 {
-                    iBase = TerrazzaController.Instance.actualTerrazzas.pillarOffsets[1].Length - 1;
-                    iBase = Mathf.Min(iBase, 8);
+                    fieldCount = TerrazzaController.Instance.actualTerrazzas.pillarOffsets[1].Length - 1;
+                    fieldCount = Mathf.Min(fieldCount, 8);
                 }
 
                 for (int i = 0; i < FrontOneItems.Length; i++)
@@ -551,7 +551,7 @@ public class UbeInspector : MonoBehaviour
                         case 29: //field type
                             {
 
-                                if (i <= iBase * 4 - 3)
+                                if (i <= fieldCount * 4 - 3)
                                 {
                                     FrontOneItems[i].gameObject.SetActive(true);
                                     int pillarIndex = (i + 3) / 4 - 1;
@@ -588,13 +588,13 @@ public class UbeInspector : MonoBehaviour
                         case 26:
                         case 30: //count
                             {
-                                if (i <= iBase * 4 - 2)
+                                if (i <= fieldCount * 4 - 2)
                                 {
                                     int pillarIndex = (i + 2) / 4 - 1;
 
-                                    int systemIndex = terrazza.ube.underSystems[4].frontTypes[pillarIndex];
+                                    int frontType = terrazza.ube.underSystems[4].frontTypes[pillarIndex];
 
-                                    if (systemIndex == 1) //seventeen
+                                    if (frontType == 1) //seventeen
                                     {
                                         FrontOneItems[i].gameObject.SetActive(true);
                                         FrontOneItems[i].ConfigureInputField(
@@ -608,7 +608,7 @@ public class UbeInspector : MonoBehaviour
                                             terrazza.ube.underSystems[4].sevenTeens[pillarIndex].count.vector.z.ToString()
                                         );
                                     }
-                                    else if (systemIndex == 2) //wfifty
+                                    else if (frontType == 2) //wfifty
                                     {
                                         FrontOneItems[i].gameObject.SetActive(true);
                                         FrontOneItems[i].ConfigureInputField(
@@ -635,13 +635,13 @@ public class UbeInspector : MonoBehaviour
                         case 31: //use stulp
                             {
 
-                                if (i <= iBase * 4 - 1)
+                                if (i <= fieldCount * 4 - 1)
                                 {
                                     int pillarIndex = (i + 1) / 4 - 1;
 
-                                    int systemIndex = terrazza.ube.underSystems[4].frontTypes[pillarIndex];
+                                    int frontType = terrazza.ube.underSystems[4].frontTypes[pillarIndex];
 
-                                    if (systemIndex == 1) //seventeen
+                                    if (frontType == 1) //seventeen
                                     {
                                         FrontOneItems[i].gameObject.SetActive(true);
                                         FrontOneItems[i].SetToggle(
@@ -666,13 +666,13 @@ public class UbeInspector : MonoBehaviour
                         case 28:
                         case 32: //wfifty settings
                             {
-                                if (i <= iBase * 4)
+                                if (i <= fieldCount * 4)
                                 {
                                     int pillarIndex = i / 4 - 1;
 
-                                    int systemIndex = terrazza.ube.underSystems[4].frontTypes[pillarIndex];
+                                    int frontType = terrazza.ube.underSystems[4].frontTypes[pillarIndex];
 
-                                    if (systemIndex == 2) //wfifty
+                                    if (frontType == 2) //wfifty
                                     {
                                         FrontOneItems[i].gameObject.SetActive(true);
                                         FrontOneItems[i].SetSystemPartButton(
@@ -697,7 +697,7 @@ public class UbeInspector : MonoBehaviour
             {
                 Headers[3].SetActive(false);
                 Contents[3].SetActive(false);
-                visiblilities[3] = false;
+                visibilities[3] = false;
             }
         }
 
@@ -708,13 +708,13 @@ public class UbeInspector : MonoBehaviour
         {
             Headers[4].SetActive(false);
             Contents[4].SetActive(false);
-            visiblilities[4] = false;
+            visibilities[4] = false;
         }
         else
         {
             Headers[4].gameObject.SetActive(true);
             Contents[4].gameObject.SetActive(true);
-            visiblilities[4] = true;
+            visibilities[4] = true;
 
             //clear
 
@@ -892,13 +892,13 @@ public class UbeInspector : MonoBehaviour
             {
                 Headers[j].gameObject.SetActive(false);
                 Contents[j].gameObject.SetActive(false);
-                visiblilities[j] = false;
+                visibilities[j] = false;
             }
             else
             {
                 Headers[j].gameObject.SetActive(true);
                 Contents[j].gameObject.SetActive(true);
-                visiblilities[j] = true;
+                visibilities[j] = true;
 
                 // The rows of every side are built with the first side header, once, so that a
                 // clamped mark is read once.
@@ -924,7 +924,7 @@ public class UbeInspector : MonoBehaviour
 
                     // Side i uses pillarOffsets[i]; its field count is offsets minus one, with no
                     // cap, but only three fields have rows.
-                    iBase = TerrazzaController.Instance.actualTerrazzas.pillarOffsets[i].Length - 1;
+                    fieldCount = TerrazzaController.Instance.actualTerrazzas.pillarOffsets[i].Length - 1;
 
                     for (int k = 0; k < SideItems[i].sideItems.Length; k++)
                     {
@@ -938,9 +938,9 @@ public class UbeInspector : MonoBehaviour
                             case 3:
                             case 6: //field type
                                 pillarIndex = k / 3;
-                                // Example: 3 pillar offsets give iBase 2, so fields 0 and 1 are
+                                // Example: 3 pillar offsets give fieldCount 2, so fields 0 and 1 are
                                 // shown and field 2 stays hidden.
-                                if (iBase > pillarIndex)
+                                if (fieldCount > pillarIndex)
                                 {
                                     SideItems[i].sideItems[k].gameObject.SetActive(true);
                                     indxs = new object[] { i, pillarIndex };
@@ -961,7 +961,7 @@ public class UbeInspector : MonoBehaviour
                             case 7: //count
                                 pillarIndex = (k - 1) / 3;
                                 // A count is shown only for the seventeen type, value 1.
-                                if (iBase > pillarIndex &&
+                                if (fieldCount > pillarIndex &&
                                     terrazza.ube.underSystems[i].frontTypes[pillarIndex] == 1)
                                 {
                                     SideItems[i].sideItems[k].gameObject.SetActive(true);
@@ -984,7 +984,7 @@ public class UbeInspector : MonoBehaviour
                                 pillarIndex = (k - 2) / 3;
                                 // The mullion toggle also needs the stulp option to be available
                                 // for that field.
-                                if (iBase > pillarIndex &&
+                                if (fieldCount > pillarIndex &&
                                     terrazza.ube.underSystems[i].frontTypes[pillarIndex] == 1 &&
                                     terrazza.ube.underSystems[i].sevenTeens[pillarIndex].useStulp.available)
                                 {
@@ -1012,7 +1012,7 @@ public class UbeInspector : MonoBehaviour
         }
 
         // The switcher gets visibility before Switch so it can choose a visible section.
-        InspectorSwitcherScript.SetAvailables(visiblilities);
+        InspectorSwitcherScript.SetAvailables(visibilities);
         InspectorSwitcherScript.Switch();
 
         // Refresh last so that the texts of newly enabled items are translated.
@@ -1037,12 +1037,12 @@ public class UbeInspector : MonoBehaviour
     /// Turns allowed type ids into their names in the current language. Every id must be a valid
     /// index into that language's table.
     /// </summary>
-    string[] Options(int[] posibbles, string[][] types)
+    string[] Options(int[] possibles, string[][] types)
     {
-        string[] options = new string[posibbles.Length];
+        string[] options = new string[possibles.Length];
         for (int i = 0; i < options.Length; i++)
         {
-            options[i] = types[LanguageController.Instance.actualLng][posibbles[i]];
+            options[i] = types[LanguageController.Instance.actualLng][possibles[i]];
         }
 
         return options;
