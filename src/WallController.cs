@@ -77,10 +77,10 @@ public class WallController : MonoBehaviour
         // Heights arrive in millimeters, e.g. 2500 gives a y scale of 2.5.
         scale.y = value * 0.001f;
 
-        float t = thicknessStandard;
+        float thickness = thicknessStandard;
         if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
         {
-            t = thicknessBladeRoof;
+            thickness = thicknessBladeRoof;
         }
 
         switch (index)
@@ -89,22 +89,22 @@ public class WallController : MonoBehaviour
             case 0:
             case 2:
                 // Width grows by one thickness so the corners overlap the side walls.
-                scale.x = Walls[index].localScale.x + t;
-                scale.z = t;
+                scale.x = Walls[index].localScale.x + thickness;
+                scale.z = thickness;
                 break;
             // Left
             case 1:
-                scale.x = t;
-                scale.z = Walls[index].localScale.z + t;
-                Walls[index].localPosition = new Vector3(Walls[index].localPosition.x, Walls[index].localPosition.y, t * -0.5f);
+                scale.x = thickness;
+                scale.z = Walls[index].localScale.z + thickness;
+                Walls[index].localPosition = new Vector3(Walls[index].localPosition.x, Walls[index].localPosition.y, thickness * -0.5f);
                 break;
             // Right
             case 3:
-                scale.x = t;
+                scale.x = thickness;
                 // The right wall is lengthened by three thicknesses and shifted to cover the
                 // corners on its side.
-                scale.z = Walls[index].localScale.z + t * 3;
-                Walls[index].localPosition = new Vector3(-t, Walls[index].localPosition.y, t * -1.5f);
+                scale.z = Walls[index].localScale.z + thickness * 3;
+                Walls[index].localPosition = new Vector3(-thickness, Walls[index].localPosition.y, thickness * -1.5f);
                 break;
         }
 
