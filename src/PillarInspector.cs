@@ -523,9 +523,9 @@ public class PillarInspector : MonoBehaviour
             }
 
             SidePillarCountItem.gameObject.SetActive(true);
-            int clampedCount = TerrazzaController.Instance.VisiblePillars(actualSideIndex);
+            int visibleCount = TerrazzaController.Instance.VisiblePillars(actualSideIndex);
             // IsClamped removes the side from the clamped list, so the clamp is shown once.
-            SidePillarCountItem.ConfigureInputField(TerrazzaController.Instance, "PillarCount", new object[] { actualSideIndex }, false, IsClamped(ProjectController.Instance.pillarCountClamped, actualSideIndex), ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[actualSideIndex].count.key, null, clampedCount.ToString());
+            SidePillarCountItem.ConfigureInputField(TerrazzaController.Instance, "PillarCount", new object[] { actualSideIndex }, false, IsClamped(ProjectController.Instance.pillarCountClamped, actualSideIndex), ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[actualSideIndex].count.key, null, visibleCount.ToString());
 
             SideUI.sizeDelta = new Vector2(SideUI.sizeDelta.x, size);
 
@@ -593,14 +593,14 @@ public class PillarInspector : MonoBehaviour
                         else if (pillar.useOffset.selected)
                         {
                             PillarItems[i].gameObject.SetActive(true);
-                            int clampedOffset = pillar.sideOffset.vector.z;
+                            int shownOffset = pillar.sideOffset.vector.z;
                             // The last active pillar shows its offset negated, as it runs the
                             // other way.
                             if (actualIndices[1] == TerrazzaController.Instance.actualTerrazzas.PillarSystems[actualIndices[0]].activeCount - 1)
                             {
-                                clampedOffset *= -1;
+                                shownOffset *= -1;
                             }
-                            PillarItems[i].ConfigureInputField(TerrazzaController.Instance.PillarSideOffset, false, IsClamped(ProjectController.Instance.pillarSideOffsetClamped, 0), "pillarOffsetValue", "# [mm]", clampedOffset.ToString());
+                            PillarItems[i].ConfigureInputField(TerrazzaController.Instance.PillarSideOffset, false, IsClamped(ProjectController.Instance.pillarSideOffsetClamped, 0), "pillarOffsetValue", "# [mm]", shownOffset.ToString());
                         }
                         else
                         {
@@ -629,8 +629,8 @@ public class PillarInspector : MonoBehaviour
                 PillarItems[i].gameObject.SetActive(false);
             }
 
-            int index2 = actualIndices[2];
-            WFiftyElement ubeElement = ProjectController.Instance.actualProject.terrazza.ube.underSystems[actualIndices[0]].fiftys[actualIndices[1]].elements[index2];
+            int elementIndex = actualIndices[2];
+            WFiftyElement ubeElement = ProjectController.Instance.actualProject.terrazza.ube.underSystems[actualIndices[0]].fiftys[actualIndices[1]].elements[elementIndex];
             object[] actIndices = new object[] { actualIndices[0], actualIndices[1], actualIndices[2] };
 
             for (int i = 0; i < UbeItems.Length; i++)
@@ -664,7 +664,7 @@ public class PillarInspector : MonoBehaviour
                         else
                         {
                             UbeItems[i].gameObject.SetActive(true);
-                            UbeItems[i].ConfigureInputField(UbeController.Instance, nameof(UbeController.WFiftyElementWidth), actIndices, false, IsClamped(ProjectController.Instance.ubeElementWidthClamped, index2), "width", "# [mm]", ubeElement.width.vector.z.ToString());
+                            UbeItems[i].ConfigureInputField(UbeController.Instance, nameof(UbeController.WFiftyElementWidth), actIndices, false, IsClamped(ProjectController.Instance.ubeElementWidthClamped, elementIndex), "width", "# [mm]", ubeElement.width.vector.z.ToString());
                         }
                         continue;
 
@@ -673,7 +673,7 @@ public class PillarInspector : MonoBehaviour
                         if (ubeElement.type == W50ElementType.Fixed)
                         {
                             UbeItems[i].gameObject.SetActive(true);
-                            UbeItems[i].ConfigureInputField(UbeController.Instance, nameof(UbeController.WFiftyElementHeight), actIndices, false, IsClamped(ProjectController.Instance.ubeElementHeightClamped, index2), "w50fixedHeight", "# [mm]", ubeElement.height.vector.z.ToString());
+                            UbeItems[i].ConfigureInputField(UbeController.Instance, nameof(UbeController.WFiftyElementHeight), actIndices, false, IsClamped(ProjectController.Instance.ubeElementHeightClamped, elementIndex), "w50fixedHeight", "# [mm]", ubeElement.height.vector.z.ToString());
                         }
                         else
                         {
