@@ -23,17 +23,17 @@ public class InspectorItem : MonoBehaviour
     public GameObject ClampedMark;
 
     /// <summary>An input field whose edited text goes to target's method as the message's last entry.</summary>
-    public void ConfigureInputField(MonoBehaviour target, string method, object[] message, bool flag, bool clamped, string key, string unit = null, string overallText = null)
+    public void ConfigureInputField(MonoBehaviour target, string method, object[] message, bool readOnly, bool clamped, string key, string unit = null, string overallText = null)
     {
-        ConfigureInputField(text => Call(target, method, message, text), flag, clamped, key, unit, overallText);
+        ConfigureInputField(text => Call(target, method, message, text), readOnly, clamped, key, unit, overallText);
     }
 
-    /// <summary>An input field showing overallText; flag makes it read-only, clamped shows the clamp mark.</summary>
-    public void ConfigureInputField(UnityAction<string> action, bool flag, bool clamped, string key, string unit = null, string overallText = null)
+    /// <summary>An input field showing overallText; readOnly makes it read-only, clamped shows the clamp mark.</summary>
+    public void ConfigureInputField(UnityAction<string> action, bool readOnly, bool clamped, string key, string unit = null, string overallText = null)
     {
         Begin(Field.gameObject, key, unit, clamped);
         Field.text = overallText;
-        Field.interactable = !flag;
+        Field.interactable = !readOnly;
         if (action != null)
         {
             Field.onEndEdit.AddListener(action);
