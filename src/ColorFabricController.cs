@@ -277,7 +277,7 @@ public class ColorFabricController : MonoBehaviour
         // objects are named after their keys.
         string[] keys = ProjectController.Instance.GetAllowedFabricKeys(menuType, isVolant);
 
-        float elementsWidth = 0;
+        float elementsHeight = 0;
 
         for (int i = 0; i < FabricObjects.Length; i++)
         {
@@ -294,7 +294,7 @@ public class ColorFabricController : MonoBehaviour
                 FabricObjects[i].SetActive(true);
                 // Adds the height of each visible group plus a fixed gap of 40 to get the scroll
                 // content height.
-                elementsWidth += FabricObjects[i].GetComponent<RectTransform>().sizeDelta.y + (40f);
+                elementsHeight += FabricObjects[i].GetComponent<RectTransform>().sizeDelta.y + (40f);
             }
             else
             {
@@ -304,7 +304,7 @@ public class ColorFabricController : MonoBehaviour
 
         // The content height is derived from the visible groups only, so hidden groups leave no
         // empty space in the list.
-        FabricGroupParent.sizeDelta = new Vector2(FabricGroupParent.sizeDelta.x, elementsWidth);
+        FabricGroupParent.sizeDelta = new Vector2(FabricGroupParent.sizeDelta.x, elementsHeight);
     }
 
     /// <summary>
@@ -357,7 +357,7 @@ public class ColorFabricController : MonoBehaviour
         }
         // Starts from the spacing of the colour layout for each group, even when the fabric list
         // is being built.
-        float elementsWidth = ColorGroupParent.GetComponent<VerticalLayoutGroup>().spacing * keysCount; ;
+        float elementsHeight = ColorGroupParent.GetComponent<VerticalLayoutGroup>().spacing * keysCount; ;
 
         for (int i = 0; i < keysCount; i++)
         {
@@ -366,46 +366,46 @@ public class ColorFabricController : MonoBehaviour
             emptyParent.localPosition = Vector3.zero;
             emptyParent.localScale = Vector3.one;
 
-            int arrayCount = 0;
+            int itemCount = 0;
 
             if (isColor)
             {
-                arrayCount = AllColors.colorSet[i].color.Length;
+                itemCount = AllColors.colorSet[i].color.Length;
             }
             else
             {
-                arrayCount = AllFabrics.groups[i].fabrics.Length;
+                itemCount = AllFabrics.groups[i].fabrics.Length;
                 // FabricObjects[i] lines up with AllFabrics.groups[i]; the allowed-key filter
                 // relies on this.
                 FabricObjects[i] = emptyParent.gameObject;
                 wasFabricsMenu = true;
             }
 
-            float newWidth = 0;
+            float newHeight = 0;
             ColorFabricGroup colorFabricGroup = emptyParent.GetComponent<ColorFabricGroup>();
             if (isColor)
             {
                 colorFabricGroup.SetColors(AllColors.colorSet[i].color, i, AllColors.colorSet[i]._id, emptyParent.gameObject);
                 // Items sit two per row at a height of 180 each, plus a 90 header. For example, 5
                 // items take 3 rows: 540 + 90 = 630.
-                newWidth = Mathf.Ceil(arrayCount * 0.5f) * 180f;
-                newWidth += 90;
+                newHeight = Mathf.Ceil(itemCount * 0.5f) * 180f;
+                newHeight += 90;
                 emptyParent.name = AllColors.colorSet[i]._id;
             }
             else
             {
                 colorFabricGroup.SetFabrics(AllFabrics.groups[i], AllFabrics.groups[i].key, AllFabrics.groups[i].key + "Info", menuType, emptyParent.gameObject);
-                newWidth = Mathf.Ceil(arrayCount * 0.5f) * 180f;
-                newWidth += 90;
+                newHeight = Mathf.Ceil(itemCount * 0.5f) * 180f;
+                newHeight += 90;
                 emptyParent.name = AllFabrics.groups[i].key;
             }
 
-            emptyParent.sizeDelta = new Vector2(emptyParent.sizeDelta.x, newWidth);
+            emptyParent.sizeDelta = new Vector2(emptyParent.sizeDelta.x, newHeight);
 
-            elementsWidth += newWidth;
+            elementsHeight += newHeight;
         }
 
-        groupParent.sizeDelta = new Vector2(groupParent.sizeDelta.x, elementsWidth);
+        groupParent.sizeDelta = new Vector2(groupParent.sizeDelta.x, elementsHeight);
         if (isColor)
         {
             // Scrolls back to the top once the list is rebuilt.
@@ -671,18 +671,17 @@ public class ColorFabricController : MonoBehaviour
                 // size.
                 Texture2D tex = new Texture2D(16, 16, TextureFormat.RGBA32, 4, false);
                 tex.filterMode = FilterMode.Trilinear;
-                Texture2D wwwTex = tex;
-                wwwTex.LoadImage(returnData);
+                tex.LoadImage(returnData);
                 if (materials != null)
                 {
                     for (int i = 0; i < materials.Length; i++)
                     {
-                        materials[i].mainTexture = wwwTex;
+                        materials[i].mainTexture = tex;
                     }
                 }
                 else if (rawImage)
                 {
-                    rawImage.texture = wwwTex;
+                    rawImage.texture = tex;
                 }
             }
         });
