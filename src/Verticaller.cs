@@ -122,18 +122,18 @@ public class Verticaller : MonoBehaviour
         // Initialize widths
         float mainBarWidth = pillarWidth;
         float firstOffset = 0;
-        float seventhOffset = 0;
+        float sideOffset = 0;
         int visiblePillars;
 
         int cat = ProjectController.Instance.actualProject.terrazza.cat;
         // Sets the offset based on the category
         if (cat == 5)
         {
-            seventhOffset = verticalSideOffset;
+            sideOffset = verticalSideOffset;
         }
         else
         {
-            seventhOffset = vertitexTwoOffset;
+            sideOffset = vertitexTwoOffset;
         }
 
         // Reset each call, because Show and SetTiling read secondsCount and would otherwise keep
@@ -143,8 +143,8 @@ public class Verticaller : MonoBehaviour
         // If this corresponds to a spine
         if (Seconds.Length != 0)
         {
-            float[] secondBarWidth;
-            int[] arrayIndex;
+            float[] secondShift;
+            int[] secondPillarIndex;
             float[] finalBarWidth;
             // If it's sposa and at least 3 pillars are active
             if (cat == 5)
@@ -174,8 +174,8 @@ public class Verticaller : MonoBehaviour
                 secondsCount = Mathf.FloorToInt(pillarWidth / frontMaxWidth);
             }
 
-            secondBarWidth = new float[secondsCount];
-            arrayIndex = new int[secondsCount];
+            secondShift = new float[secondsCount];
+            secondPillarIndex = new int[secondsCount];
             finalBarWidth = new float[secondsCount];
 
             for (int i = 0; i < Seconds.Length; i++)
@@ -193,11 +193,11 @@ public class Verticaller : MonoBehaviour
                             {
                                 // For category 5 the second starts at pillar 1 with fewer than
                                 // four visible pillars, otherwise at pillar 2.
-                                arrayIndex[0] = 1;
+                                secondPillarIndex[0] = 1;
                             }
                             else
                             {
-                                arrayIndex[0] = 2;
+                                secondPillarIndex[0] = 2;
                             }
                         }
                         // If it's spina
@@ -206,7 +206,7 @@ public class Verticaller : MonoBehaviour
                             // Pillars are split evenly among main and seconds, e.g. 7 offsets and
                             // 2 seconds give part 2, so indices 2 and 4.
                             int part = pillarOffsets.Length / (Seconds.Length + 1);
-                            arrayIndex[i] = part * (i + 1);
+                            secondPillarIndex[i] = part * (i + 1);
                         }
                     }
                 }
@@ -232,13 +232,13 @@ public class Verticaller : MonoBehaviour
                             if (secondsCount == 1)
                             {
                                 // Second bar width is based on number of pillars in between
-                                finalBarWidth[i] = pillarOffsets[pillarOffsets.Length - 1] - pillarOffsets[arrayIndex[0]];
+                                finalBarWidth[i] = pillarOffsets[pillarOffsets.Length - 1] - pillarOffsets[secondPillarIndex[0]];
                             }
                             // If it's an up-down vertical (it will have 2 seconds), first second is limited to 4 meters
                             else
                             {
                                 // Second bar width is based on number of pillars in between
-                                finalBarWidth[i] = pillarOffsets[arrayIndex[i + 1]] - pillarOffsets[arrayIndex[i]];
+                                finalBarWidth[i] = pillarOffsets[secondPillarIndex[i + 1]] - pillarOffsets[secondPillarIndex[i]];
                             }
                         }
                         else
@@ -246,14 +246,14 @@ public class Verticaller : MonoBehaviour
                             // If there are spine, second width is based on number of pillars in between
                             if (cat == 2)
                             {
-                                // Reads arrayIndex[1], so it assumes at least two seconds exist in
+                                // Reads secondPillarIndex[1], so it assumes at least two seconds exist in
                                 // this branch.
-                                finalBarWidth[i] = pillarOffsets[arrayIndex[1]] - pillarOffsets[arrayIndex[0]];
+                                finalBarWidth[i] = pillarOffsets[secondPillarIndex[1]] - pillarOffsets[secondPillarIndex[0]];
                             }
                             else
                             {
                                 // Second bar width is automatically set to 4 meters or less
-                                finalBarWidth[i] = pillarOffsets[pillarOffsets.Length - 1] - pillarOffsets[arrayIndex[1]];
+                                finalBarWidth[i] = pillarOffsets[pillarOffsets.Length - 1] - pillarOffsets[secondPillarIndex[1]];
                             }
                         }
 
@@ -263,13 +263,13 @@ public class Verticaller : MonoBehaviour
                             // Non-zero categories extend each bar by the side offset so adjacent
                             // bars overlap at the pillar; the second also shifts back by that
                             // amount.
-                            mainBarWidth += seventhOffset;
-                            finalBarWidth[i] += seventhOffset;
-                            secondBarWidth[i] = seventhOffset;
+                            mainBarWidth += sideOffset;
+                            finalBarWidth[i] += sideOffset;
+                            secondShift[i] = sideOffset;
                         }
 
                         // Sets the position and width of parts (rail, bar, vertitas)
-                        Seconds[i].Main.transform.localPosition = new Vector3(Seconds[i].Main.transform.localPosition.x, Seconds[i].Main.transform.localPosition.y, pillarOffsets[arrayIndex[i]] - secondBarWidth[i]);
+                        Seconds[i].Main.transform.localPosition = new Vector3(Seconds[i].Main.transform.localPosition.x, Seconds[i].Main.transform.localPosition.y, pillarOffsets[secondPillarIndex[i]] - secondShift[i]);
                         for (int j = 0; j < Seconds[i].WidthScalers.Length; j++)
                         {
                             // WidthScalers take millimeters, so meter widths are multiplied by
@@ -307,7 +307,7 @@ public class Verticaller : MonoBehaviour
                 int pillarCount = TerrazzaController.Instance.actualTerrazzas.PillarSystems[0].activeCount;
 
                 // Main pillar loses the side offset
-                mainBarWidth -= seventhOffset;
+                mainBarWidth -= sideOffset;
                 // Seconds count is the number of active pillars minus 2
                 secondsCount = pillarCount - 2;
                 ShowSecond(secondsCount);
@@ -317,7 +317,7 @@ public class Verticaller : MonoBehaviour
                 {
                     Seconds[i].Main.transform.localPosition = new Vector3(Seconds[i].Main.transform.localPosition.x,
                                                                            Seconds[i].Main.transform.localPosition.y, 
-                                                                           ((terrazzaSize * (i + 1) / (pillarCount - 1)) / 1000) - seventhOffset);
+                                                                           ((terrazzaSize * (i + 1) / (pillarCount - 1)) / 1000) - sideOffset);
                 }
 
                 // Separate longer seconds
@@ -346,15 +346,15 @@ public class Verticaller : MonoBehaviour
             if (pillarOffsets[0] > 0)
             {
                 // Pillar is to the left
-                firstOffset = -seventhOffset;
+                firstOffset = -sideOffset;
                 // Width covers the difference
-                mainBarWidth += seventhOffset;
+                mainBarWidth += sideOffset;
             }
             // Pillar on the right side
             if (pillarOffsets[pillarOffsets.Length - 1] < systemWidth)
             {
                 // Width covers the difference
-                mainBarWidth += seventhOffset;
+                mainBarWidth += sideOffset;
             }
         }
 
