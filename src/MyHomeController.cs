@@ -264,12 +264,12 @@ public class MyHomeController : MonoBehaviour
 
     private void InstantiateDeco(Decoration decoration)
     {
-        var handlerObj = Instantiate(DecoHandlerPrefab, DecoObjectsParent);
-        handlerObj.localScale = Vector3.one;
-        handlerObj.localEulerAngles = Vector3.zero;
+        var handlerTransform = Instantiate(DecoHandlerPrefab, DecoObjectsParent);
+        handlerTransform.localScale = Vector3.one;
+        handlerTransform.localEulerAngles = Vector3.zero;
         // Stored integer thousandths are turned back into world units here.
-        handlerObj.position = ((Vector3)decoration.pos) * 0.001f;
-        var handler = handlerObj.GetComponent<DecoHandler>();
+        handlerTransform.position = ((Vector3)decoration.pos) * 0.001f;
+        var handler = handlerTransform.GetComponent<DecoHandler>();
         actualDecoHandlers.Add(handler);
 
         // decoration.type must be a valid index into DecoObjects.
@@ -338,12 +338,12 @@ public class MyHomeController : MonoBehaviour
 
         var myHome = ProjectController.Instance.actualProject.myHome;
 
-        var tempTexture = WallTextures[myHome.wallGroup].textures[myHome.wall];
-        BuildingWallMaterial.SetTexture("_MainTex", tempTexture);
+        var texture = WallTextures[myHome.wallGroup].textures[myHome.wall];
+        BuildingWallMaterial.SetTexture("_MainTex", texture);
 
-        tempTexture = GroundTextures[myHome.groundGroup].textures[myHome.ground];
-        GroundMaterial.SetTexture("_MainTex", tempTexture);
-        GroundMaterial.SetTexture("_TopMainTex", tempTexture);
+        texture = GroundTextures[myHome.groundGroup].textures[myHome.ground];
+        GroundMaterial.SetTexture("_MainTex", texture);
+        GroundMaterial.SetTexture("_TopMainTex", texture);
 
         WindowMaterial.color = ColorFabricController.Instance.GetColor(myHome.window);
 
