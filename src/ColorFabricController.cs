@@ -517,7 +517,7 @@ public class ColorFabricController : MonoBehaviour
                     }
                     // In category 5, a roof that matched the old frame colour follows the new
                     // frame colour as well.
-                    if (ProjectController.Instance.actualProject.terrazza.cat == 5 && ProjectController.Instance.actualProject.terrazza.color.name == ProjectController.Instance.actualProject.terrazza.shadowing.roof.color.name)
+                    if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade && ProjectController.Instance.actualProject.terrazza.color.name == ProjectController.Instance.actualProject.terrazza.shadowing.roof.color.name)
                     {
                         ProjectController.Instance.MetalExtraMaterial.color = GetColor(fenveroColor);
                         ProjectController.Instance.actualProject.terrazza.shadowing.roof.color = fenveroColor;
@@ -842,7 +842,7 @@ public class ColorFabricController : MonoBehaviour
             if (terrazza.shadowing.verticals != null || terrazza.shadowing.pvCombi != null)
             {
                 // Category 5 uses the fabric of the blade roof as its vertical default.
-                if (terrazza.cat == 5)
+                if (terrazza.cat == (int)Category.Blade)
                 {
                     file = CheckPathAndFabric(terrazza.shadowing.verticalFabric.fabric, TerrazzaController.Instance.bladeRoofVerticalFabric.fabric, out path);
                 }

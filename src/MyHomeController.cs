@@ -330,7 +330,7 @@ public class MyHomeController : MonoBehaviour
 
             // Category 5 terraces start with the building hidden and with the hide option
             // available.
-            if (ProjectController.Instance.isTerrazza && ProjectController.Instance.actualProject.terrazza.cat == 5)
+            if (ProjectController.Instance.isTerrazza && ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
             {
                 ProjectController.Instance.actualProject.myHome.hide = new BoolValue { available = true, selected = true };
             }
@@ -389,7 +389,7 @@ public class MyHomeController : MonoBehaviour
 
             // For category 5 at 90 or 270 degrees, width and depth swap roles, so the distance to
             // the wall comes from the width.
-            if (terrazza.cat == 5)
+            if (terrazza.cat == (int)Category.Blade)
             {
                 if (terrazza.rotation == 90 || terrazza.rotation == 270)
                 {
@@ -416,7 +416,7 @@ public class MyHomeController : MonoBehaviour
             float width;
             float wallHeight = 0.0f;
 
-            if (terrazza.cat == 5 && (terrazza.rotation == 90 || terrazza.rotation == 270))
+            if (terrazza.cat == (int)Category.Blade && (terrazza.rotation == 90 || terrazza.rotation == 270))
             {
                 width = terrazza.depths[0].vector.z * 0.001f;
                 var halfWidth = width * 0.5f;

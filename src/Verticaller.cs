@@ -127,7 +127,7 @@ public class Verticaller : MonoBehaviour
 
         int cat = ProjectController.Instance.actualProject.terrazza.cat;
         // Sets the offset based on the category
-        if (cat == 5)
+        if (cat == (int)Category.Blade)
         {
             sideOffset = verticalSideOffset;
         }
@@ -147,7 +147,7 @@ public class Verticaller : MonoBehaviour
             int[] secondPillarIndex;
             float[] finalBarWidth;
             // If it's sposa and at least 3 pillars are active
-            if (cat == 5)
+            if (cat == (int)Category.Blade)
             {
                 // Category 5 uses at most one second, and only when more than two pillars are
                 // visible on this side.
@@ -186,7 +186,7 @@ public class Verticaller : MonoBehaviour
                     if (pillarOffsets.Length > 2)
                     {
                         // If it's sposa
-                        if (cat == 5)
+                        if (cat == (int)Category.Blade)
                         {
                             visiblePillars = TerrazzaController.Instance.VisiblePillars(side);
                             if (visiblePillars < 4)
