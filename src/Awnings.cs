@@ -111,7 +111,7 @@ public class Awnings : MonoBehaviour {
     }
 
     public void CalculateAll(Awning awning) {
-        setTreansforms();
+        resetTransforms();
         SetDepth(awning);
         AdjustFabricRollScale(awning);
         AdjustLEDAndMoveWithParts(awning);
@@ -155,7 +155,7 @@ public class Awnings : MonoBehaviour {
             ProjectController.Instance.basicsClamped.Add(6);
     }
         QualityManager.Instance.RefreshReflection();
-        SetDementions(awning);
+        SetDimensions(awning);
 
 	    ExportAwningsFabricLine();
     }
@@ -167,7 +167,7 @@ public class Awnings : MonoBehaviour {
 	}
 
 
-    private void SetDementions(Awning awning) {
+    private void SetDimensions(Awning awning) {
         for (int i = 0; i < Dimensions.Length; i++) {
             Dimensions[i].Set(awning.width.z, (int)(awning.depth * 1000), awning.height.z, (int)(awning.heightFront * 1000), ProjectController.Instance.showDimensions);
                                                                                    
@@ -220,7 +220,7 @@ public class Awnings : MonoBehaviour {
         }
     }
 
-    private void setTreansforms() {
+    private void resetTransforms() {
         thisTransform.position = Vector3.zero;
         for (int i = 0; i < AwningVariablesScript.RotaryParts.Length; i++) {
             AwningVariablesScript.RotaryParts[i].localEulerAngles = Vector3.zero;

@@ -24,7 +24,7 @@ public class AwningsArm : MonoBehaviour
     [Space(20)]
     public Transform ArmBarPrefab;
 
-    private float c;
+    private float segmentLength;
 
     public void Setup(float maxDepth) {
         if (armBack != null) {
@@ -35,7 +35,7 @@ public class AwningsArm : MonoBehaviour
             DestroyImmediate(armFront.gameObject);
             armFront = null;
         }
-        c = maxDepth * 0.51f;
+        segmentLength = maxDepth * 0.51f;
 
         armBack = Instantiate(ArmBarPrefab, transform);
         armBack.GetComponentInChildren<Renderer>().sharedMaterial = ProjectController.Instance.MetalMaterial;
@@ -44,25 +44,25 @@ public class AwningsArm : MonoBehaviour
         armFront.GetComponentInChildren<Renderer>().sharedMaterial = ProjectController.Instance.MetalMaterial;
 
         Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
-        foreach (Renderer i in renderers) {
-            i.sharedMaterial = ProjectController.Instance.MetalMaterial;
+        foreach (Renderer childRenderer in renderers) {
+            childRenderer.sharedMaterial = ProjectController.Instance.MetalMaterial;
         }
     }
 
     public void Calculate(int index) {
         float distance = Vector2.Distance(new Vector2(FrontHandle.position.x, FrontHandle.position.y), new Vector2(WallHandle.position.x, WallHandle.position.y)) * 0.5f;
-        distance = Mathf.Min(c, distance);
-        float x = Mathf.Sqrt(c * c - distance * distance); //Back or forward
-        float angle = 57.29578f * Mathf.Asin(x / c);
+        distance = Mathf.Min(segmentLength, distance);
+        float forwardOffset = Mathf.Sqrt(segmentLength * segmentLength - distance * distance); //Back or forward
+        float angle = 57.29578f * Mathf.Asin(forwardOffset / segmentLength);
         float angle2 = 90 - angle;
 
         if (isRight) {
-            x *= -1;
+            forwardOffset *= -1;
             angle2 *= -1;
             angle *= -1;
         }
 
-        center = Vector3.Lerp(WallHandle.position, FrontHandle.position, 0.5f) + Vector3.forward * x;
+        center = Vector3.Lerp(WallHandle.position, FrontHandle.position, 0.5f) + Vector3.forward * forwardOffset;
         center -= Vector3.up * distance * 0.1f;
 
         CenterConnectorBack.position = center;
