@@ -24,16 +24,16 @@ public class PartnerSearch : MonoBehaviour
         {
             // Deserialization errors are only logged and marked handled, so bad fields keep their
             // defaults instead of throwing.
-            var serialized = JsonConvert.DeserializeObject<SearchResponse>(www.downloadHandler.text, new JsonSerializerSettings { Error = HandleDeserializationError });
+            var response = JsonConvert.DeserializeObject<SearchResponse>(www.downloadHandler.text, new JsonSerializerSettings { Error = HandleDeserializationError });
 
-            Debug.Log(serialized.Erfolg);
-            Debug.Log(serialized.SuchURL);
-            Debug.Log(serialized.Msg);
+            Debug.Log(response.Erfolg);
+            Debug.Log(response.SuchURL);
+            Debug.Log(response.Msg);
 
             // The link is opened only when the server reports success and sends a non-empty URL.
-            if (serialized.Erfolg && !string.IsNullOrEmpty(serialized.SuchURL))
+            if (response.Erfolg && !string.IsNullOrEmpty(response.SuchURL))
             {
-                Application.OpenURL(serialized.SuchURL);
+                Application.OpenURL(response.SuchURL);
             }
         }
         else

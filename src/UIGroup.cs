@@ -42,18 +42,18 @@ public class UIGroup : MonoBehaviour{
             prod.localPosition = Vector3.zero;
             prod.localScale = Vector3.one;
             UIProduct productScript = prod.GetComponent<UIProduct>();
-            Sprite s = null;
+            Sprite productSprite = null;
             // Categories 3 and 4 pick the sprite by position in this group rather than by product
             // index.
             if (products[i].cat == 3 || products[i].cat == 4)
             {
-                s = ProductSprites[i];
+                productSprite = ProductSprites[i];
             }else
             {
-                s = ProductSprites[products[i].index];
+                productSprite = ProductSprites[products[i].index];
             }
             // Terrace keys are passed with lng true so they are shown translated.
-            productScript.Set(products[i].key, s, startIndex + i, behaviour, true);
+            productScript.Set(products[i].key, productSprite, startIndex + i, behaviour, true);
         }
         ProductParent.sizeDelta = new Vector2(ProductParent.sizeDelta.x, sizeY);
     }

@@ -65,13 +65,13 @@ public class UIProject : MonoBehaviour{
     string FitToRect(Text textToFit)
     {
         string result = textToFit.text;
-        float s = textToFit.rectTransform.sizeDelta.x;
+        float maxWidth = textToFit.rectTransform.sizeDelta.x;
 
-        Debug.Log(textToFit.preferredWidth.ToString() + "  " + s.ToString());
+        Debug.Log(textToFit.preferredWidth.ToString() + "  " + maxWidth.ToString());
 
-        if (textToFit.preferredWidth> s)
+        if (textToFit.preferredWidth> maxWidth)
         {
-            while (textToFit.preferredWidth > s)
+            while (textToFit.preferredWidth > maxWidth)
             {
                 textToFit.text = textToFit.text.Substring(0, textToFit.text.Length - 1);
             }
