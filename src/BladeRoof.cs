@@ -156,7 +156,7 @@ public class BladeRoof : MonoBehaviour
         }
     }
 
-    public void SwitchRooLEDs(bool shortSide, bool longSide, Color ledColor)
+    public void SwitchRoofLEDs(bool shortSide, bool longSide, Color ledColor)
     {
         for (int i = 0; i < ShortSideLeds.Length; i++)
         {

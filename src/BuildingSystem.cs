@@ -44,7 +44,7 @@ public class BuildingSystem : MonoBehaviour
 
             float plusDepth = standardPlusDepth;
             // Category 5 terraces get a deeper ground strip in front.
-            if(ProjectController.Instance.actualProject.terrazza != null && ProjectController.Instance.actualProject.terrazza.cat == 5)
+            if(ProjectController.Instance.actualProject.terrazza != null && ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
             {
                 plusDepth = 3;
             }

@@ -113,7 +113,7 @@ public class PillarInspector : MonoBehaviour
         actualSideIndex = 0;
         // In category 5 the tour starts on side 0, or on side 1 when side 0 stands against the
         // building.
-        if (ProjectController.Instance.actualProject.terrazza.cat == 5)
+        if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
         {
             SideAtBuilding(out sideAtBuilding);
             if (sideAtBuilding == 0)
@@ -144,7 +144,7 @@ public class PillarInspector : MonoBehaviour
         actualCount = 0;
         if (type == 0)
         {
-            if (terr.cat == 5)
+            if (terr.cat == (int)Category.Blade)
             {
                 for (int i = 0; i < TerrazzaController.Instance.actualTerrazzas.PillarSystems.Length; i++)
                 {
@@ -187,7 +187,7 @@ public class PillarInspector : MonoBehaviour
                 }
             }
 
-            firstIndex = terr.cat == 5 ? TerrazzaController.Instance.FirstVisiblePillar(actualSideIndex) : 0;
+            firstIndex = terr.cat == (int)Category.Blade ? TerrazzaController.Instance.FirstVisiblePillar(actualSideIndex) : 0;
             // A stale index from an earlier side or part snaps back to the first item.
             if (actualIndex < firstIndex || actualIndex >= firstIndex + actualCount)
             {
@@ -315,7 +315,7 @@ public class PillarInspector : MonoBehaviour
 
     void ResetToFirst()
     {
-        if (ProjectController.Instance.actualProject.terrazza.cat == 5)
+        if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
             actualIndex = TerrazzaController.Instance.FirstVisiblePillar(actualSideIndex);
         else
             actualIndex = 0;
@@ -329,7 +329,7 @@ public class PillarInspector : MonoBehaviour
     {
         sideAtBuilding = -1;
 
-        if (ProjectController.Instance.actualProject.terrazza.cat == 5 && !ProjectController.Instance.actualProject.myHome.hide.selected)
+        if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade && !ProjectController.Instance.actualProject.myHome.hide.selected)
         {
             sideAtBuilding = 3 - ProjectController.Instance.actualProject.terrazza.rotation / 90;
         }
@@ -503,7 +503,7 @@ public class PillarInspector : MonoBehaviour
         int index;
 
         //sideContent:
-        if (ProjectController.Instance.actualProject.terrazza.cat == 5)
+        if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
         {
             SideUI.gameObject.SetActive(true);
 

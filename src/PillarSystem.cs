@@ -229,7 +229,7 @@ public class PillarSystem : MonoBehaviour
         float[] localOffsets = null;
 
         // Category 5 positions itself for each side further down.
-        if (terrazza.cat != 5)
+        if (terrazza.cat != (int)Category.Blade)
             transform.localPosition = Vector3.right * (depth + xOffset) * 0.001f;
 
         // Category 4 ignores the tables and uses 2 pillars, or 3 when it is wider than 4500 with
@@ -259,7 +259,7 @@ public class PillarSystem : MonoBehaviour
                 pillarSet.count.vector.z = 2;
             }
         }
-        else if (terrazza.cat == 5)
+        else if (terrazza.cat == (int)Category.Blade)
         {
             activeCount = pillarSet.count.vector.z;
 
@@ -332,7 +332,7 @@ public class PillarSystem : MonoBehaviour
             int pillarSideAtBuilding = -1;
             bool isSideAtBuilding = false;
             bool hideSidePillar = false;
-            if (terrazza.cat == 5 && i < activeCount)
+            if (terrazza.cat == (int)Category.Blade && i < activeCount)
             {
                 // Maps the rotation to the side facing the house. For example, rotation 90 gives
                 // side 2.
@@ -451,7 +451,7 @@ public class PillarSystem : MonoBehaviour
 
                 int atWallIndex = -1;
                 bool flipped = false;
-                if (terrazza.cat == 5 && terrazza.terrazzaPillars.atWall.selected)
+                if (terrazza.cat == (int)Category.Blade && terrazza.terrazzaPillars.atWall.selected)
                 {
                     if (isSideAtBuilding)
                     {
@@ -488,7 +488,7 @@ public class PillarSystem : MonoBehaviour
 
                 // Alignment can only be offered for visible end pillars outside categories 4 and
                 // 5.
-                if (terrazza.cat != 4 && terrazza.cat != 5)
+                if (terrazza.cat != 4 && terrazza.cat != (int)Category.Blade)
                 {
                     if (i == 0 && !hideFirst)
                     {

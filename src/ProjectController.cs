@@ -231,7 +231,7 @@ public class ProjectController : MonoBehaviour
             {
                 // The fabric defaults a saved terrace falls back on.
                 TerrazzaController.Instance.CreateDefaults();
-                TerrazzaController.Instance.LoadExiting(terrazza);
+                TerrazzaController.Instance.LoadExisting(terrazza);
             }
             ColorFabricController.Instance.LoadOnProjectStart(terrazza);
             MetalMaterial.color = MetalAtticaMaterial.color = ColorFabricController.Instance.GetColor(terrazza.color);

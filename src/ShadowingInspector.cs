@@ -34,7 +34,7 @@ public class ShadowingInspector : MonoBehaviour
         var available = new bool[Headers.Length];
 
         // Verticals
-        if (s.verticals == null || terrazza.cat == 5)
+        if (s.verticals == null || terrazza.cat == (int)Category.Blade)
         {
             Headers[0].gameObject.SetActive(false);
             Contents[0].gameObject.SetActive(false);
@@ -680,7 +680,7 @@ public class ShadowingInspector : MonoBehaviour
 
                 var colorFabric = ColorFabricController.Instance;
                 var shadowingController = ShadowingController.Instance;
-                var TC = TerrazzaController.Instance;
+                var terrazzaController = TerrazzaController.Instance;
 
                 for (int i = 0; i < RoofItems.Length; i++)
                 {
@@ -844,7 +844,7 @@ public class ShadowingInspector : MonoBehaviour
 
                                 RoofItems[i].gameObject.SetActive(true);
                                 RoofItems[i].ConfigureInputField(
-                                     TC.RoofExtend,
+                                     terrazzaController.RoofExtend,
                                      false,
                                      clampedLimit,
                                      terrazza.shadowing.roof.extend.key,
@@ -872,7 +872,7 @@ public class ShadowingInspector : MonoBehaviour
         }
 
         // Verticals
-        if (terrazza.cat == 5)
+        if (terrazza.cat == (int)Category.Blade)
         {
             Headers[5].gameObject.SetActive(true);
             Contents[5].gameObject.SetActive(true);

@@ -84,7 +84,7 @@ using UnityEngine.UI;
         /// <summary>
         /// Loading always instantiates the model and runs the initial setup.
         /// </summary>
-        public void LoadExiting(Terrazza terrazza) {
+        public void LoadExisting(Terrazza terrazza) {
             InstantiatePrefab(terrazza.cat, terrazza.index);
             actualTerrazzas.Setup(terrazza, true);
         }
@@ -240,7 +240,7 @@ using UnityEngine.UI;
 
                 // In category 5, pillar layout depends on depth, so pillars and the
                 // sub-construction are reset.
-                if (actualTerrazza.cat == 5) {
+                if (actualTerrazza.cat == (int)Category.Blade) {
                     ResetPillars(true);
                 }
                 ProjectController.Instance.RefreshTerrazza(true);
@@ -271,7 +271,7 @@ using UnityEngine.UI;
                     UbeController.Instance.HeightSevenTeen(ProjectController.Instance.actualProject.terrazza);
                 }
 
-                if (ProjectController.Instance.actualProject.terrazza.cat == 5) {
+                if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade) {
                     // Category 5 has no slope. Its front height always equals the rear height,
                     // overriding the cap above.
                     ProjectController.Instance.actualProject.terrazza.heightFront.vector.z = ProjectController.Instance.actualProject.terrazza.height.vector.z;
@@ -409,7 +409,7 @@ using UnityEngine.UI;
             // Category 5 keeps heaters per side group, and the other categories keep them front
             // and back, so only the relevant set is cleared.
             if (type == 0) {
-                if (actualTerrazza.cat == 5) {
+                if (actualTerrazza.cat == (int)Category.Blade) {
                     for (int i = 0; i < actualTerrazza.addOns.heating.sideCounts.Length; i++) {
                         for (int j = 0; j < actualTerrazza.addOns.heating.sideCounts[i].Length; j++)
                         {
@@ -564,7 +564,7 @@ using UnityEngine.UI;
                     ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[i].pillars[j].hidden = false;
                 }
 
-                if (ProjectController.Instance.actualProject.terrazza.cat != 5) {
+                if (ProjectController.Instance.actualProject.terrazza.cat != (int)Category.Blade) {
                     // Counts are set to -1 for every category except 5, where the count is entered
                     // directly and kept.
                     ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[i].count.vector.z = -1;
@@ -618,7 +618,7 @@ using UnityEngine.UI;
                 int index = (int) message[0];
                 ProjectController.Instance.AddUndo();
                 actualTerrazza.terrazzaPillars.pillarSets[index].count.vector.z = ProcessAndClampStringValue(actualTerrazza.terrazzaPillars.pillarSets[index].count.vector, stringValue, index, ProjectController.Instance.pillarCountClamped);
-                if (actualTerrazza.cat == 5) {
+                if (actualTerrazza.cat == (int)Category.Blade) {
                     // In category 5, a new count invalidates per-pillar settings. The
                     // sub-construction is not reset here because ResetUBE runs just below anyway.
                     // The side heaters of this set and all discharge flags are also cleared.
@@ -791,7 +791,7 @@ using UnityEngine.UI;
             ProjectController.Instance.AddUndo();
             int[] indices = PillarInspector.Instance.actualIndices;
             ProjectController.Instance.actualProject.terrazza.terrazzaPillars.pillarSets[indices[0]].pillars[indices[1]].useDischarge.selected = isOn;
-            if (ProjectController.Instance.actualProject.terrazza.cat == 5) {
+            if (ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade) {
                 // In category 5 the discharge choice is passed on to linked pillars.
                 SyncDischarge(indices[0], indices[1], isOn);
             }

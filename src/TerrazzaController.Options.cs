@@ -127,7 +127,7 @@ public partial class TerrazzaController : MonoBehaviour
 		ProjectController.Instance.actualProject.terrazza.addOns.decor.decorPillar.available)
 		{
 			ProjectController.Instance.actualProject.terrazza.addOns.decor.decorPillar.selected = false;
-			if(ProjectController.Instance.actualProject.terrazza.cat == 5)
+			if(ProjectController.Instance.actualProject.terrazza.cat == (int)Category.Blade)
 			{
 				ProjectController.Instance.actualProject.terrazza.addOns.decor.mat = 0;
 			}
@@ -318,7 +318,7 @@ public partial class TerrazzaController : MonoBehaviour
 	{
 		// Only category 5 ties the first depth to the LED choice. Every other category returns
 		// without changes.
-		if(ProjectController.Instance.actualProject.terrazza.cat != 5)
+		if(ProjectController.Instance.actualProject.terrazza.cat != (int)Category.Blade)
 		{
 			return;
 		}

@@ -115,7 +115,7 @@ public class TerrazzaInspector : MonoBehaviour {
                 case 10:    //HeightFront
                     // Categories 2 and 5 have no front height or pitch. The same test guards the
                     // pitch item below.
-                    if (terrazza.cat == 2 || terrazza.cat == 5) {
+                    if (terrazza.cat == 2 || terrazza.cat == (int)Category.Blade) {
                         BasicItems[i].gameObject.SetActive(false);
                     }
                     else {
@@ -125,7 +125,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 11:    //Pitch
-                    if (terrazza.cat == 2 || terrazza.cat == 5) {
+                    if (terrazza.cat == 2 || terrazza.cat == (int)Category.Blade) {
                         BasicItems[i].gameObject.SetActive(false);
                     }
                     else {
@@ -186,7 +186,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 15:    //HideBuilding
-                    if (terrazza.cat == 5) {
+                    if (terrazza.cat == (int)Category.Blade) {
                         if (ProjectController.Instance.actualProject.myHome.hide.available) {
                             BasicItems[i].gameObject.SetActive(true);
                             BasicItems[i].SetToggle(MyHomeController.Instance.ToggleBuildings, ProjectController.Instance.actualProject.myHome.hide.selected, "freeStanding");
@@ -200,7 +200,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 16:    //Rotate
-                    if (terrazza.cat == 5) {
+                    if (terrazza.cat == (int)Category.Blade) {
                         // Rotation in 90° steps is offered only while buildings can be hidden and
                         // are not currently hidden.
                         if (ProjectController.Instance.actualProject.myHome.hide.available && !ProjectController.Instance.actualProject.myHome.hide.selected) {
@@ -250,7 +250,7 @@ public class TerrazzaInspector : MonoBehaviour {
                         }
                         break;
                     case 2: //pillarCount0
-                        if (terrazza.cat != 5) {
+                        if (terrazza.cat != (int)Category.Blade) {
                             bool onlyOne = false;
                             // For category 4 the front pillar count is passed true in the flag
                             // slot that all other fields pass as false.
@@ -264,19 +264,19 @@ public class TerrazzaInspector : MonoBehaviour {
                     case 3: //leftRight0
                         // The left/right toggles and the second pillar count exist only when there
                         // are exactly two pillar sets.
-                        if (terrazza.cat != 5 && terrazza.terrazzaPillars.pillarSets.Length == 2 && terrazza.terrazzaPillars.pillarSets[0].useLeftRight.available) {
+                        if (terrazza.cat != (int)Category.Blade && terrazza.terrazzaPillars.pillarSets.Length == 2 && terrazza.terrazzaPillars.pillarSets[0].useLeftRight.available) {
                             PillarItems[i].gameObject.SetActive(true);
                             PillarItems[i].SetToggle(TerrazzaControllerScript, "LeftRightPillar", 0, terrazza.terrazzaPillars.pillarSets[0].useLeftRight.selected, terrazza.terrazzaPillars.pillarSets[0].leftRightKey);
                         }
                         break;
                     case 4: //pillarCount1
-                        if (terrazza.cat != 5 && terrazza.terrazzaPillars.pillarSets.Length == 2) {
+                        if (terrazza.cat != (int)Category.Blade && terrazza.terrazzaPillars.pillarSets.Length == 2) {
                             PillarItems[i].gameObject.SetActive(true);
                             PillarItems[i].ConfigureInputField(TerrazzaControllerScript, "PillarCount", new object[] { 1 }, false, IsClamped(ProjectController.Instance.pillarCountClamped, 1), terrazza.terrazzaPillars.pillarSets[1].count.key, overallText: terrazza.terrazzaPillars.pillarSets[1].count.vector.z.ToString());
                         }
                         break;
                     case 5: //leftRight1
-                        if (terrazza.cat != 5 && terrazza.terrazzaPillars.pillarSets.Length == 2 && terrazza.terrazzaPillars.pillarSets[1].useLeftRight.available) {
+                        if (terrazza.cat != (int)Category.Blade && terrazza.terrazzaPillars.pillarSets.Length == 2 && terrazza.terrazzaPillars.pillarSets[1].useLeftRight.available) {
                             PillarItems[i].gameObject.SetActive(true);
                             PillarItems[i].SetToggle(TerrazzaControllerScript, "LeftRightPillar", 1, terrazza.terrazzaPillars.pillarSets[1].useLeftRight.selected, terrazza.terrazzaPillars.pillarSets[1].leftRightKey);
                         }
@@ -284,7 +284,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     case 6: //pillar settings
                         PillarItems[i].gameObject.SetActive(true);
                         // Both branches currently configure the button identically.
-                        if (terrazza.cat == 5) {
+                        if (terrazza.cat == (int)Category.Blade) {
                             PillarItems[i].SetVoidButton(TerrazzaControllerScript.EnablePillarSettings, PillarSettingsSprite, sideText: "pillarSettings", overallText: "open");
                         }
                         else {
@@ -435,7 +435,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 11:    //heatingSystems
-                    if (terrazza.cat != 5 && terrazza.addOns.heating != null) {
+                    if (terrazza.cat != (int)Category.Blade && terrazza.addOns.heating != null) {
                         AddOnItems[i].gameObject.SetActive(true);
                         // Labels are looked up per language, then by allowed type id. If the
                         // current type is not in the allowed list, the dropdown falls back to the
@@ -454,7 +454,7 @@ public class TerrazzaInspector : MonoBehaviour {
                 case 12:    //heatingCountBack0
                 case 13:    //heatingCountBack1
                 case 14:    //heatingCountBack2
-                    if (terrazza.cat != 5 && terrazza.addOns.heating != null) {
+                    if (terrazza.cat != (int)Category.Blade && terrazza.addOns.heating != null) {
                         // The clamp flag for back heating i-12 is consumed even when no field is
                         // shown for it.
                         bool clamped = IsClamped(ProjectController.Instance.heatingsBackClamped, i - 12);
@@ -474,7 +474,7 @@ public class TerrazzaInspector : MonoBehaviour {
                 case 15:    //heatingCountFront0
                 case 16:    //heatingCountFront1
                 case 17:    //heatingCountFront2
-                    if (terrazza.cat != 5 && terrazza.addOns.heating != null) {
+                    if (terrazza.cat != (int)Category.Blade && terrazza.addOns.heating != null) {
                         bool clamped = IsClamped(ProjectController.Instance.heatingsFrontClamped, i - 15);
                         if (terrazza.addOns.heating.type > 0 && i - 15 < terrazza.addOns.heating.frontCounts.Length) {
                             AddOnItems[i].gameObject.SetActive(true);
@@ -567,7 +567,7 @@ public class TerrazzaInspector : MonoBehaviour {
                         if (terrazza.addOns.ledStripe.roofAvailable) {
                             string labelKey = "ledStripColor";
                             // The same roof LED toggle uses a different label key for category 5.
-                            if (terrazza.cat == 5) {
+                            if (terrazza.cat == (int)Category.Blade) {
                                 labelKey = "ledLouvre";
                             }
                             AddOnItems[i].gameObject.SetActive(true);
@@ -589,10 +589,10 @@ public class TerrazzaInspector : MonoBehaviour {
                         // The colour slider is shown when any LED stripe is in use. For category
                         // 5, the roof selection alone does not count, but the long or short side
                         // selection does.
-                        if ((terrazza.addOns.ledStripe.roofSelected && terrazza.cat != 5) || terrazza.addOns.ledStripe.type > 0) {
+                        if ((terrazza.addOns.ledStripe.roofSelected && terrazza.cat != (int)Category.Blade) || terrazza.addOns.ledStripe.type > 0) {
                             ledColorAvailable = true;
                         }
-                        if (terrazza.cat == 5) {
+                        if (terrazza.cat == (int)Category.Blade) {
                             ledColorAvailable = ledColorAvailable || terrazza.addOns.ledStripe.longSide.selected || terrazza.addOns.ledStripe.shortSide.selected;
                         }
                         if (ledColorAvailable) {
@@ -643,7 +643,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 35:    //backHeatingHeight0
-                    if (terrazza.cat != 5 && terrazza.addOns.heating != null && terrazza.addOns.heating.type > 0) {
+                    if (terrazza.cat != (int)Category.Blade && terrazza.addOns.heating != null && terrazza.addOns.heating.type > 0) {
                         bool clamped = IsClamped(ProjectController.Instance.backHeatingsClamped, 0);
                         AddOnItems[i].gameObject.SetActive(true);
                         AddOnItems[i].ConfigureInputField(TerrazzaControllerScript.BackHeatingHeight, false, clamped, "montageWallHeightKey", overallText: terrazza.addOns.heating.backHeight.vector.z.ToString());
@@ -659,7 +659,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 37:    //ledLongside
-                    if (terrazza.addOns.ledStripe != null && terrazza.cat == 5) {
+                    if (terrazza.addOns.ledStripe != null && terrazza.cat == (int)Category.Blade) {
                         if (terrazza.addOns.ledStripe.longSide.available) {
                             AddOnItems[i].gameObject.SetActive(true);
                             AddOnItems[i].SetToggle(TerrazzaControllerScript.LedStripeLongSide, terrazza.addOns.ledStripe.longSide.selected, "ledLongSide");
@@ -667,7 +667,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 38:    //ledShortside
-                    if (terrazza.addOns.ledStripe != null && terrazza.cat == 5) {
+                    if (terrazza.addOns.ledStripe != null && terrazza.cat == (int)Category.Blade) {
                         if (terrazza.addOns.ledStripe.shortSide.available) {
                             AddOnItems[i].gameObject.SetActive(true);
                             AddOnItems[i].SetToggle(TerrazzaControllerScript.LedStripeShortSide, terrazza.addOns.ledStripe.shortSide.selected, "ledShortSide");
@@ -675,7 +675,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 39:    //engravingDesign
-                    if (terrazza.cat == 5 && terrazza.specials[0].available) {
+                    if (terrazza.cat == (int)Category.Blade && terrazza.specials[0].available) {
                         AddOnItems[i].gameObject.SetActive(true);
                         // Engraving and plain both drive special 0. The engraving toggle shows the
                         // inverse of selected, so exactly one of the pair appears on.
@@ -683,7 +683,7 @@ public class TerrazzaInspector : MonoBehaviour {
                     }
                     break;
                 case 40:    //plainDesign
-                    if (terrazza.cat == 5 && terrazza.specials[0].available) {
+                    if (terrazza.cat == (int)Category.Blade && terrazza.specials[0].available) {
                         AddOnItems[i].gameObject.SetActive(true);
                         AddOnItems[i].SetToggle(TerrazzaControllerScript, "SelectSpecial", new object[] { 0, true }, terrazza.specials[0].selected, "plainDesign");
                     }
@@ -700,7 +700,7 @@ public class TerrazzaInspector : MonoBehaviour {
 
         //bladeheating
 
-        if (terrazza.cat == 5) {
+        if (terrazza.cat == (int)Category.Blade) {
             Headers[11].gameObject.SetActive(true);
             Contents[11].gameObject.SetActive(true);
             available[11] = true;
@@ -852,7 +852,7 @@ public class TerrazzaInspector : MonoBehaviour {
 
         //bladeroof
 
-        if (terrazza.cat == 5) {
+        if (terrazza.cat == (int)Category.Blade) {
             Headers[8].gameObject.SetActive(true);
             Contents[8].gameObject.SetActive(true);
             available[8] = true;

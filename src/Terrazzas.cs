@@ -163,7 +163,7 @@ public class Terrazzas : MonoBehaviour
         {
             BladeRoofScript.Set(terrazza);
             LedStripe stripe = addOns.ledStripe;
-            BladeRoofScript.SwitchRooLEDs(stripe.shortSide.selected, stripe.longSide.selected, Color.HSVToRGB(stripe.colorValue, 1, 1));
+            BladeRoofScript.SwitchRoofLEDs(stripe.shortSide.selected, stripe.longSide.selected, Color.HSVToRGB(stripe.colorValue, 1, 1));
         }
 
         SetVerticals(terrazza);

@@ -49,7 +49,7 @@ public class UbeInspector : MonoBehaviour
         int fieldCount = 1;
         
         // Category 5 uses the four-side panels instead of the left section.
-        if (terrazza.cat == 5)
+        if (terrazza.cat == (int)Category.Blade)
         {
             Headers[0].gameObject.SetActive(false);
             Contents[0].gameObject.SetActive(false);
@@ -249,7 +249,7 @@ public class UbeInspector : MonoBehaviour
 
         //frontzero
 
-        if (terrazza.cat == 5)
+        if (terrazza.cat == (int)Category.Blade)
         {
             Headers[1].gameObject.SetActive(false);
             Contents[1].gameObject.SetActive(false);
@@ -460,7 +460,7 @@ public class UbeInspector : MonoBehaviour
 
         //middleone
 
-        if (terrazza.cat == 5)
+        if (terrazza.cat == (int)Category.Blade)
         {
             Headers[2].gameObject.SetActive(false);
             Contents[2].gameObject.SetActive(false);
@@ -497,7 +497,7 @@ public class UbeInspector : MonoBehaviour
 
         //frontone
 
-        if (terrazza.cat == 5)
+        if (terrazza.cat == (int)Category.Blade)
         {
             Headers[3].SetActive(false);
             Contents[3].SetActive(false);
@@ -704,7 +704,7 @@ public class UbeInspector : MonoBehaviour
 
         //right
 
-        if (terrazza.cat == 5)
+        if (terrazza.cat == (int)Category.Blade)
         {
             Headers[4].SetActive(false);
             Contents[4].SetActive(false);
@@ -888,7 +888,7 @@ public class UbeInspector : MonoBehaviour
         //sides
         for (int j = 5; j < Headers.Length; j++)
         {
-            if (terrazza.cat != 5)
+            if (terrazza.cat != (int)Category.Blade)
             {
                 Headers[j].gameObject.SetActive(false);
                 Contents[j].gameObject.SetActive(false);
