@@ -14,7 +14,7 @@ public partial class TerrazzaController : MonoBehaviour
     {
         // The array has exactly one slot, so this product is the only entry in Terrazzas once the
         // method runs.
-        Terrazzas = new Terrazza[1];
+        Terrazzas = new Terrazza[artaresCount];
         // The fields below set which options this product offers. A null field means the option is
         // not set up for this product at all. An object with available = false means the option
         // exists but cannot be chosen.

@@ -6,7 +6,7 @@ public partial class TerrazzaController : MonoBehaviour
     {
         // Replaces the whole Terrazzas array, so any products set up earlier are dropped and only
         // this single Pure model remains.
-        Terrazzas = new Terrazza[1]
+        Terrazzas = new Terrazza[pureCount]
         {
             new Terrazza
             {
