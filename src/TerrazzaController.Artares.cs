@@ -37,10 +37,8 @@ public partial class TerrazzaController : MonoBehaviour
             {
                 new ConditionsVector()
                 {
-                    // The width entry mixes fixed numbers with wallMaxHeightSide, so changing that
-                    // shared field also changes this entry for Artares.
                     key = "shortSide",
-                    vector = new Vector3Int(1800, 7000, wallMaxHeightSide)
+                    vector = new Vector3Int(1800, 7000, 4000)
                 },
             },
 
@@ -59,24 +57,21 @@ public partial class TerrazzaController : MonoBehaviour
             {
                 new ConditionsVector()
                 {
-                    // Depth and both height entries start from minWidth, a shared field, so
-                    // changing minWidth moves their first value too. The 3000 in this entry is a
-                    // fixed number and does not follow it.
                     key = "longSide",
-                    vector = new Vector3Int(minWidth, 4500, 3000),
+                    vector = new Vector3Int(2000, 4500, 3000),
                 },
             },
 
             height = new ConditionsVector()
             {
                 key = "clearanceHeight",
-                vector = new Vector3Int(minWidth, 3000, defaultHeight)
+                vector = new Vector3Int(2000, 3000, defaultHeight)
             },
 
             heightFront = new ConditionsVector()
             {
                 key = "heightFront",
-                vector = new Vector3Int(minWidth, 3000, defaultHeight)
+                vector = new Vector3Int(2000, 3000, defaultHeight)
             },
 
             roofGirder = new RoofGirder()

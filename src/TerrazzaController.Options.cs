@@ -96,7 +96,7 @@ public partial class TerrazzaController : MonoBehaviour
 			ProjectController.Instance.actualProject.terrazza.addOns.decor.decorRoof.selected = false;
 		}
 		// Called for every value, on or off, so turning the LED off also resets the category 5
-		// depth to minWidth.
+		// depth minimum to 2000.
 		LongsideLED(isOn);
 		ProjectController.Instance.actualProject.terrazza.addOns.ledStripe.roofSelected = isOn;
 		ProjectController.Instance.RefreshTerrazza(true);
@@ -329,11 +329,11 @@ public partial class TerrazzaController : MonoBehaviour
 		}
 		else
 		{
-			length = minWidth;
+			length = 2000;
 		}
 		ProjectController.Instance.actualProject.terrazza.depths[0].vector.x = length;
 		// z is raised to at least the new x but never lowered. With LED on and z = 2000, z becomes
-		// 2600. With LED off, z keeps its value even when it is above minWidth.
+		// 2600. With LED off, z keeps its value even when it is above 2000.
 		ProjectController.Instance.actualProject.terrazza.depths[0].vector.z = 
 			Mathf.Max(length, ProjectController.Instance.actualProject.terrazza.depths[0].vector.z);
 	}

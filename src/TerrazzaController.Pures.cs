@@ -14,11 +14,11 @@ public partial class TerrazzaController : MonoBehaviour
                 // later passed to BuildUI as that group's name.
                 cat = 2, key = "TerrazzaPure", index = 0, group = 0, color = defaultColor,
                 model = new ProductModel { index = 0, types = new string[] { "Originale" }, roofOverhangs = null },
-                widths = new ConditionsVector[] { new ConditionsVector { key = "width", vector = new Vector3Int(minWidth, 14000, wallMaxHeightSide) } },
+                widths = new ConditionsVector[] { new ConditionsVector { key = "width", vector = new Vector3Int(minWidth, 14000, 4000) } },
                 bldgWalls = new ConditionsVector[] { new ConditionsVector { key = "depthBackMid", vector = new Vector3Int(0, 0, 0) } },
-                depths = new ConditionsVector[] { new ConditionsVector { key = "depthP", vector = new Vector3Int(minWidth, wallMaxHeightSide, 3000) } },
-                height = new ConditionsVector { key = "height", vector = new Vector3Int(minWidth, 3000, defaultHeight) },
-                heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(wallMaxHeightFront, 3000, 2405) },
+                depths = new ConditionsVector[] { new ConditionsVector { key = "depthP", vector = new Vector3Int(2000, 4000, 3000) } },
+                height = new ConditionsVector { key = "height", vector = new Vector3Int(2000, 3000, defaultHeight) },
+                heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1900, 3000, 2405) },
 
                 roofGirder = new RoofGirder { index = -1, types = new string[0] },
                 terrazzaPillars = new TerrazzaPillars { typeIndex = 0, types = new string[] { "square" }, steelInGutter = new BoolValue { available = true, selected = false }, atWall = new BoolValue { available = false, selected = false }, pillarSets = new PillarSet[] { defaultPillarSet } },
@@ -28,7 +28,7 @@ public partial class TerrazzaController : MonoBehaviour
                     bearings = new Bearing
                     {
                         available = true, selected = false, centers = new bool[1],
-                        centerOffsets = new ConditionsVector[] { new ConditionsVector { key = "pillarOffset", vector = new Vector3Int(-2000, minWidth, 0) } }
+                        centerOffsets = new ConditionsVector[] { new ConditionsVector { key = "pillarOffset", vector = new Vector3Int(-2000, 2000, 0) } }
                     },
                     ledSystems = null,
                     ledDesign = null,
@@ -37,7 +37,7 @@ public partial class TerrazzaController : MonoBehaviour
                         type = 0, allowedTypes = new int[] { 0, 2 },
                         backCounts = new ConditionsVector[] { new ConditionsVector { key = "tempuraCountBack", vector = new Vector3Int(0, 5, 1) } },
                         frontCounts = new ConditionsVector[] { new ConditionsVector { key = "tempuraCountFront", vector = new Vector3Int(0, 5, 1) } },
-                        backHeight = new ConditionsVector { vector = new Vector3Int(1000, defaultHeight, 2100) }
+                        backHeight = new ConditionsVector { vector = new Vector3Int(1000, 2500, 2100) }
                     },
                     roofVents = null,
                     ledStripe = new LedStripe
@@ -58,9 +58,9 @@ public partial class TerrazzaController : MonoBehaviour
                 shadowing = new Shadowing
                 {
                     roof = noRoof,
-                    tops = new TopSub[] { new TopSub { key = "shadowing-wgm", available = true, selected = false, extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) }, inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) } } },
+                    tops = new TopSub[] { new TopSub { key = "shadowing-wgm", available = true, selected = false, extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) }, inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) } } },
                     topFabric = defaultTopFabric,
-                    subs = new TopSub[] { new TopSub { key = "Sottezza II", available = true, selected = false, extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) }, inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }, led = new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 550, offset = 0 } } },
+                    subs = new TopSub[] { new TopSub { key = "Sottezza II", available = true, selected = false, extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) }, inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }, led = new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 550, offset = 0 } } },
                     subFabric = defaultSubFabric,
                     verticals = new Vertical[]
                     {

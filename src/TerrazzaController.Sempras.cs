@@ -23,7 +23,7 @@ public partial class TerrazzaController : MonoBehaviour
                     case 0:
                     case 9:
                         Terrazzas[i].widths = new ConditionsVector[1] {
-                            new ConditionsVector{ key = "width",  vector = new Vector3Int(minWidth, 7000, wallMaxHeightSide)}
+                            new ConditionsVector{ key = "width",  vector = new Vector3Int(minWidth, 7000, 4000)}
                             };
                         break;
                     case 1:
@@ -32,24 +32,24 @@ public partial class TerrazzaController : MonoBehaviour
                         // to 7500.
                         Terrazzas[i].widths = new ConditionsVector[2] {
                             new ConditionsVector{ key = "widthLeft",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - minWidth, 3000)},
-                            new ConditionsVector{ key = "widthRight",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - minWidth, wallMaxHeightSide)}
+                            new ConditionsVector{ key = "widthRight",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - minWidth, 4000)}
                             };
                         break;
                     case 2:
                     case 10:
                         Terrazzas[i].widths = new ConditionsVector[2] {
                             new ConditionsVector{ key = "widthLeft",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - minWidth, 3000)},
-                            new ConditionsVector{ key = "widthRight",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - minWidth, wallMaxHeightSide)}
+                            new ConditionsVector{ key = "widthRight",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - minWidth, 4000)}
                             };
                         break;
                     case 3:
                     case 11:
-                        // With three sections the upper value subtracts wallMaxHeightSide instead
+                        // With three sections the upper value subtracts 4000 instead
                         // of minWidth.
                         Terrazzas[i].widths = new ConditionsVector[3] {
-                            new ConditionsVector{ key = "widthLeft",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - wallMaxHeightSide, minWidth)},
-                            new ConditionsVector{ key = "widthMid",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - wallMaxHeightSide, minWidth)},
-                            new ConditionsVector{ key = "widthRight",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - wallMaxHeightSide, 3000)}
+                            new ConditionsVector{ key = "widthLeft",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - 4000, minWidth)},
+                            new ConditionsVector{ key = "widthMid",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - 4000, minWidth)},
+                            new ConditionsVector{ key = "widthRight",  vector = new Vector3Int(minWidth, maxOverallWidths[1] - 4000, 3000)}
                             };
                         break;
                 }

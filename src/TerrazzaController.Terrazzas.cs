@@ -47,11 +47,11 @@ public partial class TerrazzaController : MonoBehaviour
             group = 0,
             color = defaultColor,
             model = originaleModel,
-            widths = new ConditionsVector[] { new ConditionsVector { key = "width", vector = new Vector3Int(minWidth,7000,wallMaxHeightSide) } },
+            widths = new ConditionsVector[] { new ConditionsVector { key = "width", vector = new Vector3Int(minWidth,7000,4000) } },
             bldgWalls = new ConditionsVector[] { new ConditionsVector { key = "depthBackMid", vector = new Vector3Int(0,0,0) } },
             depths = new ConditionsVector[] { new ConditionsVector { key = "depthP", vector = new Vector3Int(1000, 6000, 3000) } }, // Min, Max, Current	
-            height = new ConditionsVector { key = "height", vector = new Vector3Int(minWidth, 3000, defaultHeight) }, // Min, Max, Current
-            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, minWidth) }, // Min, Max, Current
+            height = new ConditionsVector { key = "height", vector = new Vector3Int(2000, 3000, defaultHeight) }, // Min, Max, Current
+            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, 2000) }, // Min, Max, Current
             roofGirder = new RoofGirder
             {
                 index = 1,
@@ -73,7 +73,7 @@ public partial class TerrazzaController : MonoBehaviour
                     available = true,
                     selected = false,
                     centers = new bool[] { false },
-                    centerOffsets = new ConditionsVector[] { new ConditionsVector { key = "pillarOffset", vector = new Vector3Int(-2000, minWidth, 0) } }
+                    centerOffsets = new ConditionsVector[] { new ConditionsVector { key = "pillarOffset", vector = new Vector3Int(-2000, 2000, 0) } }
                 },
                 ledSystems = new Led[] { new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 500, offset = 0 } },
                 ledDesign = defaultLedDesign,
@@ -83,7 +83,7 @@ public partial class TerrazzaController : MonoBehaviour
                     allowedTypes = new int[] { 0, 1 },
                     backCounts = new ConditionsVector[] { new ConditionsVector { key = "tempuraCountBack", vector = new Vector3Int(0, 5, 1) } },
                     frontCounts = new ConditionsVector[] { new ConditionsVector { key = "tempuraCountFront", vector = new Vector3Int(0, 5, 1) } },
-                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, defaultHeight, 2100) }
+                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, 2500, 2100) }
                 },
                 roofVents = new RoofVents[]
                 {
@@ -144,7 +144,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(170, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(170, 2000, 2000) }
                     }
                 },
                 topFabric = defaultTopFabric,
@@ -159,7 +159,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     }
                 },
@@ -212,18 +212,18 @@ public partial class TerrazzaController : MonoBehaviour
             model = originaleModel,
             widths = new ConditionsVector[] { 
                 new ConditionsVector { key = "widthLeft", vector = new Vector3Int(minWidth, maxOverallWidths[0] - minWidth, 3000) },
-                new ConditionsVector { key = "widthRight", vector = new Vector3Int(minWidth, maxOverallWidths[0] - minWidth, wallMaxHeightSide) }
+                new ConditionsVector { key = "widthRight", vector = new Vector3Int(minWidth, maxOverallWidths[0] - minWidth, 4000) }
             },
             bldgWalls = new ConditionsVector[] {
                 new ConditionsVector { key = "depthBackLeft", vector = new Vector3Int(0,0,0) },
                 new ConditionsVector { key = "depthBackRight", vector = new Vector3Int(0,0,0) }
             },
             depths = new ConditionsVector[] {
-                new ConditionsVector { key = "depthP", vector = new Vector3Int(minWidth, 6000, wallMaxHeightSide) },
-                new ConditionsVector { key = "depthP", vector = new Vector3Int(minWidth, 6000, 3000) }
+                new ConditionsVector { key = "depthP", vector = new Vector3Int(2000, 6000, 4000) },
+                new ConditionsVector { key = "depthP", vector = new Vector3Int(2000, 6000, 3000) }
             }, // Min, Max, Current	
-            height = new ConditionsVector { key = "height", vector = new Vector3Int(minWidth, 3000, defaultHeight) }, // Min, Max, Current
-            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, minWidth) }, // Min, Max, Current
+            height = new ConditionsVector { key = "height", vector = new Vector3Int(2000, 3000, defaultHeight) }, // Min, Max, Current
+            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, 2000) }, // Min, Max, Current
             roofGirder = new RoofGirder
             {
                 index = 1,
@@ -286,8 +286,8 @@ public partial class TerrazzaController : MonoBehaviour
                     centers = new bool[] { false, false },
                     centerOffsets = new ConditionsVector[]
                     {
-                        new ConditionsVector { key = "pillarOffsetLeft", vector = new Vector3Int(-2000, minWidth, 0) },
-                        new ConditionsVector { key = "pillarOffsetRight", vector = new Vector3Int(-2000, minWidth, 0) }
+                        new ConditionsVector { key = "pillarOffsetLeft", vector = new Vector3Int(-2000, 2000, 0) },
+                        new ConditionsVector { key = "pillarOffsetRight", vector = new Vector3Int(-2000, 2000, 0) }
                     }
                 },
                 ledSystems = new Led[] { new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 500, offset = 0 } },
@@ -306,7 +306,7 @@ public partial class TerrazzaController : MonoBehaviour
                         new ConditionsVector { key = "tempuraCountFrontLeft", vector = new Vector3Int(0, 5, 1) },
                         new ConditionsVector { key = "tempuraCountFrontRight", vector = new Vector3Int(0, 5, 1) }
                     },
-                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, defaultHeight, 2100) }
+                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, 2500, 2100) }
                 },
                 roofVents = new RoofVents[]
                 {
@@ -442,7 +442,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     },
                     new TopSub
                     {
@@ -450,7 +450,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     }
                 },
                 topFabric = defaultTopFabric,
@@ -464,7 +464,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackLeft", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     },
                     new TopSub
@@ -473,7 +473,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackRight", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     }
                 },
@@ -493,17 +493,17 @@ public partial class TerrazzaController : MonoBehaviour
             model = originaleModel,
             widths = new ConditionsVector[] {
                 new ConditionsVector { key = "widthLeft", vector = new Vector3Int(minWidth,maxOverallWidths[0] - minWidth,3000) },
-                new ConditionsVector { key = "widthRight", vector = new Vector3Int(minWidth, maxOverallWidths[0] - minWidth, wallMaxHeightSide) }
+                new ConditionsVector { key = "widthRight", vector = new Vector3Int(minWidth, maxOverallWidths[0] - minWidth, 4000) }
             },
             bldgWalls = new ConditionsVector[] {
-                new ConditionsVector { key = "depthBackLeft", vector = new Vector3Int(0, minWidth, 1000) },
-                new ConditionsVector { key = "depthBackRight", vector = new Vector3Int(0, minWidth, minWidth) }
+                new ConditionsVector { key = "depthBackLeft", vector = new Vector3Int(0, 2000, 1000) },
+                new ConditionsVector { key = "depthBackRight", vector = new Vector3Int(0, 2000, 2000) }
             },
             depths = new ConditionsVector[] {
-                new ConditionsVector { key = "depthP", vector = new Vector3Int(minWidth, 6000, wallMaxHeightSide) },
+                new ConditionsVector { key = "depthP", vector = new Vector3Int(2000, 6000, 4000) },
             }, // Min, Max, Current	
-            height = new ConditionsVector { key = "height", vector = new Vector3Int(minWidth, 3000, defaultHeight) }, // Min, Max, Current
-            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, minWidth) }, // Min, Max, Current
+            height = new ConditionsVector { key = "height", vector = new Vector3Int(2000, 3000, defaultHeight) }, // Min, Max, Current
+            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, 2000) }, // Min, Max, Current
             roofGirder = new RoofGirder
             {
                 index = 1,
@@ -529,8 +529,8 @@ public partial class TerrazzaController : MonoBehaviour
                     selected = false,
                     centers = new bool[] { false, false },
                     centerOffsets = new ConditionsVector[] {
-                        new ConditionsVector { key = "pillarOffsetLeft", vector = new Vector3Int(-2000, minWidth, 0) },
-                        new ConditionsVector { key = "pillarOffsetRight", vector = new Vector3Int(-2000, minWidth, 0) }
+                        new ConditionsVector { key = "pillarOffsetLeft", vector = new Vector3Int(-2000, 2000, 0) },
+                        new ConditionsVector { key = "pillarOffsetRight", vector = new Vector3Int(-2000, 2000, 0) }
                     }
                 },
                 ledSystems = new Led[] { new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 500, offset = 0 } },
@@ -547,7 +547,7 @@ public partial class TerrazzaController : MonoBehaviour
                         new ConditionsVector { key = "tempuraCountFrontLeft", vector = new Vector3Int(0, 5, 1) },
                         new ConditionsVector { key = "tempuraCountFrontRight", vector = new Vector3Int(0, 5, 1) }
                     },
-                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, defaultHeight, 2100) }
+                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, 2500, 2100) }
                 },
                 roofVents = new RoofVents[]
                 {
@@ -668,7 +668,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     },
                     new TopSub
                     {
@@ -676,7 +676,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     }
                 },
                 topFabric = defaultTopFabric,
@@ -690,7 +690,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackLeft", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     },
                     new TopSub
@@ -699,7 +699,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackRight", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     }
                 },
@@ -717,20 +717,20 @@ public partial class TerrazzaController : MonoBehaviour
             group = 0,
             color = defaultColor,
             widths = new ConditionsVector[] {
-                new ConditionsVector { key = "widthLeft", vector = new Vector3Int(minWidth,maxOverallWidths[0] - wallMaxHeightSide,3000) },
-                new ConditionsVector { key = "widthMid", vector = new Vector3Int(minWidth,maxOverallWidths[0] - wallMaxHeightSide,3000) },
-                new ConditionsVector { key = "widthRight", vector = new Vector3Int(minWidth, maxOverallWidths[0] - wallMaxHeightSide, wallMaxHeightSide) }
+                new ConditionsVector { key = "widthLeft", vector = new Vector3Int(minWidth,maxOverallWidths[0] - 4000,3000) },
+                new ConditionsVector { key = "widthMid", vector = new Vector3Int(minWidth,maxOverallWidths[0] - 4000,3000) },
+                new ConditionsVector { key = "widthRight", vector = new Vector3Int(minWidth, maxOverallWidths[0] - 4000, 4000) }
             },
             bldgWalls = new ConditionsVector[] {
-                new ConditionsVector { key = "depthBackLeft", vector = new Vector3Int(0, minWidth, 1000) },
-                new ConditionsVector { key = "depthBackMid", vector = new Vector3Int(0, minWidth, 0) },
-                new ConditionsVector { key = "depthBackRight", vector = new Vector3Int(0, minWidth, minWidth) }
+                new ConditionsVector { key = "depthBackLeft", vector = new Vector3Int(0, 2000, 1000) },
+                new ConditionsVector { key = "depthBackMid", vector = new Vector3Int(0, 2000, 0) },
+                new ConditionsVector { key = "depthBackRight", vector = new Vector3Int(0, 2000, 2000) }
             },
             depths = new ConditionsVector[] {
-                new ConditionsVector { key = "depthP", vector = new Vector3Int(minWidth, 6000, wallMaxHeightSide) },
+                new ConditionsVector { key = "depthP", vector = new Vector3Int(2000, 6000, 4000) },
             }, // Min, Max, Current	
-            height = new ConditionsVector { key = "height", vector = new Vector3Int(minWidth, 3000, defaultHeight) }, // Min, Max, Current
-            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, minWidth) }, // Min, Max, Current
+            height = new ConditionsVector { key = "height", vector = new Vector3Int(2000, 3000, defaultHeight) }, // Min, Max, Current
+            heightFront = new ConditionsVector { key = "heightFront", vector = new Vector3Int(1800, 2600, 2000) }, // Min, Max, Current
             roofGirder = new RoofGirder
             {
                 index = 1,
@@ -758,9 +758,9 @@ public partial class TerrazzaController : MonoBehaviour
                     selected = false,
                     centers = new bool[] { false, false, false },
                     centerOffsets = new ConditionsVector[] {
-                        new ConditionsVector { key = "pillarOffsetLeft", vector = new Vector3Int(-2000, minWidth, 0) },
-                        new ConditionsVector { key = "pillarOffsetMid", vector = new Vector3Int(-2000, minWidth, 0) },
-                        new ConditionsVector { key = "pillarOffsetRight", vector = new Vector3Int(-2000, minWidth, 0) }
+                        new ConditionsVector { key = "pillarOffsetLeft", vector = new Vector3Int(-2000, 2000, 0) },
+                        new ConditionsVector { key = "pillarOffsetMid", vector = new Vector3Int(-2000, 2000, 0) },
+                        new ConditionsVector { key = "pillarOffsetRight", vector = new Vector3Int(-2000, 2000, 0) }
                     }
                 },
                 ledSystems = new Led[] { new Led { key = "useLEDBack", available = true, selected = false, isOn = false, distance = 500, offset = 0 } },
@@ -779,7 +779,7 @@ public partial class TerrazzaController : MonoBehaviour
                         new ConditionsVector { key = "tempuraCountFrontMid", vector = new Vector3Int(0, 5, 1) },
                         new ConditionsVector { key = "tempuraCountFrontRight", vector = new Vector3Int(0, 5, 1) }
                     },
-                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, defaultHeight, 2100) }
+                    backHeight = new ConditionsVector { vector = new Vector3Int(1000, 2500, 2100) }
                 },
                 roofVents = new RoofVents[]
                 {
@@ -932,7 +932,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     },
                     new TopSub
                     {
@@ -940,7 +940,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     },
                     new TopSub
                     {
@@ -948,7 +948,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 1000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) }
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) }
                     }
                 },
                 topFabric = defaultTopFabric,
@@ -962,7 +962,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackLeft", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     },
                     new TopSub
@@ -971,7 +971,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackMid", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     },
                     new TopSub
@@ -980,7 +980,7 @@ public partial class TerrazzaController : MonoBehaviour
                         available = true,
                         selected = false,
                         extend = new ConditionsVector { vector = new Vector3Int(0, 3000, 0) },
-                        inOut = new ConditionsVector { vector = new Vector3Int(0, minWidth, minWidth) },
+                        inOut = new ConditionsVector { vector = new Vector3Int(0, 2000, 2000) },
                         led = new Led { key = "useLEDBackRight", available = true, selected = false, isOn = false, distance = 550, offset = 0 }
                     }
                 },
