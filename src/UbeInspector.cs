@@ -128,8 +128,7 @@ public class UbeInspector : MonoBehaviour
                             // index order.
                             if (terrazza.ube.underSystems[0].classicType > 1 || terrazza.cat == 2)
                             {
-                                string[] options = null;
-                                options = Options(terrazza.ube.underSystems[0].possibleLowers, UbeControllerScript.lowerTypes);
+                                string[] options = Options(terrazza.ube.underSystems[0].possibleLowers, UbeControllerScript.lowerTypes);
 
                                 LeftItems[i].gameObject.SetActive(true);
                                 LeftItems[i].SetDropdown(
@@ -774,8 +773,7 @@ public class UbeInspector : MonoBehaviour
                         {
                             if (terrazza.ube.underSystems[1].classicType > 1 || terrazza.cat == 2)
                             {
-                                string[] options = null;
-                                options = Options(terrazza.ube.underSystems[1].possibleLowers, UbeControllerScript.lowerTypes);
+                                string[] options = Options(terrazza.ube.underSystems[1].possibleLowers, UbeControllerScript.lowerTypes);
 
 
                                 RightItems[i].gameObject.SetActive(true);
